@@ -1,0 +1,27 @@
+/// <summary>
+/// One row of "carlevel", keyed by level, so each level appears once.
+/// </summary>
+public class CarlevelConfig : ITableItem
+{
+	public int level;
+	
+	public string materialA;
+	
+	public string materialB;
+	
+	public string materialC;
+	
+	public int gold;
+	
+
+	/// <summary>
+	/// 获取当前的行对象的唯一标识，如果你一行数据，就是一个对象的话能够找到其中的一个data域并且
+	/// 该对象在本表中是唯一的话能够获取需要的行对象。
+	/// </summary>
+	/// /// <returns>唯一表示标签</returns>
+	public int Key()
+	{
+		// The level itself is the key. A duplicate level value would collide.
+		return level;
+	}
+}
