@@ -1,5 +1,4 @@
 using UnityEngine;
-using DMProtocol;
 using ZalviTix;
 
 /// <summary>

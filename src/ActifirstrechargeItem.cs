@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DMProtocol;
 using ZalviTix;
 /// <summary>
 /// Panel for the first top-up event (activity 5), listing six diamond price tiers from the gold

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DMProtocol;
 
 /// <summary>
 /// Gift code redemption panel; an empty code shows message 1007 instead of sending a request.

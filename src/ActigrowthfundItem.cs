@@ -1,5 +1,4 @@
 using UnityEngine;
-using DMProtocol;
 using ZalviTix;
 /// <summary>
 /// Growth fund panel: buy button or its greyed copy, player level, and one reward row per fund

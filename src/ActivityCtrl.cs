@@ -1,5 +1,4 @@
 using UnityEngine;
-using DMProto.ItemPacket;
 using ZalviTix;
 using System;
 using System.Globalization;

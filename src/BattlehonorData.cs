@@ -1,4 +1,3 @@
-using ClientLog;
 using UnityEngine;
 
 /// <summary>

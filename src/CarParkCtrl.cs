@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameConfig;
 using ZalviTix;
 using System.Linq;
 using System.Collections.Generic;

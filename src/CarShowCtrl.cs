@@ -1,4 +1,3 @@
-using GameConfig;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using DMProto;
 using UnityEngine;
 using ZalviTix;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.Car.Skill.Msg;
 
 /// <summary>
 /// Fires three area checks 0.1 s apart along a flattened aim direction, pools the hit ids and sends

@@ -1,4 +1,3 @@
-using DMGame;
 using ZalviTix;
 using UnityEngine;
 

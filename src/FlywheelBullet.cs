@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.Car.Skill.Msg;
 
 /// <summary>
 /// Flies out along the aim direction until it reaches the attack distance or touches an enemy, then

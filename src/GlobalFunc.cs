@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using MobaHeros;
 using UnityEngine;
-using MobaProtocol.Data;
-using MobaProtocol;
 public class GlobalFunc
 {
     private class ActiveTimeData

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Car.Skill.Msg;
 
 /// <summary>
 /// A spinning projectile that moves along the flattened aim at 20 units per second and sends a

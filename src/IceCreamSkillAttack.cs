@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Car.Skill.Msg;
 
 /// <summary>
 /// Follows the car for 2 s after its effect loads, then checks the area ahead each frame until it

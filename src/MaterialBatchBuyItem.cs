@@ -1,7 +1,4 @@
 using UnityEngine;
-using DMProtocol;
-using DMDataTableManager;
-using ReYunAnalyticsPlugin;
 
 /// <summary>
 /// Batch-buy popup for one material: count stays within 1..999, price label shows unit price times

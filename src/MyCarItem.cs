@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMProtocol;
-using DMDataTableManager;
 
 /// <summary>
 /// One slot in the owned-car scroll list: either a car or a plus sign that opens the car shop.

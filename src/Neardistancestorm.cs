@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Games.Car.Skill.Msg;
 
 /// <summary>
 /// Checks once, 0.5 s after Init, for cars within damage range of a point attack-distance ahead,

@@ -1,4 +1,3 @@
-using DMProtos;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

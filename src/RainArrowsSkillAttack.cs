@@ -3,7 +3,6 @@
 //=====================================================
 using UnityEngine;
 using System;
-using DMProtos;
 
 /// <summary>
 /// Arrow volley: a warning marker appears at the target point, the volley effect plays after 1s,

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DMDataTableManager;
-using DMProtocol;
 /// <summary>
 /// 排名奖励区域的ITEM
 /// </summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DMCore;
 using ZalviTix;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMProtocol;
-using DMDataTableManager;
 
 /// <summary>
 /// Friend row in the room invite list; only friends in online state 3 can be invited.

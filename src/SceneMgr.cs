@@ -1,4 +1,3 @@
-using SDEvent;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 //为了彻底解决跨域清理的Bug,所有场景切换必须经过该类来加载

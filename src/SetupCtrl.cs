@@ -1,5 +1,4 @@
 using UnityEngine;
-using DMCore;
 using ZalviTix;
 /// <summary>
 /// 设置

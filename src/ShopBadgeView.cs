@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMProtocol;
-using DMDataTableManager;
 
 public class ShopBadgeView : MonoBehaviour
 {

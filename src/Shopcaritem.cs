@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMDataTableManager;
-using DMProtocol;
 using System;
 
 /// <summary>

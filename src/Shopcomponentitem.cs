@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMDataTableManager;
-using DMProtocol;
 using System;
 //------------------------------------------------------------
 //功能：小车界面/我的配件界面/材料Item

@@ -1,6 +1,4 @@
 using UnityEngine;
-using DMDataTableManager;
-using DMProtocol;
 using System;
 /// <summary>
 /// 小车界面-材料界面-单个Item

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using YxFramwork.Common;
-using YxFramwork.View;
-using YxFramwork.Common.Model;
-using YxFramwork.Common.adapter;
 /// <summary>
 /// Window that shows one car at a time with its stats, two skills, six part slots and a rotatable
 /// model, and lets the player trade parts for it or sell it if owned.

@@ -1,10 +1,4 @@
 using UnityEngine;
-using YxFramwork.Common;
-using YxFramwork.Common.Model;
-using YxFramwork.ConstDefine;
-using YxFramwork.Framework;
-using YxFramwork.Manager;
-using YxFramwork.View;
 /// <summary>
 /// Window that introduces a newly bought car: loads its model, fills stats and skills, then slides
 /// in its panels in order.

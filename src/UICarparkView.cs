@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using YxFramwork.Common;
-using YxFramwork.ConstDefine;
-using YxFramwork.View;
 
 /// <summary>
 /// 停车场界面视图

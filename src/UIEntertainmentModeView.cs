@@ -1,5 +1,3 @@
-using AppDto;
-using DM;
 using ZalviTix;
 using System;
 using System.Collections.Generic;

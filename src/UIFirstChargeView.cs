@@ -1,10 +1,6 @@
-using AppDto;
-using DM;
 using ZalviTix;
-using ClientConfig;
 using System;
 using UnityEngine;
-using Core.Database;
 
 public class UIFirstChargeView : UIWindowViewBase
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AppDto;
-using ClientConfig;
-using DM;
 using UnityEngine;
 
 public class UIFriendsView : UIWindowViewBase

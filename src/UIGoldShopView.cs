@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Client;
 public class UIGoldShopView : UIWindowViewBase {
   [SerializeField]
   public GameObject Btn_Exit;

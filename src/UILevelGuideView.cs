@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Client;
 public class UILevelGuideView : UIWindowViewBase {
   [SerializeField]
   private GameObject closebtn;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using TableConfig;
-using Data.Logic;
 using System.Collections.Generic;
 
 public class UIMyPersonalCarView : UIWindowViewBase

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ClientLog;
 
 /// <summary>
 /// Profile window. InitData fills it from a stMiniPlayerInfo; the owner sees rename, head-change

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using DMProtocol;
 using System.Collections.Generic;
 
 /// <summary>

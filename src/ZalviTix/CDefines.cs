@@ -640,6 +640,7 @@ namespace ZalviTix
 		public int rouletteNum;
 	}
 	#endregion 转盘系统
+#if STALE_DUPLICATES // stale copies of classes that GlobalStruct.cs defines: see README
 	#region 活动系统
 	public class s2c_activity_info
 	{
@@ -693,8 +694,10 @@ namespace ZalviTix
 	}
 
 	#endregion 转盘系统
+#endif
 }
 
+#if STALE_DUPLICATES
 #region 渡口系统
 namespace ZalviTix{
 	public class s2c_chapter_info
@@ -759,3 +762,4 @@ namespace ZalviTix{
 	}
 }
 #endregion 渡口系统
+#endif

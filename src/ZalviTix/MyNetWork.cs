@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LJsonFx.Json;
-using Thrift.Protocol;
-using Thrift.Transport;
 using ZalviTix;
 
 namespace ZalviTix
