@@ -248,7 +248,7 @@ public class AchievementCtrl : UISingleton<AchievementCtrl>, ISystemCtrl
             childObj.transform.localRotation = Quaternion.identity;
             childObj.transform.localScale = Vector3.one;
             childObj.name = i.ToString();
-            TaskItem TItem = childObj.GetComponent<TaskItem>();
+            AchievementItem TItem = childObj.GetComponent<AchievementItem>();
             if (TItem != null)
             {
                 TItem.InitData(lsttemp[i]);
@@ -295,7 +295,7 @@ public class AchievementCtrl : UISingleton<AchievementCtrl>, ISystemCtrl
             childObj.transform.localRotation = Quaternion.identity;
             childObj.transform.localScale = Vector3.one;
             childObj.name = i.ToString();
-            TaskItem TItem = childObj.GetComponent<TaskItem>();
+            AchievementItem TItem = childObj.GetComponent<AchievementItem>();
             if (TItem != null)
             {
                 TItem.InitData(lstAchievementdata[i]);

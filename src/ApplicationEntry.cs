@@ -32,7 +32,7 @@ public class ApplicationEntry : MonoBehaviour
 
     private void CallBack_EquipmentMusic()
     {
-        SoundTools.PlayMusic(SoundDataManager.Instance.GetItem(900).resource, SoundDataManager.Instance.GetItem(900).volume);
+        SoundTools.PlayMusic(SingletonTable<SoundDataManager>.Instance.GetItem(900).resource, SingletonTable<SoundDataManager>.Instance.GetItem(900).volume);
     }
 
     // Update is called once per frame

@@ -47,7 +47,7 @@ public class AssetInfoMgr
         }
     }
 
-    public void LoadAsset(EAssetType type, string resname, LoadAssetCallBack callback, ParamData param)
+    public void LoadAsset(EAssetType type, string resname, LoadAssetCallBack callback, ParamData param = null)
     {
         // bExistAsset registers an empty AssetInfo on the first call for a name. A second request
         // then starts no new load, and AddAssetBundle has an entry to fill.
@@ -219,7 +219,7 @@ public class AssetInfoMgr
     /// <summary>
     /// 预加载装备切割文件
     /// </summary>
-    public void LoadAssetsEquipment(EAssetType type, AssetLoader.LoadPreposeCallBack callback)
+    public void LoadAssetsEquipment(EAssetType type, AssetLoader.LoadPreposeCallBack callback = null)
     {
         m_AssetLoader.LoadLoadAssetBundleMainFestEX(type, callback);
     }

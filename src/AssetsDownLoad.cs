@@ -208,7 +208,7 @@ public class AssetsDownLoad
 
     private void CallBack_EquipmentMusic()
     {
-        SoundTools.PlayMusic(SoundDataManager.Instance.GetItem(900).resource, SoundDataManager.Instance.GetItem(900).volume);
+        SoundTools.PlayMusic(SingletonTable<SoundDataManager>.Instance.GetItem(900).resource, SingletonTable<SoundDataManager>.Instance.GetItem(900).volume);
     }
 
 

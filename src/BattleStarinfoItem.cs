@@ -24,7 +24,7 @@ public class BattleStarinfoItem : MonoBehaviour
                 finish.color = new Color(0.3f, 0.73f, 0.988f);
             }
         }
-        else if (bFinish == eCopyTask.eCopyTaskNull)
+        else if (bFinish == eCopyTask.eCopyTaskAccept)
         {
 			if(info != null)
 			{

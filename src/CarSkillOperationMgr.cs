@@ -7,6 +7,8 @@ public class CarSkillOperationMgr
     {
         skill2,
         skill3,
+        CaptainSkill,
+        generalAttack1,
     }
 
     public enum skillbeattack

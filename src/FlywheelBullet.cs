@@ -134,7 +134,7 @@ public class FlywheelBullet : MonoBehaviour
 
         // Skill2 takes range and hit size from the car's data; other skill types take them from
         // the skill config.
-        if (skilltype == CarSkillOperationMgr.skill2or3.Skill2)
+        if (skilltype == CarSkillOperationMgr.skill2or3.skill2)
         {
             m_AttackDistance = _player.CarData.SkillAttackRange;
             m_hurtDistance = _player.CarData.BulletHurtRange;

@@ -42,7 +42,7 @@ public class Neardistancestorm : MonoBehaviour
 
         // Skill2 uses the car's attack range; other types use the config distance. The hurt
         // distance is set but the range test reads the config damage range.
-        if (skilltype == CarSkillOperationMgr.skill2or3.Skill2)
+        if (skilltype == CarSkillOperationMgr.skill2or3.skill2)
         {
             m_AttackDistance = _player.CarData.SkillAttackRange;
             m_hurtDistance = _player.CarData.BulletHurtRange;

@@ -90,7 +90,7 @@ public class SoundTools
         }
     }
 
-    public static void PlaySound(SOUND_ID id, bool bLoop, float volume = 1f)
+    public static void PlaySound(SOUND_ID id, bool bLoop = false, float volume = 1f)
     {
         // The bLoop and volume arguments are not used here. The clip plays once at the table
         // volume of row id.

@@ -21,6 +21,7 @@ public class UILogoView : MonoBehaviour {
 		logotexture.SetActive(true);
         LogoTexture4399.SetActive(false);
         WebadressLogic.Instance.Init();
+        OnFinishCallBack = () => SceneMgr.Instance.LoadToLoginScene();
 		bFinish = true;
 	}	
     

@@ -225,7 +225,7 @@ public class UIPlayerInfoView : UIWindowViewBase
             }
             if (CoreGame.Instance.ClientPlayerInstance.diamond < price)
             {
-                UISingleton<PromptboxCtrl>.Instance.SetData(PromptboxType.diamond, 0);
+                UISingleton<PromptboxCtrl>.Instance.SetData((int)PromptboxType.diamond, 0);
                 UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UIPromptboxpanel);
             }
             else

@@ -725,7 +725,7 @@ namespace ZalviTix
             {
                 UISingleton<EntertainmentModeCtrl>.Instance.OnReceiveFriends(p);
             }
-            else if (GlobalDataMgr.Instance.m_eFriendsUIType == eFriendsUIType.Friends)
+            else if (GlobalDataMgr.Instance.m_eFriendsUIType == eFriendsUIType.FriendsView)
             {
                 if (UISingleton<FriendsCtrl>.Instance.m_FriendsView != null)
                 {

@@ -1,0 +1,9 @@
+/// <summary>
+/// Chat input mode.
+/// </summary>
+public enum ChatType
+{
+    none,
+    word,
+    Privatechat,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Friends window tabs.
+/// </summary>
+public enum FriendType
+{
+    frined,
+    addFriend,
+    audit,
+}

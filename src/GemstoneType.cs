@@ -1,0 +1,9 @@
+/// <summary>
+/// Gemstone sizes in battle.
+/// </summary>
+public enum GemstoneType
+{
+    One,
+    Two,
+    Three,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Use of a car park item.
+/// </summary>
+public enum ItemType
+{
+    Battle,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Tabs of the material shop.
+/// </summary>
+public enum MaterialType
+{
+    Material,
+    Component,
+    Lucky,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Steering control kind.
+/// </summary>
+public enum OperationType
+{
+    Joystick = 0,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Fitting slot kind, the fitting table's type.
+/// </summary>
+public enum PartsType
+{
+}

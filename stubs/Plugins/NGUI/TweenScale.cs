@@ -1,0 +1,19 @@
+// Replacement for NGUI (outside plug-in, not served by any registry): TweenScale.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    public Vector3 value
+    {
+        get { return transform.localScale; }
+        set { transform.localScale = value; }
+    }
+
+    protected override void OnUpdate(float factor)
+    {
+        value = from * (1f - factor) + to * factor;
+    }
+}

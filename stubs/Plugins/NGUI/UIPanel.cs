@@ -1,0 +1,28 @@
+// Replacement for NGUI (outside plug-in, not served by any registry): UIPanel.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+    public enum RenderQueue { Automatic, StartAt, Explicit }
+
+    public int depth;
+    public int sortingOrder;
+    public RenderQueue renderQueue = RenderQueue.Automatic;
+    public int startingRenderQueue = 3000;
+    public Vector2 clipOffset;
+    // Clip region: centre x, centre y, width, height.
+    public Vector4 baseClipRegion;
+
+    float mAlpha = 1f;
+
+    public override float alpha
+    {
+        get { return mAlpha; }
+        set { mAlpha = Mathf.Clamp(value, 0f, 1f); }
+    }
+
+    public void SetRect(float x, float y, float width, float height)
+    {
+        baseClipRegion = new Vector4(x, y, width, height);
+    }
+}

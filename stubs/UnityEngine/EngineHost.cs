@@ -1,0 +1,155 @@
+// Stand-in for the Unity engine: the host's side of the engine (the frame loop, the text screen of
+// the active UI and typed input), used by the start program and by tests.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		static readonly Stopwatch s_pace = Stopwatch.StartNew();
+		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public;
+
+		public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static bool Quit { get; set; }
+		public static bool Pace { get; set; }
+		public static bool Verbose { get; set; }
+
+		// One frame: scene load asked for, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame
+		// coroutines, then the destroys of the frame. With Pace, at most one frame per 25 ms.
+		public static void Frame()
+		{
+			if (Pace)
+			{
+				int wait = 25 - (int)s_pace.ElapsedMilliseconds;
+				if (wait > 0) Thread.Sleep(wait);
+				s_pace.Restart();
+			}
+			Time.Advance();
+			SceneManager.LoadPending();
+			Lifecycle.CallStart();
+			Lifecycle.CallEach("Update");
+			Scheduler.RunInvokes();
+			Scheduler.RunCoroutines(false);
+			Lifecycle.CallEach("LateUpdate");
+			Scheduler.RunCoroutines(true);
+			Lifecycle.ProcessDestroys();
+		}
+
+		// Destroys every object and clears the engine's state, so that a test can start again.
+		public static void Reset()
+		{
+			Lifecycle.Reset();
+			Scheduler.Reset();
+			SceneManager.Reset();
+			Resources.Reset();
+			PlayerPrefs.Reset();
+			Application.Reset();
+			Time.Reset();
+			Quit = false;
+		}
+
+		// An active object by name, or by path ("A/B" = B below an object named A).
+		public static GameObject FindActive(string nameOrPath) { return GameObject.Find(nameOrPath); }
+
+		// Runs one typed line: click <name|path>, type <name|path> <text>, show, wait <frames>.
+		public static string Execute(string line)
+		{
+			string[] p = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (p.Length == 0) return "";
+			switch (p[0])
+			{
+				case "show":
+					return Screen();
+				case "wait":
+					int frames;
+					if (p.Length < 2 || !int.TryParse(p[1], out frames)) return "usage: wait <frames>\n";
+					for (int i = 0; i < frames && !Quit; i++) Frame();
+					return "";
+				case "click":
+				{
+					if (p.Length < 2) return "usage: click <name|path>\n";
+					GameObject go = FindActive(line.Trim().Substring(p[0].Length).Trim());
+					if (go == null) return "no active object " + p[1] + "\n";
+					go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+					return "clicked " + go.name + "\n";
+				}
+				case "type":
+				{
+					if (p.Length < 2) return "usage: type <name|path> <text>\n";
+					GameObject go = FindActive(p[1]);
+					if (go == null) return "no active object " + p[1] + "\n";
+					string text = p.Length > 2 ? p[2] : "";
+					foreach (Component c in go.m_components)
+					{
+						PropertyInfo prop = c.GetType().GetProperty("value", Members);
+						if (prop != null && prop.PropertyType == typeof(string) && prop.CanWrite) { prop.SetValue(c, text); return "typed into " + go.name + "\n"; }
+						FieldInfo f = c.GetType().GetField("value", Members);
+						if (f != null && f.FieldType == typeof(string)) { f.SetValue(c, text); return "typed into " + go.name + "\n"; }
+					}
+					return go.name + " takes no text\n";
+				}
+				default:
+					return "commands: click <name|path>, type <name|path> <text>, show, wait <frames>\n";
+			}
+		}
+
+		// The active UI as a tree: names, label text, sprite names, input values, [button].
+		public static string Screen()
+		{
+			var sb = new StringBuilder();
+			foreach (GameObject root in Lifecycle.Roots())
+				if (root.activeInHierarchy) Show(root.transform, 0, sb);
+			return sb.ToString();
+		}
+
+		static bool Show(Transform t, int depth, StringBuilder sb)
+		{
+			if (!t.gameObject.activeInHierarchy) return false;
+			string what = Describe(t.gameObject);
+			var below = new StringBuilder();
+			bool any = false;
+			foreach (Transform c in t.m_children) any |= Show(c, depth + 1, below);
+			if (what.Length == 0 && !any) return false;
+			sb.Append(' ', depth * 2).Append(t.name).Append(what).Append('\n').Append(below);
+			return true;
+		}
+
+		static string Describe(GameObject go)
+		{
+			var sb = new StringBuilder();
+			bool collider = false, listener = false, button = false;
+			foreach (Component c in go.m_components)
+			{
+				if (c is Behaviour b && !b.enabled) continue;
+				string typeName = c.GetType().Name;
+				if (typeName == "UIButton") button = true;
+				if (typeName == "UIEventListener") listener = true;
+				if (typeName == "BoxCollider") collider = true;
+				string value = StringMember(c, "value");
+				if (value != null) { sb.Append(" input=\"").Append(value).Append('"'); continue; }
+				string text = StringMember(c, "text");
+				if (text != null && text.Length > 0) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+				string sprite = StringMember(c, "spriteName");
+				if (sprite != null && sprite.Length > 0) sb.Append(" sprite=").Append(sprite);
+			}
+			if (button || (collider && listener)) sb.Append(" [button]");
+			return sb.ToString();
+		}
+
+		static string StringMember(Component c, string name)
+		{
+			PropertyInfo p = c.GetType().GetProperty(name, Members);
+			if (p != null && p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0)
+				try { return (string)p.GetValue(c) ?? ""; } catch (Exception) { return null; }
+			FieldInfo f = c.GetType().GetField(name, Members);
+			return f != null && f.FieldType == typeof(string) ? (string)f.GetValue(c) ?? "" : null;
+		}
+	}
+}
