@@ -9,4 +9,4 @@ dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll > "${TMPDIR:-/tmp}/game
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 sleep 1
-dotnet stubs/Player/bin/Debug/net10.0/Player.dll "http://127.0.0.1:18888/Resources/"
+dotnet stubs/Player/bin/Debug/net10.0/Player.dll "http://127.0.0.1:18888/Resources/" 2> "${TMPDIR:-/tmp}/game-client.log"

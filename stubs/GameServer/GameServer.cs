@@ -233,7 +233,10 @@ public class GameServer
 				p.onlineSince = DateTime.UtcNow;
 				Send(c, 10024, 0, p.ShowInfo());
 				Send(c, 10001, 0, new s2c_playerinfo { userid = (uint)p.userid, isnew = isnew, timetick = DateTime.Now.Ticks });
-				reply = "10024 s2c_showplayerinfo (" + p.name + ", gold " + p.gold + ", diamond " + p.diamond + "), 10001 s2c_playerinfo isnew " + isnew;
+				// The red-dot reply (11006) reads these two without a null check: push them first.
+				Send(c, 10095, 0, new s2c_charge_egg { chargeEggNum = p.chargeEggNum });
+				Send(c, 10102, 0, new s2c_grow_found { foundstate = p.growFoundState, areadlybuy = p.growFoundBought });
+				reply = "10024 s2c_showplayerinfo (" + p.name + ", gold " + p.gold + ", diamond " + p.diamond + "), 10001 s2c_playerinfo isnew " + isnew + ", 10095 s2c_charge_egg, 10102 s2c_grow_found";
 				who = p.account + "#" + p.userid;
 			}
 		}

@@ -34,6 +34,10 @@ public class PlayerRecord
 	// Seconds played before this session, and the online time at which the next online reward falls.
 	public int onlineSeconds = 0;
 	public int nextOnlineReward = 300;
+	// Activity state that the main menu's red dots read (nothing is ever paid here).
+	public int chargeEggNum = 0;
+	public int growFoundState = 0;
+	public int growFoundBought = 0;
 	public int materialRefreshNum = 0;
 	public List<stMaterialItem> materialShop = new List<stMaterialItem>();
 	public List<int> friends = new List<int>();
