@@ -44,6 +44,21 @@ public class GameServer
 		return string.IsNullOrEmpty(v) ? def : int.Parse(v);
 	}
 
+	public GameServer()
+	{
+		// One account that has played before, as the server's database would hold it.
+		AddPlayer("demo").logins = 1;
+	}
+
+	PlayerRecord AddPlayer(string account)
+	{
+		int id = nextUserId++;
+		PlayerRecord p = new PlayerRecord { userid = id, account = account, name = account.StartsWith("device:") ? "Guest" + id : account, regtime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+		byAccount[account] = p;
+		byId[p.userid] = p;
+		return p;
+	}
+
 	public void Start(int httpPort, int loginPort, int gamePort)
 	{
 		// Request names for the log, from the client's own request classes.
@@ -208,10 +223,7 @@ public class GameServer
 			string account = t[0] != "" && t[0] != "0" ? t[0] : "device:" + (t.Length > 1 ? t[1] : "");
 			reply = "";
 			if (!byAccount.TryGetValue(account, out p)) {
-				int id = nextUserId++;
-				p = new PlayerRecord { userid = id, account = account, name = account.StartsWith("device:") ? "Guest" + id : account, regtime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
-				byAccount[account] = p;
-				byId[p.userid] = p;
+				p = AddPlayer(account);
 				Send(c, msgId, ErrRegister, null);
 				reply = "err " + ErrRegister + " (new account), ";
 			}

@@ -138,6 +138,8 @@ namespace UnityEngine
 				if (text != null && text.Length > 0) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
 				string sprite = StringMember(c, "spriteName");
 				if (sprite != null && sprite.Length > 0) sb.Append(" sprite=").Append(sprite);
+				object texture = c.GetType().GetProperty("mainTexture", Members)?.GetValue(c) ?? c.GetType().GetField("mainTexture", Members)?.GetValue(c);
+				if (texture is Object o && o != null) sb.Append(" texture=").Append(o.name);
 			}
 			if (button || (collider && listener)) sb.Append(" [button]");
 			return sb.ToString();

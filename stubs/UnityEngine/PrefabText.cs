@@ -168,6 +168,7 @@ namespace UnityEngine
 			if (type == typeof(Vector3)) { float[] f = Floats(v); return new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0f); }
 			if (type == typeof(Vector4)) { float[] f = Floats(v); return new Vector4(f[0], f[1], f[2], f[3]); }
 			if (type == typeof(Color)) { float[] f = Floats(v); return new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1f); }
+			if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, v);   // an asset by name: art is missing
 			return Convert.ChangeType(v, type, CultureInfo.InvariantCulture);
 		}
 
