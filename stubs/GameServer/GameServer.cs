@@ -8,11 +8,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using ZalviTix;
 
-public class GameServer
+public partial class GameServer
 {
 	const ushort LoginKind = 1007;
 	const uint ErrPing = 8888;       // ping reply: header only
@@ -24,6 +25,7 @@ public class GameServer
 	readonly Dictionary<string, PlayerRecord> byAccount = new Dictionary<string, PlayerRecord>();
 	readonly Dictionary<int, PlayerRecord> byId = new Dictionary<int, PlayerRecord>();
 	readonly Dictionary<int, string> requestNames = new Dictionary<int, string>();
+	readonly Dictionary<uint, MethodInfo> handlers = new Dictionary<uint, MethodInfo>();
 	int nextUserId = 10001;
 
 	public int HttpPort { get { return ((IPEndPoint)http.LocalEndpoint).Port; } }
@@ -61,6 +63,10 @@ public class GameServer
 
 	public void Start(int httpPort, int loginPort, int gamePort)
 	{
+		// The replies of the other jobs: methods `string X(Conn c, PlayerRecord p, byte[] body)` marked [Request(msgid)].
+		foreach (MethodInfo m in typeof(GameServer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)) {
+			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false)) handlers[r.msgId] = m;
+		}
 		// Request names for the log, from the client's own request classes.
 		foreach (Type t in typeof(IMessage).Assembly.GetTypes()) {
 			if (t.IsSubclassOf(typeof(IMessage)) && t.GetConstructor(Type.EmptyTypes) != null) {
@@ -295,6 +301,9 @@ public class GameServer
 			p.guide = GenericParser.GenericsDecode<c2s_guide_step>(body).stepid;
 			reply = "(none: guide step " + p.guide + " kept)";
 		}
+		else if (handlers.ContainsKey(msgId)) {
+			reply = (string)handlers[msgId].Invoke(this, new object[] { c, p, body });
+		}
 		else {
 			Send(c, msgId, ErrNotServed, null);
 			reply = "err " + ErrNotServed + " (not served by the stand-in)";
@@ -321,4 +330,12 @@ public class GameServer
 		byte[] frame = bb.GetBuff();
 		c.socket.Send(frame, frame.Length, SocketFlags.None);
 	}
+}
+
+// Marks a method of GameServer as the reply to the request with this msgid.
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public class RequestAttribute : Attribute
+{
+	public readonly uint msgId;
+	public RequestAttribute(uint msgId) { this.msgId = msgId; }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 using ZalviTix;
 
-public class PlayerRecord
+public partial class PlayerRecord
 {
 	public int userid;
 	public string account;
