@@ -314,7 +314,13 @@ public partial class GameServer
 	// One frame per send: TcpNet drops any received chunk shorter than 6 bytes.
 	static void Send(Conn c, uint msgId, uint err, object msg)
 	{
-		byte[] body = msg == null ? null : GenericBuilder.GenericsEncode(msg);
+		byte[] frame = Frame(msgId, err, msg == null ? null : GenericBuilder.GenericsEncode(msg));
+		c.socket.Send(frame, frame.Length, SocketFlags.None);
+	}
+
+	// A server frame: TcpNet's head with the error code in the UserId place, then the body.
+	public static byte[] Frame(uint msgId, uint err, byte[] body)
+	{
 		int len = body == null ? 0 : body.Length;
 		ushort dataLen = (ushort)(16 + len);
 		BuffBuilder bb = new BuffBuilder(22 + len);
@@ -327,8 +333,7 @@ public partial class GameServer
 		bb.PushUint32(0);
 		bb.PushUint32(err);
 		bb.PushBytes(body);
-		byte[] frame = bb.GetBuff();
-		c.socket.Send(frame, frame.Length, SocketFlags.None);
+		return bb.GetBuff();
 	}
 }
 

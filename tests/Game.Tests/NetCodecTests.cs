@@ -106,8 +106,8 @@ public class NetCodecTests
 		Assert.Equal((1u, 1u), (p.PopUint32(), p.PopUint32()));
 
 		// Received: a frame cut in two sends, then two frames in one send; one frame per UpdateRecv.
-		byte[] f1 = Frame(10014, 0, GenericBuilder.GenericsEncode(new s2c_player_token { gold = 500, diamond = 20, badge = 1 }));
-		byte[] f2 = Frame(0, 8888, null);
+		byte[] f1 = GameServer.Frame(10014, 0, GenericBuilder.GenericsEncode(new s2c_player_token { gold = 500, diamond = 20, badge = 1 }));
+		byte[] f2 = GameServer.Frame(0, 8888, null);
 		server.Send(f1, 0, 10, SocketFlags.None);
 		Thread.Sleep(50);
 		server.Send(f1, 10, f1.Length - 10, SocketFlags.None);
@@ -124,24 +124,6 @@ public class NetCodecTests
 		net.Close();
 		server.Close();
 		listener.Stop();
-	}
-
-	// A server frame as the stand-in sends it: TcpNet's head with the error code in the UserId place.
-	static byte[] Frame(uint msgId, uint err, byte[] body)
-	{
-		int len = body == null ? 0 : body.Length;
-		BuffBuilder bb = new BuffBuilder(22 + len);
-		ushort dataLen = (ushort)(16 + len);
-		bb.PushUint16((ushort)((dataLen ^ 0xBBCC) & 0x8AAA));
-		bb.PushUint16(0xAA55);
-		bb.PushUint16(dataLen);
-		bb.PushUint16((ushort)len);
-		bb.PushUint16((ushort)protocol.Kind);
-		bb.PushUint32(msgId);
-		bb.PushUint32(0);
-		bb.PushUint32(err);
-		bb.PushBytes(body);
-		return bb.GetBuff();
 	}
 
 	static byte[] ReadExactly(Socket s, int n)
