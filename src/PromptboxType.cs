@@ -13,6 +13,6 @@ public enum PromptboxType
     PartsShop = 6,
     Material = 7,
     Component = 8,
-    NoGem = 9,
-    WeekCardBuy = 10,
+    NoGem = diamond,
+    WeekCardBuy = BuyWeekCard,
 }

@@ -171,6 +171,10 @@ public class RoomMatchingCtrl : UISingleton<RoomMatchingCtrl>, ISystemCtrl
 
     public void CloseView()
     {
+        if (m_UIRoomMatchingView != null)
+        {
+            m_UIRoomMatchingView.CloseSecondLevelUI();
+        }
     }
     #endregion
 }

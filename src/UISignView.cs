@@ -13,8 +13,20 @@ public class UISignView : UIWindowViewBase
     [SerializeField]
     private GameObject Btn_sign;
 
+    private ZalviTix.s2c_activity_info m_Shown;
+
     protected override void OnOpen()
     {
+    }
+
+    // The server's answer to the sign request replaces the info: show it again.
+    protected override void OnUpdate()
+    {
+        base.OnUpdate();
+        if (m_Shown != UISingleton<MainMenuCtrl>.Instance._info)
+        {
+            SetData();
+        }
     }
 
     protected override void OnGetBtnClick(GameObject go)
@@ -29,6 +41,7 @@ public class UISignView : UIWindowViewBase
     public void SetData()
     {
         ZalviTix.s2c_activity_info info = UISingleton<MainMenuCtrl>.Instance._info;
+        m_Shown = info;
         int signed = info != null ? info.signinDays : 0;
         SignData[] rows = SingletonTable<SignDataManager>.Instance.GetAllItem();
         for (int i = 0; i < days.Count; i++)

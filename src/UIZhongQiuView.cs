@@ -13,8 +13,20 @@ public class UIZhongQiuView : UIWindowViewBase
     [SerializeField]
     private GameObject Btn_receive;
 
+    private ZalviTix.s2c_zhongqiu_info m_Shown;
+
     protected override void OnOpen()
     {
+    }
+
+    // The server's answer to the sign request replaces the info: show it again.
+    protected override void OnUpdate()
+    {
+        base.OnUpdate();
+        if (m_Shown != UISingleton<MainMenuCtrl>.Instance._zhongqiu_info)
+        {
+            SetData();
+        }
     }
 
     protected override void OnGetBtnClick(GameObject go)
@@ -29,6 +41,7 @@ public class UIZhongQiuView : UIWindowViewBase
     public void SetData()
     {
         ZalviTix.s2c_zhongqiu_info info = UISingleton<MainMenuCtrl>.Instance._zhongqiu_info;
+        m_Shown = info;
         int signed = info != null ? info.signinDays : 0;
         ZhongQiuData[] rows = SingletonTable<ZhongQiuTabelManager>.Instance.GetAllItem();
         for (int i = 0; i < days.Count; i++)

@@ -3,7 +3,7 @@ using ZalviTix;
 
 /// <summary>
 /// A mail of the mail list: title, the time it came, whether it is still unread (state 0) and
-/// whether it carries rewards. Clicking it selects it for the mail window's buttons.
+/// whether it carries rewards. Clicking it selects it for the mail window's buttons and opens it.
 /// </summary>
 public class mailItem : MonoBehaviour
 {
@@ -35,5 +35,12 @@ public class mailItem : MonoBehaviour
     private void OnClickItem(GameObject go)
     {
         UISingleton<MailCtrl>.Instance.currmaildata = m_Data;
+        // An unread mail is marked read on the server; the mail opens in the mail box.
+        if (m_Data.state == 0)
+        {
+            NetRequest.Send_MailOperation(0, m_Data.id);
+        }
+        UISingleton<MailPromptboxCtrl>.Instance.SetData(1, m_Data);
+        UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UIMailPromptboxView);
     }
 }

@@ -33,6 +33,13 @@ namespace ZalviTix
 					for (int k = 0; k < a.Length; k++) {
 						a.SetValue(ReadValue(r, t.GetElementType(), false), k);
 					}
+					// A fixed-size array keeps the entries its count field before it says are filled
+					// (the callbacks take Length as the number of cars, materials, friends...).
+					if (i > 0 && fs[i].GetCustomAttribute<System.Runtime.InteropServices.MarshalAsAttribute>() != null && (fs[i - 1].FieldType == typeof(uint) || fs[i - 1].FieldType == typeof(int)) && Convert.ToInt32(fs[i - 1].GetValue(obj)) < a.Length) {
+						Array filled = Array.CreateInstance(t.GetElementType(), Math.Max(0, Convert.ToInt32(fs[i - 1].GetValue(obj))));
+						Array.Copy(a, filled, filled.Length);
+						a = filled;
+					}
 					fs[i].SetValue(obj, a);
 				}
 				else {

@@ -26,6 +26,7 @@ public partial class GameServer
 	readonly Dictionary<int, PlayerRecord> byId = new Dictionary<int, PlayerRecord>();
 	readonly Dictionary<int, string> requestNames = new Dictionary<int, string>();
 	readonly Dictionary<uint, MethodInfo> handlers = new Dictionary<uint, MethodInfo>();
+	readonly List<MethodInfo> loginPushes = new List<MethodInfo>();   // every [Request(1)] method: pushes after the real login
 	int nextUserId = 10001;
 
 	public int HttpPort { get { return ((IPEndPoint)http.LocalEndpoint).Port; } }
@@ -65,7 +66,10 @@ public partial class GameServer
 	{
 		// The replies of the other jobs: methods `string X(Conn c, PlayerRecord p, byte[] body)` marked [Request(msgid)].
 		foreach (MethodInfo m in typeof(GameServer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)) {
-			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false)) handlers[r.msgId] = m;
+			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false)) {
+				if (r.msgId == 1) loginPushes.Add(m);
+				else handlers[r.msgId] = m;
+			}
 		}
 		// Request names for the log, from the client's own request classes.
 		foreach (Type t in typeof(IMessage).Assembly.GetTypes()) {
@@ -150,11 +154,10 @@ public partial class GameServer
 			return "";   // no asset files to unpack
 		}
 		if (name == "versiondata.txt") {
-			return CommonDefines.clientassetsversion;   // the assets the client has: nothing to update
+			return AssetUpdate();   // (GameServer.Battle.cs) the asset bundles the battles load
 		}
-		if (name.StartsWith("ForceUpdateClientVersion") && name.EndsWith(".txt")) {
-			return CommonDefines.ClientVersion + "|-|0|-";   // the client's own version: no forced update
-		}
+		if (BundleFile(name)) return "blank bundle";
+		if (MenuHttpFile(name) != null) return MenuHttpFile(name);   // (GameServer.Menu.cs) the forced update file and package
 		return null;
 	}
 
@@ -255,6 +258,8 @@ public partial class GameServer
 				Send(c, 10095, 0, new s2c_charge_egg { chargeEggNum = p.chargeEggNum });
 				Send(c, 10102, 0, new s2c_grow_found { foundstate = p.growFoundState, areadlybuy = p.growFoundBought });
 				reply = "10024 s2c_showplayerinfo (" + p.name + ", gold " + p.gold + ", diamond " + p.diamond + "), 10001 s2c_playerinfo isnew " + isnew + ", 10095 s2c_charge_egg, 10102 s2c_grow_found";
+				// Further pushes of the other jobs: a method marked [Request(1)] (msgid 1 itself is answered here).
+				foreach (MethodInfo m in loginPushes) reply += (string)m.Invoke(this, new object[] { c, p, body });
 				who = p.account + "#" + p.userid;
 			}
 		}
@@ -266,7 +271,7 @@ public partial class GameServer
 			Send(c, msgId, ErrPing, null);
 			reply = "err " + ErrPing + " (ping)";
 		}
-		else if (msgId == 63) {
+		else if (msgId == 63 && !handlers.ContainsKey(63)) {   // GameServer.Menu.cs answers it (online rewards all taken)
 			s2c_online_time o = p.OnlineTime();
 			Send(c, 10088, 0, o);
 			reply = "10088 s2c_online_time totalsec " + o.totalsec + " nextsec " + o.nextsec;
@@ -279,7 +284,7 @@ public partial class GameServer
 			Send(c, 10065, 0, p.MaterialShop());
 			reply = "10065 s2c_syn_material_shop " + p.materialShop.Count + " items";
 		}
-		else if (msgId == 22) {
+		else if (msgId == 22 && !handlers.ContainsKey(22)) {   // GameServer.Social.cs answers the other lists too
 			c2s_get_friendlist req = GenericParser.GenericsDecode<c2s_get_friendlist>(body);
 			List<stFrindInfo> list = new List<stFrindInfo>();
 			foreach (int id in p.friends) {

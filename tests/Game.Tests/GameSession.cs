@@ -8,14 +8,20 @@ using System.Threading;
 // loopback, driven by typed lines and read off the text screen it prints.
 public class GameSession : IDisposable
 {
-	public readonly GameServer server = new GameServer { Log = TextWriter.Null };
+	public readonly GameServer server;
+	readonly bool ownServer;
 	readonly Process client;
 	readonly StringBuilder screen = new StringBuilder();
 	readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-	public GameSession()
+	public GameSession() : this(null) { }
+
+	// A second client on the server of another session (a second player logs in there).
+	public GameSession(GameServer shared)
 	{
-		server.Start(0, 0, 0);
+		ownServer = shared == null;
+		server = shared ?? new GameServer { Log = TextWriter.Null };
+		if (ownServer) server.Start(0, 0, 0);
 		ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\" http://127.0.0.1:" + server.HttpPort + "/Resources/") {
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
 		};
@@ -30,7 +36,7 @@ public class GameSession : IDisposable
 	public void Dispose()
 	{
 		if (!client.HasExited) client.Kill();
-		server.Stop();
+		if (ownServer) server.Stop();
 		try { Directory.Delete(dataDir, true); } catch (IOException) { }
 	}
 

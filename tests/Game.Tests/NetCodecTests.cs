@@ -27,7 +27,7 @@ public class NetCodecTests
 		byte[] d = GenericBuilder.GenericsEncode(new s2c_delcollisiondestruction { type = 3, length = 2, id = new int[] { 5, 6 } });
 		Assert.Equal(2 + 4 + 40, d.Length);
 		s2c_delcollisiondestruction d2 = GenericParser.GenericsDecode<s2c_delcollisiondestruction>(d);
-		Assert.Equal(new int[] { 5, 6, 0, 0, 0, 0, 0, 0, 0, 0 }, d2.id);
+		Assert.Equal(new int[] { 5, 6 }, d2.id);   // the 10 on the wire, the 2 that length says are filled
 		Assert.Equal((byte)3, d2.type);
 
 		// int marked I2, counted array of nested class with floats
@@ -45,7 +45,7 @@ public class NetCodecTests
 
 		// ByValArray of nested class holding a counted int array
 		s2c_syn_my_car cars = GenericParser.GenericsDecode<s2c_syn_my_car>(GenericBuilder.GenericsEncode(new s2c_syn_my_car { cnt = 1, cars = new stMyCar[] { new stMyCar { carid = 1001, count = 2, fittings = new int[] { 11, 12 }, buytime = 5 } } }));
-		Assert.Equal(50, cars.cars.Length);
+		Assert.Equal(1, cars.cars.Length);   // 50 on the wire, cnt filled
 		Assert.Equal((1001, 11, 12, 5), (cars.cars[0].carid, cars.cars[0].fittings[0], cars.cars[0].fittings[1], cars.cars[0].buytime));
 	}
 

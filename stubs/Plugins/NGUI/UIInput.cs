@@ -4,11 +4,13 @@ using UnityEngine;
 public class UIInput : MonoBehaviour
 {
     string mValue = "";
+    // The label that shows the typed text (as NGUI's UIInput.label).
+    public UILabel label;
 
     public string value
     {
         get { return mValue; }
-        set { mValue = value ?? ""; }
+        set { mValue = value ?? ""; if (label != null) label.text = mValue; }
     }
 
     public string text

@@ -1,0 +1,277 @@
+// Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
+// Battle group: the asset bundles the battles load (served as an asset update), the ranked match
+// (matchmaking with the server's cars), the battle of every mode after s2c_enterbattle (ready,
+// countdown, time limit, result, reward, exit), respawn, and the UDP position relay.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using ZalviTix;
+
+public partial class GameServer
+{
+	// The bundle folders the client loads cars, drivers, effects, sounds and parts from (CommonDefines'
+	// GetPathName / GetMainPathName / GetAssetBundleName): each a manifest file and one bundle.
+	static readonly string[] BundleDirs = { "car", "role", "effect", "sound", "parts" };
+
+	// versiondata.txt: "<version>;<file>;<file>...". One version above the client's own, so a fresh client
+	// fetches the bundles once (AssetsDownLoad) and keeps them (its version is then the same).
+	string AssetUpdate()
+	{
+		string files = string.Join(";", BundleDirs.Select(d => d + "/" + d + ";" + d + "/" + d + "obj.assetbundle"));
+		return (int.Parse(CommonDefines.clientassetsversion) + 1) + ";" + files;
+	}
+
+	// A bundle file asked for by its name (the part after the last '/'): its contents are blank (the art is missing).
+	static bool BundleFile(string name)
+	{
+		return BundleDirs.Any(d => name == d || name == d + "obj.assetbundle");
+	}
+
+	// ---- settings ----
+
+	// The battle's length in seconds; 0: the map's own (map_info Gametime). GAME_BATTLE_SECONDS or a test shortens it.
+	public int BattleSeconds = int.TryParse(Environment.GetEnvironmentVariable("GAME_BATTLE_SECONDS"), out int s) ? s : 0;
+	// The server's cars a ranked match is filled with.
+	public int RankedAICars = 2;
+	const int CountdownSteps = 3;          // s2c_go 3, 2, 1, then 0 starts the battle
+	// Gold won by rank (1st, 2nd, 3rd and below), the s2c_battlereward type of gold.
+	static readonly int[] RankGold = { 100, 60, 30 };
+	const int RewardGold = 1;
+	const int KillScore = 10;
+	const int RespawnAngle = 0;
+
+	public class GameBattle
+	{
+		public int id, type, mapid, seconds;
+		public List<battledata> cars = new List<battledata>();
+		public List<PlayerRecord> players = new List<PlayerRecord>();
+		public HashSet<int> ready = new HashSet<int>();
+		public bool started, over;
+		public Timer timer;
+	}
+
+	readonly Dictionary<int, GameBattle> battles = new Dictionary<int, GameBattle>();
+	UdpClient udp;
+
+	// Every s2c_enterbattle the server sends opens a battle (GameServer.Rooms.cs EnterMessage calls this).
+	s2c_enterbattle BattleOpened(s2c_enterbattle msg)
+	{
+		GameBattle b = new GameBattle { id = msg.roomid, type = msg.roomtype, mapid = msg.mapid };
+		LeveldistrictinfoData map = SingletonTable<LeveldistrictinfoDataManager>.Instance.GetItem(msg.mapid);
+		b.seconds = BattleSeconds > 0 ? BattleSeconds : map != null ? map.Gametime : 0;
+		foreach (battledata car in msg.lst) {
+			b.cars.Add(car);
+			PlayerRecord p;
+			if (car.ai == 0 && byId.TryGetValue(car.playerid, out p)) {
+				b.players.Add(p);
+				p.battleId = b.id;
+				p.battleScore = 0;
+				p.battleKills = 0;
+			}
+		}
+		battles[b.id] = b;
+		StartUdp();
+		return msg;
+	}
+
+	GameBattle BattleOf(PlayerRecord p)
+	{
+		GameBattle b;
+		return p.battleId != 0 && battles.TryGetValue(p.battleId, out b) ? b : null;
+	}
+
+	// ---- the ranked match (c2s_enterbattle LIMIT; GameServer.Rooms.cs EnterBattle hands it here) ----
+
+	string EnterRankedBattle(Conn c, PlayerRecord p)
+	{
+		LeveldistrictinfoData map = SingletonTable<LeveldistrictinfoDataManager>.Instance.GetItem(MapOfType((int)battletype.BATTLETYPE_LIMIT));
+		if (map == null) {
+			Send(c, 10, ErrNotServed, null);
+			return "err " + ErrNotServed + " (no ranked map)";
+		}
+		// The player and the server's cars, in a ring around the map's centre point; the player's client drives them (ownerid).
+		List<battledata> cars = new List<battledata> { p.BattleEntry(p.carid, 0) };
+		for (int i = 1; i <= RankedAICars; i++) cars.Add(PlayerRecord.CarEntry(-i, 1, p.userid, "电脑" + i, p.carid, p.roleid, 0));
+		string[] centre = map.centerpoint.Split(',');
+		float cx = float.Parse(centre[0]), cz = float.Parse(centre[1]);
+		for (int i = 0; i < cars.Count; i++) {
+			double a = 2 * Math.PI * i / cars.Count;
+			cars[i].pos_x = cx + 10 * (float)Math.Sin(a);
+			cars[i].pos_z = cz + 10 * (float)Math.Cos(a);
+			cars[i].angle = (int)(a * 180 / Math.PI + 180) % 360;
+		}
+		matchdata[] matched = { p.MatchData(0) };
+		Send(c, 10026, 0, new s2c_match_players { type = (int)battletype.BATTLETYPE_LIMIT, model = 1, length = (uint)matched.Length, dat = matched });
+		s2c_enterbattle enter = EnterMessage((int)battletype.BATTLETYPE_LIMIT, map.ID, 0, cars);
+		Send(c, 10012, 0, enter);
+		return "10026 s2c_match_players, 10012 s2c_enterbattle room " + enter.roomid + " map " + map.ID + ", " + cars.Count + " cars";
+	}
+
+	// ---- the battle ----
+
+	void ToBattle(GameBattle b, uint msgId, object msg)
+	{
+		foreach (PlayerRecord m in b.players) PushTo(m, msgId, msg);
+	}
+
+	// Loaded: when every player of the battle is, the start time and the countdown follow; the time limit ends it.
+	[Request(110)]
+	string ReadyBattle(Conn c, PlayerRecord p, byte[] body)
+	{
+		GameBattle b = BattleOf(p);
+		if (b == null || b.over) {
+			Send(c, 110, ErrNotServed, null);
+			return "err " + ErrNotServed + " (not in a battle)";
+		}
+		b.ready.Add(p.userid);
+		if (b.started || b.players.Any(m => !b.ready.Contains(m.userid))) return "(none: " + b.ready.Count + "/" + b.players.Count + " ready)";
+		b.started = true;
+		int seed = new Random().Next();
+		ToBattle(b, 10013, new s2c_syn_starttime { randseed = (uint)seed, second = (uint)(b.seconds + CountdownSteps) });
+		int step = CountdownSteps;
+		ToBattle(b, 10074, new s2c_go { step = step });
+		bool timed = b.type != (int)battletype.BATTLETYPE_CareerMode && b.seconds > 0;   // career battles end with their own goals
+		b.timer = new Timer(_ => {
+			lock (byAccount) {
+				if (b.over) return;
+				if (step > 0) {
+					step--;
+					ToBattle(b, 10074, new s2c_go { step = step });
+					Print("battle " + b.id + ": 10074 s2c_go " + step);
+					if (step == 0) b.timer.Change(timed ? b.seconds * 1000 : Timeout.Infinite, Timeout.Infinite);
+					return;
+				}
+				Print("battle " + b.id + ": time up, " + EndBattle(b));
+			}
+		}, null, 1000, 1000);
+		return "10013 s2c_syn_starttime " + (b.seconds + CountdownSteps) + " s, 10074 s2c_go " + step + " to " + b.players.Count;
+	}
+
+	// The time is up: each player gets the result table (ranked by score, the server's cars included) and the reward of its rank.
+	string EndBattle(GameBattle b)
+	{
+		b.over = true;
+		b.timer.Dispose();
+		List<stPlayerResult> table = new List<stPlayerResult>();
+		foreach (battledata car in b.cars) {
+			PlayerRecord m = b.players.Find(x => x.userid == car.playerid);
+			table.Add(new stPlayerResult {
+				userid = car.playerid, headid = m != null ? m.headid : 1, sex = m != null ? m.sex : 0, level = m != null ? m.level : car.level,
+				kill = m != null ? m.battleKills : 0, score = m != null ? m.battleScore : 0,
+			});
+		}
+		List<stPlayerResult> byScore = table.OrderByDescending(r => r.score).ToList();   // stable: ties keep the entry order
+		for (int i = 0; i < byScore.Count; i++) byScore[i].rank = i + 1;
+		stPlayerResult[] shown = byScore.Take(3).ToArray();
+		string log = "";
+		foreach (PlayerRecord m in b.players) {
+			stPlayerResult mine = table.Find(r => r.userid == m.userid);
+			int gold = RankGold[Math.Min(mine.rank, RankGold.Length) - 1];
+			m.gold += gold;
+			m.battles++;
+			stReward[] rewards = { new stReward { type = RewardGold, itemid = 0, itemnum = gold } };
+			PushTo(m, 10069, new s2c_battlereward { userid = m.userid, len = (uint)rewards.Length, rewards = rewards });
+			PushTo(m, 10020, new s2c_battleresult { roomtype = b.type, teamRank = mine.rank == 1 ? 1 : 2, teamKill = m.battleKills, length = (uint)shown.Length, playerinfo = shown });
+			PushTo(m, 10014, new s2c_player_token { gold = m.gold, diamond = m.diamond, badge = m.badge });
+			log += m.name + " rank " + mine.rank + " score " + m.battleScore + " gold +" + gold + " = " + m.gold + "; ";
+		}
+		return "10069 s2c_battlereward, 10020 s2c_battleresult, 10014: " + log;
+	}
+
+	// Leaving: the battle is over for this player; the others are told who left (10017 to all, the leaver goes back to the menu).
+	[Request(12)]
+	string ExitBattle(Conn c, PlayerRecord p, byte[] body)
+	{
+		GameBattle b = BattleOf(p);
+		p.battleId = 0;
+		Send(c, 10017, 0, new s2c_exitbattle { userid = p.userid });
+		if (b == null) return "10017 s2c_exitbattle (not in a battle)";
+		b.players.Remove(p);
+		ToBattle(b, 10017, new s2c_exitbattle { userid = p.userid });
+		if (b.players.Count == 0) {
+			b.over = true;
+			if (b.timer != null) b.timer.Dispose();
+			battles.Remove(b.id);
+		}
+		return "10017 s2c_exitbattle, battle " + b.id + " has " + b.players.Count + " players left";
+	}
+
+	// A car was destroyed: everyone sees it die; the attacker (a player) scores a kill.
+	[Request(109)]
+	string CarDie(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_cardie req = GenericParser.GenericsDecode<c2s_cardie>(body);
+		GameBattle b = BattleOf(p);
+		if (b == null || b.over) {
+			Send(c, 109, ErrNotServed, null);
+			return "err " + ErrNotServed + " (not in a battle)";
+		}
+		ToBattle(b, 10021, new s2c_player_die { userid = req.userid, attacker = req.attackerid, state = 0 });
+		PlayerRecord killer = b.players.Find(m => m.userid == req.attackerid && req.attackerid != req.userid);
+		if (killer != null) {
+			killer.battleKills++;
+			killer.battleScore += KillScore;
+			PushTo(killer, 10019, new s2c_selfbattleinfo { score = killer.battleScore, killcount = killer.battleKills });
+		}
+		return "10021 s2c_player_die " + req.userid + (killer != null ? ", 10019 " + killer.name + " kills " + killer.battleKills : "");
+	}
+
+	// Respawn where the car started.
+	[Request(9)]
+	string Resurrection(Conn c, PlayerRecord p, byte[] body)
+	{
+		GameBattle b = BattleOf(p);
+		battledata car = b != null ? b.cars.Find(x => x.playerid == p.userid) : null;
+		if (car == null || b.over) {
+			Send(c, 9, ErrNotServed, null);
+			return "err " + ErrNotServed + " (not in a battle)";
+		}
+		ToBattle(b, 10023, new syn_realive { userid = p.userid, pos_x = car.pos_x, pos_y = 0, pos_z = car.pos_z, angle = car.angle });
+		return "10023 syn_realive at " + car.pos_x + "," + car.pos_z;
+	}
+
+	// ---- UDP: the position relay on the game port (UdpNet's head: length, userid, roomid, msgid; then the body) ----
+
+	void StartUdp()
+	{
+		if (udp != null) return;
+		udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, GamePort));
+		UdpClient u = udp;
+		new Thread(() => {
+			IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+			try {
+				while (true) {
+					byte[] d = u.Receive(ref from);
+					if (d.Length < 12) continue;
+					BuffParser bp = new BuffParser(d);
+					int length = bp.PopInt();
+					int userid = bp.PopInt();
+					int roomid = bp.PopUint16();
+					int msgid = bp.PopUint16();
+					if (length < 12 || length > d.Length || (msgid != 2 && msgid != 33)) continue;
+					lock (byAccount) Relay(userid, roomid, msgid, d, length, from);
+				}
+			}
+			catch (SocketException) { }
+			catch (ObjectDisposedException) { }
+		}) { IsBackground = true }.Start();
+	}
+
+	// c2s_syn_pos (2) and c2s_syn_boom_ball_pos (33) have the bodies of their s2c twins: the same datagram
+	// goes to every player of the battle, the sender included (its lastK tells the client the delay).
+	void Relay(int userid, int roomid, int msgid, byte[] d, int length, IPEndPoint from)
+	{
+		PlayerRecord p;
+		if (!byId.TryGetValue(userid, out p)) return;
+		GameBattle b = BattleOf(p);
+		if (b == null || (ushort)b.id != roomid) return;
+		p.udp = new IPEndPoint(from.Address, from.Port);
+		foreach (PlayerRecord m in b.players) {
+			if (m.udp != null) udp.Send(d, length, m.udp);
+		}
+	}
+}

@@ -1,0 +1,54 @@
+// Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
+// The record's room, gold-mode and career state, and the battle entries built from it.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using ZalviTix;
+
+public partial class PlayerRecord
+{
+	// The room the player is in (0: none) and the place in it (entertainment rooms: the first half
+	// of the slots is one team, the second half the other).
+	public int roomId;
+	public int teamslot;
+	// Gold-mode matches played: the gold_cost row count+1 prices the next.
+	public int goldModeCount;
+	// Career: the three cars fielded (0: empty; the record's car at first), the stars won per level
+	// (a bit a star) and whether the chapters were opened before (bFrist).
+	public int[] lineup;
+	public Dictionary<int, int> levelStars = new Dictionary<int, int>();
+	public bool careerOpened;
+
+	public int[] Lineup()
+	{
+		if (lineup == null) lineup = new int[] { carid, 0, 0 };
+		return lineup;
+	}
+
+	public RoomInfo RoomMember()
+	{
+		return new RoomInfo { userid = userid, len = (uint)Encoding.UTF8.GetByteCount(name) + 1, name = name, headid = headid, sex = sex, duan = duan, teamslot = teamslot };
+	}
+
+	public matchdata MatchData(int slot)
+	{
+		return new matchdata { userid = userid, slotid = slot, headid = headid, sex = sex, duan = duan, usernamelength = (uint)Encoding.UTF8.GetByteCount(name) + 1, name = name, carid = carid, carRole = roleid };
+	}
+
+	// The player's entry in s2c_enterbattle, driving `car` for `team`.
+	public battledata BattleEntry(int car, int team)
+	{
+		return CarEntry(userid, 0, userid, name, car, roleid, team);
+	}
+
+	// A car's entry: the stats are those of its car_attribute row.
+	public static battledata CarEntry(int playerid, int ai, int ownerid, string name, int car, int role, int team)
+	{
+		BumperCarAttribute row = SingletonTable<BumperCarAttributeManager>.Instance.GetItem(car);
+		return new battledata {
+			playerid = playerid, carid = car, ai = ai, usernamelength = (uint)Encoding.UTF8.GetByteCount(name) + 1, username = name,
+			ownerid = ownerid, roleid = role, team = team, level = 1, cnt = 0, skills = new int[0],
+			maxhp = row != null ? row.baseHP : 0, maxmp = row != null ? row.baseMP : 0, speed = row != null ? (int)row.baseVel : 0,
+		};
+	}
+}

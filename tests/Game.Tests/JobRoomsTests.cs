@@ -1,0 +1,126 @@
+using System.IO;
+using Xunit;
+
+// The room jobs as users run them: the team room with an invited friend, the entertainment rooms,
+// the gold mode and the career chapters; each ends where the battle starts (10012: the battle scene loads).
+public class JobRoomsTests
+{
+	[Fact]
+	public void TeamRoomInvitesAFriendWhoJoinsThenTheHostLeaves()
+	{
+		using (GameSession host = new GameSession())
+		using (GameSession mate = new GameSession(host.server)) {
+			host.server.AddFriends("demo", "lily");
+			int h = host.LoginToMainMenu();
+			int m = mate.LoginToMainMenu("lily");
+
+			host.Type("click timedmodebtn");
+			h = host.WaitFor("Btn_team [button]", h);
+			host.Type("click Btn_team");
+			h = host.WaitFor("UIRoomMatchingView(Clone)", h);
+			host.WaitFor("lblPlayerName \"demo\"", h);
+			// The friend list comes from the server: lily is online and idle, so she can be invited.
+			h = host.WaitFor("lblOnlineNumber \"1/1\"", h);
+			h = host.WaitFor("lblPlayerName \"lily\"", h);
+			host.Type("click invitationBtn");
+			h = host.WaitFor("HasInvitedBtn", h);
+
+			m = mate.WaitFor("UIRoomPromptboxView(Clone)", m);
+			mate.WaitFor("lblplayername \"demo\"", m);
+			mate.WaitFor("lbmodel \"3对3\"", m);
+			mate.Type("click Btn_accept");
+			m = mate.WaitFor("UIRoomMatchingView(Clone)", m);
+			mate.WaitFor("lblPlayerName \"lily\"", m);
+			// The host's room shows both members (the second slot, no host mark).
+			h = host.WaitFor("HeadPortraitItemList[1]\n        HeadPortrait sprite=head_1_middle\n        lblPlayerName \"lily\"", h);
+
+			// The host leaves: the room is dissolved and lily is told so.
+			host.Type("click CloseBtn");
+			host.WaitFor("UIMainMenuView(Clone)", h);
+			m = mate.WaitFor("房主已离开，房间已解散。", m);
+			mate.WaitFor("UIMainMenuView(Clone)", m);
+		}
+	}
+
+	[Fact]
+	public void TeamRoomInvitationRefusedTellsTheHost()
+	{
+		using (GameSession host = new GameSession())
+		using (GameSession mate = new GameSession(host.server)) {
+			host.server.AddFriends("demo", "lily");
+			int h = host.LoginToMainMenu();
+			int m = mate.LoginToMainMenu("lily");
+			host.Type("click timedmodebtn");
+			h = host.WaitFor("Btn_team [button]", h);
+			host.Type("click Btn_team");
+			h = host.WaitFor("lblPlayerName \"lily\"", h);
+			host.Type("click invitationBtn");
+			m = mate.WaitFor("Btn_refuse [button]", m);
+			mate.Type("click Btn_refuse");
+			host.WaitFor("lily拒绝了你的邀请。", h);
+		}
+	}
+
+	[Fact]
+	public void EntertainmentRoomSeatsChangesMapAndTheHostStarts()
+	{
+		using (GameSession s = new GameSession()) {
+			int at = s.LoginToMainMenu();
+			s.Type("click entertainmentbtn");
+			at = s.WaitFor("mode2v2Btn [button]", at);
+			s.Type("click mode2v2Btn");
+			at = s.WaitFor("ModeType \"2v2组队\"", at);
+			s.WaitFor("lblDescMap \"娱乐场·草地\"", at);
+			s.WaitFor("UpHead[0] [button]\n          nonone\n            HeadPortrait sprite=head_1_middle\n            lblPlayerName \"demo\"\n            householder \"房主\"", at);
+			s.WaitFor("UpHead[2]\n          none", at);
+
+			s.Type("click switchoverBtn");
+			at = s.WaitFor("lblDescMap \"娱乐场·冰面\"", at);
+			// An empty seat of the other team: the host moves there.
+			s.Type("click BottomHead[0]");
+			at = s.WaitFor("BottomHead[0] [button]\n          nonone\n            HeadPortrait sprite=head_1_middle\n            lblPlayerName \"demo\"", at);
+
+			s.Type("click beganBtn");
+			at = s.WaitFor("UILoadingView(Clone)", at);
+		}
+	}
+
+	[Fact]
+	public void GoldModeCostsTheDiamondsOfItsCountAndStartsTheBattle()
+	{
+		using (GameSession s = new GameSession()) {
+			StringWriter log = new StringWriter();
+			s.server.Log = log;
+			int at = s.LoginToMainMenu();
+			s.Type("click entertainmentbtn");
+			at = s.WaitFor("_lblGoldModeCount \"消耗 5\"", at);
+			s.Type("click mode1v1Btn");
+			at = s.WaitFor("UILoadingView(Clone)", at);
+			lock (log) Assert.Contains("diamond -5 = 45, 10109 count 1", log.ToString());
+		}
+	}
+
+	[Fact]
+	public void CareerLevelShowsItsGoalsTakesTheLineupAndEnters()
+	{
+		using (GameSession s = new GameSession()) {
+			int at = s.LoginToMainMenu();
+			s.Type("click copybtn");
+			at = s.WaitFor("UICpyLevelList(Clone)", at);
+			s.WaitFor("_lblChapterName \"第一章\"", at);
+			at = s.WaitFor("levelItems[0] \"第一关 0/3\" [button]", at);
+			s.Type("click levelItems[0]");
+			at = s.WaitFor("UICheckpointInfoView(Clone)", at);
+			s.WaitFor("content \"击败3辆敌车\"", at);
+			s.WaitFor("itemname \"金币x200\"", at);
+			// The lineup the server holds: the account's car in the first place.
+			at = s.WaitFor("mycarList[0]\n        itemicon sprite=car_1001_show", at);
+
+			s.Type("click Btn_Changelineup");
+			at = s.WaitFor("myItems[0] \"[√] 碰碰车\" [button]", at);
+			s.Type("click Btn_confirm");
+			s.Type("click Btn_StartCheckpoint");
+			s.WaitFor("UILoadingView(Clone)", at);
+		}
+	}
+}
