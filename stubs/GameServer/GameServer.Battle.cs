@@ -35,8 +35,9 @@ public partial class GameServer
 
 	// The battle's length in seconds; 0: the map's own (map_info Gametime). GAME_BATTLE_SECONDS or a test shortens it.
 	public int BattleSeconds = int.TryParse(Environment.GetEnvironmentVariable("GAME_BATTLE_SECONDS"), out int s) ? s : 0;
-	// The server's cars a ranked match is filled with.
+	// The server's cars a ranked match is filled with, after this wait for other players (none come).
 	public int RankedAICars = 2;
+	public int MatchMilliseconds = 2000;
 	const int CountdownSteps = 3;          // s2c_go 3, 2, 1, then 0 starts the battle
 	// Gold won by rank (1st, 2nd, 3rd and below), the s2c_battlereward type of gold.
 	static readonly int[] RankGold = { 100, 60, 30 };
@@ -50,6 +51,7 @@ public partial class GameServer
 		public List<battledata> cars = new List<battledata>();
 		public List<PlayerRecord> players = new List<PlayerRecord>();
 		public HashSet<int> ready = new HashSet<int>();
+		public Dictionary<int, int> hp = new Dictionary<int, int>();   // each car's hit points (0: dead until it respawns)
 		public bool started, over;
 		public Timer timer;
 	}
@@ -65,8 +67,22 @@ public partial class GameServer
 		b.seconds = BattleSeconds > 0 ? BattleSeconds : map != null ? map.Gametime : 0;
 		foreach (battledata car in msg.lst) {
 			b.cars.Add(car);
-			PlayerRecord p;
-			if (car.ai == 0 && byId.TryGetValue(car.playerid, out p)) {
+			b.hp[car.playerid] = car.maxhp;
+			PlayerRecord p = null;
+			bool player = car.ai == 0 && byId.TryGetValue(car.playerid, out p);
+			if (car.cnt == 0) {
+				// The car's skills: those of its car_attribute row, the first two at the levels the player raised them to.
+				BumperCarAttribute row = SingletonTable<BumperCarAttributeManager>.Instance.GetItem(car.carid);
+				List<int> skills = row != null && row.skills != "" ? row.skills.Split(',').Select(int.Parse).ToList() : new List<int>();
+				stMyCar mine = player ? p.FindCar(car.carid) : null;
+				if (mine != null && skills.Count > 1) {
+					skills[0] = mine.skill1Level;
+					skills[1] = mine.skill2Level;
+				}
+				car.skills = skills.ToArray();
+				car.cnt = (uint)skills.Count;
+			}
+			if (player) {
 				b.players.Add(p);
 				p.battleId = b.id;
 				p.battleScore = 0;
@@ -106,9 +122,17 @@ public partial class GameServer
 		}
 		matchdata[] matched = { p.MatchData(0) };
 		Send(c, 10026, 0, new s2c_match_players { type = (int)battletype.BATTLETYPE_LIMIT, model = 1, length = (uint)matched.Length, dat = matched });
-		s2c_enterbattle enter = EnterMessage((int)battletype.BATTLETYPE_LIMIT, map.ID, 0, cars);
-		Send(c, 10012, 0, enter);
-		return "10026 s2c_match_players, 10012 s2c_enterbattle room " + enter.roomid + " map " + map.ID + ", " + cars.Count + " cars";
+		Timer wait = null;
+		wait = new Timer(_ => {
+			lock (byAccount) {
+				wait.Dispose();
+				if (!Reachable(p)) return;
+				s2c_enterbattle enter = EnterMessage((int)battletype.BATTLETYPE_LIMIT, map.ID, 0, cars);
+				PushTo(p, 10012, enter);
+				Print("match of " + p.name + ": 10012 s2c_enterbattle room " + enter.roomid + " map " + map.ID + ", " + cars.Count + " cars");
+			}
+		}, null, MatchMilliseconds, Timeout.Infinite);
+		return "10026 s2c_match_players (1 player; the server's cars fill the match in " + MatchMilliseconds + " ms)";
 	}
 
 	// ---- the battle ----
@@ -200,24 +224,71 @@ public partial class GameServer
 		return "10017 s2c_exitbattle, battle " + b.id + " has " + b.players.Count + " players left";
 	}
 
-	// A car was destroyed: everyone sees it die; the attacker (a player) scores a kill.
+	// A car was destroyed (it fell into the water, says its client): everyone sees it die.
 	[Request(109)]
 	string CarDie(Conn c, PlayerRecord p, byte[] body)
 	{
 		c2s_cardie req = GenericParser.GenericsDecode<c2s_cardie>(body);
 		GameBattle b = BattleOf(p);
-		if (b == null || b.over) {
+		if (b == null || b.over || !b.hp.ContainsKey(req.userid)) {
 			Send(c, 109, ErrNotServed, null);
 			return "err " + ErrNotServed + " (not in a battle)";
 		}
-		ToBattle(b, 10021, new s2c_player_die { userid = req.userid, attacker = req.attackerid, state = 0 });
-		PlayerRecord killer = b.players.Find(m => m.userid == req.attackerid && req.attackerid != req.userid);
+		return Die(b, req.userid, req.attackerid);
+	}
+
+	// The car dies (10021 to all); the attacker, if a player, scores a kill (10019).
+	string Die(GameBattle b, int userid, int attacker)
+	{
+		b.hp[userid] = 0;
+		ToBattle(b, 10021, new s2c_player_die { userid = userid, attacker = attacker, state = 0 });
+		PlayerRecord killer = b.players.Find(m => m.userid == attacker && attacker != userid);
 		if (killer != null) {
 			killer.battleKills++;
 			killer.battleScore += KillScore;
 			PushTo(killer, 10019, new s2c_selfbattleinfo { score = killer.battleScore, killcount = killer.battleKills });
 		}
-		return "10021 s2c_player_die " + req.userid + (killer != null ? ", 10019 " + killer.name + " kills " + killer.battleKills : "");
+		return "10021 s2c_player_die " + userid + (killer != null ? ", 10019 " + killer.name + " kills " + killer.battleKills : "");
+	}
+
+	// A skill hit its targets: each loses the skill's damage (10018 to all); at 0 it dies.
+	[Request(11)]
+	string Attack(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_attack req = GenericParser.GenericsDecode<c2s_attack>(body);
+		GameBattle b = BattleOf(p);
+		SkillConfig skill = SingletonTable<SkillConfigManager>.Instance.GetItem(req.skillid);
+		if (b == null || b.over || !b.started || skill == null) {
+			Send(c, 11, ErrNotServed, null);
+			return "err " + ErrNotServed + " (not in a battle, or no skill " + req.skillid + ")";
+		}
+		string log = "";
+		foreach (int t in req.target ?? new int[0]) {
+			int left;
+			if (t == req.userid || !b.hp.TryGetValue(t, out left) || left <= 0) continue;
+			left = Math.Max(0, left - (int)skill.damage);
+			b.hp[t] = left;
+			battledata car = b.cars.Find(x => x.playerid == t);
+			ToBattle(b, 10018, new s2c_updateblood { taget_userid = t, vauleHp = left, valueMp = car.maxmp });
+			log += ", car " + t + " hp " + left;
+			if (left == 0) log += ", " + Die(b, t, req.userid);
+		}
+		if (log == "") Send(c, 11, 0, null);   // no one hit: header only (the client drops it)
+		return "skill " + req.skillid + " by " + req.userid + (log == "" ? ": no one hit" : ": 10018" + log);
+	}
+
+	// A skill is used: everyone in the battle sees it (the caster's client then sends the hits).
+	[Request(21)]
+	string ReleaseSkill(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_release_skill req = GenericParser.GenericsDecode<c2s_release_skill>(body);
+		GameBattle b = BattleOf(p);
+		if (b == null || b.over || !b.cars.Any(x => x.playerid == req.userid)) {
+			Send(c, 21, ErrNotServed, null);
+			return "err " + ErrNotServed + " (not in a battle)";
+		}
+		ToBattle(b, 10028, new s2c_syn_release_skill { userid = req.userid, skillid = req.skillid, slotid = req.slotid });
+		return "10028 s2c_syn_release_skill car " + req.userid + " skill " + req.skillid + " slot " + req.slotid;
 	}
 
 	// Respawn where the car started.
@@ -230,6 +301,7 @@ public partial class GameServer
 			Send(c, 9, ErrNotServed, null);
 			return "err " + ErrNotServed + " (not in a battle)";
 		}
+		b.hp[p.userid] = car.maxhp;
 		ToBattle(b, 10023, new syn_realive { userid = p.userid, pos_x = car.pos_x, pos_y = 0, pos_z = car.pos_z, angle = car.angle });
 		return "10023 syn_realive at " + car.pos_x + "," + car.pos_z;
 	}

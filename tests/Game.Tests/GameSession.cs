@@ -52,6 +52,9 @@ public class GameSession : IDisposable
 		lock (screen) throw new Exception("not shown: " + text + "\n" + screen);
 	}
 
+	// Whether the client program ends by itself (it quits) within 20 s.
+	public bool Exits() { return client.WaitForExit(20000); }
+
 	public void Type(string line) { client.StandardInput.WriteLine(line); client.StandardInput.Flush(); }
 
 	// Logs in with a known account and waits for the main menu; returns where it stands.

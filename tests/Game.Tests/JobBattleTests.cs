@@ -22,4 +22,33 @@ public class JobBattleTests
 			s.WaitFor("lblExplain \"驾驶碰碰车开到前方的目标点。\"", at);
 		}
 	}
+
+	// Jobs 31, 32, 37, 40, 39: the timed-mode button, a ranked match (the wait screen, then the server's
+	// cars fill it), the battle's countdown to the time limit, the reward of the rank, the result table,
+	// and leaving for the main menu with the gold won.
+	[Fact]
+	public void RankedBattleFromTheTimedModeButtonToTheResultAndBackToTheMenu()
+	{
+		using (GameSession s = new GameSession()) {
+			s.server.BattleSeconds = 5;
+			int at = s.LoginToMainMenu();
+			s.Type("click timedmodebtn");
+			at = s.WaitFor("Btn_personal [button]", at);
+			s.Type("click Btn_personal");
+			at = s.WaitFor("UIMatchingView(Clone)", at);
+			at = s.WaitFor("lb_mename \"demo\"", at);
+			at = s.WaitFor("UIBattlepanel(Clone)", at);
+			at = s.WaitFor("Lb_countdown \"00:0", at);
+			// No one scored: the entry order ranks the player first, 100 gold (GameServer.Battle RankGold).
+			at = s.WaitFor("lblnum \"X100\"", at);
+			at = s.WaitFor("lb_BtnName \"继续\"", at);
+			s.Type("click Btn_exit");
+			at = s.WaitFor("UIGameOverpanel(Clone)", at);
+			s.WaitFor("personalplayername_friends \"电脑2\"\n              personalsp_rank sprite=paihangbang_shuzi03", at);
+			s.Type("click Btn_exit");
+			at = s.WaitFor("UIMainMenuView(Clone)", at);
+			s.WaitFor("Lb_Gold \"1100\"", at);
+			Assert.Equal(1100, s.server.Account("demo").gold);
+		}
+	}
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.Reflection;
 using Xunit;
 
 // The main-menu jobs as a user runs them (see GameSession): forced update, notices, sign-ins,
@@ -14,12 +12,6 @@ public class JobMenuTests
 		s.Type("click cmdokbtn");
 	}
 
-	static bool Exited(GameSession s)
-	{
-		Process p = (Process)typeof(GameSession).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-		return p.WaitForExit(20000);
-	}
-
 	[Fact]
 	public void AHigherServerVersionForcesTheUpdateAndCancelQuits()
 	{
@@ -30,7 +22,7 @@ public class JobMenuTests
 			s.Type("click UIMessageOKbtn");
 			at = s.WaitFor("是否下载最新版本", at);
 			s.Type("click UIMessageCancelbtn");
-			Assert.True(Exited(s));
+			Assert.True(s.Exits());
 		}
 	}
 
@@ -165,7 +157,7 @@ public class JobMenuTests
 			s.Type("click setupbtn");
 			at = s.WaitFor("ExitGameBtn [button]", at);
 			s.Type("click ExitGameBtn");
-			Assert.True(Exited(s));
+			Assert.True(s.Exits());
 		}
 	}
 }

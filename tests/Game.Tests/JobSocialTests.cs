@@ -27,8 +27,8 @@ public class JobSocialTests
 			s.Type("click _btnChangHead");
 			s.Type("click 2/_btnSelectHeadIcon");
 			s.WaitFor("tex_touxiang sprite=head_2_max", at);
-			Assert.Equal("Neo", Player(s, "Neo").name);
-			Assert.Equal(1, Player(s, "Neo").changenamecount);
+			Assert.Equal("Neo", s.server.Account("demo").name);
+			Assert.Equal(1, s.server.Account("demo").changenamecount);
 		}
 	}
 
@@ -52,7 +52,7 @@ public class JobSocialTests
 			s.Type("click Btn_confirm");
 			s.Type("click Btn_delete");
 			s.WaitFor("nomailLb \"暂无邮件\"", at);
-			Assert.Empty(Player(s, "demo").mails);
+			Assert.Empty(s.server.Account("demo").mails);
 		}
 	}
 
@@ -62,7 +62,7 @@ public class JobSocialTests
 		using (GameSession s = new GameSession()) {
 			int at = s.LoginToMainMenu();
 			using (RawPlayer lily = new RawPlayer(s.server, "lily")) {
-				lily.Send(new c2s_friend_option { option = (int)eFriendsOpt.ApplyFriend, userid = Player(s, "demo").userid });
+				lily.Send(new c2s_friend_option { option = (int)eFriendsOpt.ApplyFriend, userid = s.server.Account("demo").userid });
 				lily.Receive(10033);
 				s.Type("click Btn_Close");
 				s.Type("click friendbtn");
@@ -72,7 +72,7 @@ public class JobSocialTests
 				s.Type("click FriendAndAudits[0]/audititem/agreebtn");
 				s.Type("click friendbtn");
 				at = s.WaitFor("playername_friends \"lily\"", at);
-				Assert.Contains(Player(s, "demo").userid, Player(s, "lily").friends);
+				Assert.Contains(s.server.Account("demo").userid, s.server.Account("lily").friends);
 
 				// World chat: lily's line shows in demo's window; demo's line reaches lily.
 				s.Type("click UIFriendsView(Clone)/btnBack");
@@ -105,23 +105,12 @@ public class JobSocialTests
 			s.Type("click clickbuybtn");
 			s.Type("click ConfirmBtn");
 			s.WaitFor("lblbadgecount \"20\"", at);
-			PlayerRecord demo = Player(s, "demo");
+			PlayerRecord demo = s.server.Account("demo");
 			Assert.Equal(20, demo.badge);
 			Assert.Equal(1, demo.materials[101]);
 		}
 	}
 
-	static PlayerRecord Player(GameSession s, string name)
-	{
-		foreach (System.Reflection.FieldInfo f in typeof(GameServer).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)) {
-			if (f.Name == "byId") {
-				foreach (PlayerRecord p in ((System.Collections.Generic.Dictionary<int, PlayerRecord>)f.GetValue(s.server)).Values) {
-					if (p.name == name) return p;
-				}
-			}
-		}
-		throw new Exception("no player " + name);
-	}
 
 	// A second player on the wire: logs in (login server, then game server) and sends/receives frames.
 	class RawPlayer : IDisposable
