@@ -3,9 +3,9 @@
 /// </summary>
 public enum ActivityDataType
 {
-    ActivityDataType_DoubleGoldMatch = 1,
-    ActivityDataType_SpecialDayTask = 2,
-    ActivityDataType_MedalExchange = 3,
-    ActivityDataType_MarketDiscount = 4,
-    ActivityDataType_DailyCharge = 5,
+    ActivityDataType_DoubleGoldMatch = 11,
+    ActivityDataType_SpecialDayTask = 14,
+    ActivityDataType_MedalExchange = 13,
+    ActivityDataType_MarketDiscount = 12,
+    ActivityDataType_DailyCharge = 9,
 }

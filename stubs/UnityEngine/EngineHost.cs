@@ -21,8 +21,8 @@ namespace UnityEngine
 		public static bool Pace { get; set; }
 		public static bool Verbose { get; set; }
 
-		// One frame: scene load asked for, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame
-		// coroutines, then the destroys of the frame. With Pace, at most one frame per 25 ms.
+		// One frame: scene load asked for, Start, the contacts begun (Physics), Update, Invoke, coroutines,
+		// LateUpdate, end-of-frame coroutines, then the destroys of the frame. With Pace, at most one frame per 25 ms.
 		public static void Frame()
 		{
 			if (Pace)
@@ -34,6 +34,7 @@ namespace UnityEngine
 			Time.Advance();
 			SceneManager.LoadPending();
 			Lifecycle.CallStart();
+			Physics.Step();
 			Lifecycle.CallEach("Update");
 			Scheduler.RunInvokes();
 			Scheduler.RunCoroutines(false);
@@ -46,6 +47,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Lifecycle.Reset();
+			Physics.Reset();
 			Scheduler.Reset();
 			SceneManager.Reset();
 			Resources.Reset();
@@ -58,7 +60,8 @@ namespace UnityEngine
 		// An active object by name, or by path ("A/B" = B below an object named A).
 		public static GameObject FindActive(string nameOrPath) { return GameObject.Find(nameOrPath); }
 
-		// Runs one typed line: click <name|path>, type <name|path> <text>, show, wait <frames>.
+		// Runs one typed line: click <name|path>, type <name|path> <text>, press/release <name|path>,
+		// drag <name|path> <dx> <dy> [frames], show, wait <frames>.
 		public static string Execute(string line)
 		{
 			string[] p = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -95,9 +98,64 @@ namespace UnityEngine
 					}
 					return go.name + " takes no text\n";
 				}
+				case "press":
+				case "release":
+				{
+					if (p.Length < 2) return "usage: " + p[0] + " <name|path>\n";
+					GameObject go = FindActive(line.Trim().Substring(p[0].Length).Trim());
+					if (go == null) return "no active object " + p[1] + "\n";
+					go.SendMessage("OnPress", p[0] == "press", SendMessageOptions.DontRequireReceiver);
+					return (p[0] == "press" ? "pressed " : "released ") + go.name + "\n";
+				}
+				case "drag":
+				{
+					string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					float dx, dy;
+					int held = 10;
+					if (a.Length < 4 || !float.TryParse(a[2], out dx) || !float.TryParse(a[3], out dy) || a.Length > 4 && !int.TryParse(a[4], out held))
+						return "usage: drag <name|path> <dx> <dy> [frames]\n";
+					GameObject go = FindActive(a[1]);
+					if (go == null) return "no active object " + a[1] + "\n";
+					Drag(go, new Vector2(dx, dy), Math.Max(1, held));
+					return "dragged " + go.name + "\n";
+				}
 				default:
-					return "commands: click <name|path>, type <name|path> <text>, show, wait <frames>\n";
+					return "commands: click <name|path>, type <name|path> <text>, press <name|path>, release <name|path>, drag <name|path> <dx> <dy> [frames], show, wait <frames>\n";
 			}
+		}
+
+		// A finger put on the object (at its point on the screen of NGUI's UI camera, UICamera.currentCamera),
+		// moved by (dx, dy) pixels over the first frames (at most 5) and held there, lifted after that many
+		// frames: OnPress(true), OnDragStart, OnDrag(delta) while it moves, OnDragEnd, OnPress(false), with
+		// UICamera.currentTouch.pos where the finger is, as NGUI sends them.
+		static void Drag(GameObject go, Vector2 d, int frames)
+		{
+			Type uiCamera = null;
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+				if ((uiCamera = asm.GetType("UICamera")) != null) break;
+			object touch = uiCamera?.GetField("currentTouch", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
+			FieldInfo pos = touch?.GetType().GetField("pos", Members);
+			Camera cam = uiCamera?.GetField("currentCamera", BindingFlags.Static | BindingFlags.Public)?.GetValue(null) as Camera;
+			Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+			Vector2 start = new Vector2(s.x, s.y), at = start;
+			pos?.SetValue(touch, start);
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+			int moves = Math.Min(frames, 5);
+			for (int i = 1; i <= frames && !Quit; i++)
+			{
+				if (i <= moves && go != null)
+				{
+					Vector2 next = start + d * ((float)i / moves);
+					pos?.SetValue(touch, next);
+					go.SendMessage("OnDrag", next - at, SendMessageOptions.DontRequireReceiver);
+					at = next;
+				}
+				Frame();
+			}
+			if (go == null) return;
+			go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		}
 
 		// The active UI as a tree: names, label text, sprite names, input values, [button].
