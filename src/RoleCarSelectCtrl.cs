@@ -76,6 +76,7 @@ public class RoleCarSelectCtrl : UISingleton<RoleCarSelectCtrl>, ISystemCtrl
 
     public void OpenView(UIASSETS_ID type)
     {
+        OnBeforeView();
         UISingleton<UIViewUtil>.Instance.OpenWindow(type, GetUIWindowViewBase);
     }
 

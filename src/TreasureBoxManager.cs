@@ -35,8 +35,9 @@ public class TreasureBoxManager
     }
 
     /// <summary>
-    /// Type 0 adds to the boxes on the map, any other type replaces them all. A box whose valid is 0
-    /// is taken off the map.
+    /// Type 0 adds to the boxes on the map, any other type replaces them all. Boxes leave the map
+    /// by RemoveItem (the server's delete message, the guide's pick-up), not by this list: the
+    /// guide's boxes leave valid at 0.
     /// </summary>
     public void UpdateTreasureBoxLst(treasureboxdata[] lst, int type)
     {
@@ -63,12 +64,6 @@ public class TreasureBoxManager
         for (int i = 0; i < m_Pending.Count; i++)
         {
             treasureboxdata data = m_Pending[i];
-            if (data.valid == 0)
-            {
-                RemoveItem(data.id);
-                i = -1;
-                continue;
-            }
             TreasureBox box;
             if (!m_Boxes.TryGetValue(data.id, out box) || box == null)
             {

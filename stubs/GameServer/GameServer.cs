@@ -299,8 +299,9 @@ public partial class GameServer
 			p.roleid = req.roleid;
 			p.carid = req.carid;
 			if (req.name != "") p.name = req.name;
-			Send(c, 11014, 0, new s2c_choose_car { car = p.Car() });
-			reply = "11014 s2c_choose_car car " + p.carid + " role " + p.roleid + " name " + p.name;
+			Send(c, 11014, 0, new s2c_choose_car { car = p.ChooseFirstCar() });   // PlayerRecord.Battle.cs
+			Send(c, 10024, 0, p.ShowInfo());   // the name chosen
+			reply = "11014 s2c_choose_car car " + p.carid + " role " + p.roleid + " name " + p.name + ", 10024 s2c_showplayerinfo";
 		}
 		else if (msgId == 52) {
 			p.guide = GenericParser.GenericsDecode<c2s_guide_step>(body).stepid;

@@ -21,8 +21,9 @@ namespace UnityEngine
 		public static bool Pace { get; set; }
 		public static bool Verbose { get; set; }
 
-		// One frame: scene load asked for, Start, the contacts begun (Physics), Update, Invoke, coroutines,
-		// LateUpdate, end-of-frame coroutines, then the destroys of the frame. With Pace, at most one frame per 25 ms.
+		// One frame: scene load asked for, Start, the contacts begun (Physics), the dragging finger, Update,
+		// Invoke, coroutines, LateUpdate, end-of-frame coroutines, then the destroys of the frame. With Pace,
+		// at most one frame per 25 ms.
 		public static void Frame()
 		{
 			if (Pace)
@@ -35,6 +36,7 @@ namespace UnityEngine
 			SceneManager.LoadPending();
 			Lifecycle.CallStart();
 			Physics.Step();
+			MoveFinger();
 			Lifecycle.CallEach("Update");
 			Scheduler.RunInvokes();
 			Scheduler.RunCoroutines(false);
@@ -54,6 +56,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			Application.Reset();
 			Time.Reset();
+			s_finger = null;
 			Quit = false;
 		}
 
@@ -104,7 +107,8 @@ namespace UnityEngine
 					if (p.Length < 2) return "usage: " + p[0] + " <name|path>\n";
 					GameObject go = FindActive(line.Trim().Substring(p[0].Length).Trim());
 					if (go == null) return "no active object " + p[1] + "\n";
-					go.SendMessage("OnPress", p[0] == "press", SendMessageOptions.DontRequireReceiver);
+					if (p[0] == "release" && s_finger != null && s_finger.go == go) Lift();   // the dragging finger
+					else go.SendMessage("OnPress", p[0] == "press", SendMessageOptions.DontRequireReceiver);
 					return (p[0] == "press" ? "pressed " : "released ") + go.name + "\n";
 				}
 				case "drag":
@@ -117,7 +121,7 @@ namespace UnityEngine
 					GameObject go = FindActive(a[1]);
 					if (go == null) return "no active object " + a[1] + "\n";
 					Drag(go, new Vector2(dx, dy), Math.Max(1, held));
-					return "dragged " + go.name + "\n";
+					return "dragging " + go.name + "\n";
 				}
 				default:
 					return "commands: click <name|path>, type <name|path> <text>, press <name|path>, release <name|path>, drag <name|path> <dx> <dy> [frames], show, wait <frames>\n";
@@ -125,34 +129,50 @@ namespace UnityEngine
 		}
 
 		// A finger put on the object (at its point on the screen of NGUI's UI camera, UICamera.currentCamera),
-		// moved by (dx, dy) pixels over the first frames (at most 5) and held there, lifted after that many
-		// frames: OnPress(true), OnDragStart, OnDrag(delta) while it moves, OnDragEnd, OnPress(false), with
-		// UICamera.currentTouch.pos where the finger is, as NGUI sends them.
+		// moved by (dx, dy) pixels over the next frames (at most 5) and held there, lifted after that many
+		// frames or by release: OnPress(true), OnDragStart, OnDrag(delta) while it moves, OnDragEnd,
+		// OnPress(false), with UICamera.currentTouch.pos where the finger is, as NGUI sends them. Typed
+		// lines go on meanwhile.
+		class Finger { public GameObject go; public Vector2 start, at, d; public int frame, frames; public object touch; public FieldInfo pos; }
+		static Finger s_finger;
+
 		static void Drag(GameObject go, Vector2 d, int frames)
 		{
+			if (s_finger != null) Lift();
 			Type uiCamera = null;
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 				if ((uiCamera = asm.GetType("UICamera")) != null) break;
-			object touch = uiCamera?.GetField("currentTouch", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
-			FieldInfo pos = touch?.GetType().GetField("pos", Members);
+			var f = new Finger { go = go, d = d, frames = frames };
+			f.touch = uiCamera?.GetField("currentTouch", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
+			f.pos = f.touch?.GetType().GetField("pos", Members);
 			Camera cam = uiCamera?.GetField("currentCamera", BindingFlags.Static | BindingFlags.Public)?.GetValue(null) as Camera;
 			Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
-			Vector2 start = new Vector2(s.x, s.y), at = start;
-			pos?.SetValue(touch, start);
+			f.start = f.at = new Vector2(s.x, s.y);
+			f.pos?.SetValue(f.touch, f.start);
+			s_finger = f;
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
-			int moves = Math.Min(frames, 5);
-			for (int i = 1; i <= frames && !Quit; i++)
-			{
-				if (i <= moves && go != null)
-				{
-					Vector2 next = start + d * ((float)i / moves);
-					pos?.SetValue(touch, next);
-					go.SendMessage("OnDrag", next - at, SendMessageOptions.DontRequireReceiver);
-					at = next;
-				}
-				Frame();
-			}
+		}
+
+		// Each frame, before Update: the finger moves on, or is lifted when its frames are over.
+		static void MoveFinger()
+		{
+			Finger f = s_finger;
+			if (f == null) return;
+			if (f.go == null) { s_finger = null; return; }
+			if (++f.frame > f.frames) { Lift(); return; }
+			int moves = Math.Min(f.frames, 5);
+			if (f.frame > moves) return;
+			Vector2 next = f.start + f.d * ((float)f.frame / moves);
+			f.pos?.SetValue(f.touch, next);
+			f.go.SendMessage("OnDrag", next - f.at, SendMessageOptions.DontRequireReceiver);
+			f.at = next;
+		}
+
+		static void Lift()
+		{
+			GameObject go = s_finger.go;
+			s_finger = null;
 			if (go == null) return;
 			go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);

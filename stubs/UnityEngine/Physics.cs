@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: physics queries and contacts. There is no collision world, so rays hit
 // nothing; each frame, the enabled box and sphere colliders of active objects whose boxes (axis-aligned,
 // rotation ignored) begin to overlap, one of them on a Rigidbody, get OnTriggerEnter (either is a trigger)
-// or OnCollisionEnter, as the engine sends them. Nothing is pushed apart.
+// or OnCollisionEnter, as the engine sends them, and OnTriggerExit when a trigger's pair parts. Nothing is
+// pushed apart.
 using System;
 using System.Collections.Generic;
 
@@ -35,10 +36,16 @@ namespace UnityEngine
 					Enter(a, ra, "OnCollisionEnter", new Collision { collider = b, rigidbody = rb, contacts = new[] { new ContactPoint { point = point } } });
 					Enter(b, rb, "OnCollisionEnter", new Collision { collider = a, rigidbody = ra, contacts = new[] { new ContactPoint { point = point } } });
 				}
+			foreach (var pair in s_touching)   // apart again: a trigger's OnTriggerExit
+				if (!now.Contains(pair) && pair.Item1 != null && pair.Item2 != null && (pair.Item1.isTrigger || pair.Item2.isTrigger))
+				{
+					Enter(pair.Item1, pair.Item1.GetComponentInParent<Rigidbody>(), "OnTriggerExit", pair.Item2);
+					Enter(pair.Item2, pair.Item2.GetComponentInParent<Rigidbody>(), "OnTriggerExit", pair.Item1);
+				}
 			s_touching = now;
 		}
 
-		// To the collider's object and, when it is another, its body's.
+		// To the collider's object and, when it is another, its body's (Enter, Exit).
 		static void Enter(Collider c, Rigidbody body, string message, object arg)
 		{
 			if (c == null) return;
