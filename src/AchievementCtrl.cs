@@ -254,7 +254,7 @@ public class AchievementCtrl : UISingleton<AchievementCtrl>, ISystemCtrl
                 TItem.InitData(lsttemp[i]);
             }
             // The first sorted row feeds the guide's receive button. TItem is read here without a
-            // null check, so the template must carry TaskItem.
+            // null check, so the template must carry AchievementItem.
             if (i == 0)
             {
                 m_UIAchievementView.guideReceiveBtn = TItem._btnReceiveBtn.gameObject;

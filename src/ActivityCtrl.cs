@@ -1,4 +1,5 @@
 using UnityEngine;
+using static UnityEngine.Object;
 using ZalviTix;
 using System;
 using System.Globalization;
@@ -84,7 +85,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
         switch (m_Activitytype) {
             case Activitytype.luckybox:
                 if (m_UIActivityView.m_ActiluckyboxItem == null) {
-                    GameObject go = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiluckyboxItem")) as GameObject;
+                    GameObject go = Instantiate(Resources.Load("UI/Item/ActiluckyboxItem")) as GameObject;
                     go.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiluckyboxItem = go.GetComponent<ActiluckyboxItem>();
                 }
@@ -92,7 +93,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.growupgood:
                 if (m_UIActivityView.m_ActigrowupgoodItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActigrowupgoodItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActigrowupgoodItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActigrowupgoodItem = go1.GetComponent<ActigrowupgoodItem>();
                 }
@@ -102,7 +103,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.paintredeggshell:
                 if (m_UIActivityView.m_ActipaintedeggshellItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActipaintredeggshellItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActipaintredeggshellItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActipaintedeggshellItem = go1.GetComponent<ActipaintedeggshellItem>();
                 }
@@ -110,7 +111,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.firstrecharge:
                 if (m_UIActivityView.m_ActifirstrechargeItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActifirstrechargeItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActifirstrechargeItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActifirstrechargeItem = go1.GetComponent<ActifirstrechargeItem>();
                 }
@@ -118,7 +119,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.unitaryrecharge:
                 if (m_UIActivityView.m_ActiunitaryrechargeItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiunitaryrechargeItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiunitaryrechargeItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiunitaryrechargeItem = go1.GetComponent<ActiunitaryrechargeItem>();
                 }
@@ -127,13 +128,13 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
             case Activitytype.giftsexchange:
                 // The gifts-exchange panel is kept as a bare GameObject with no Init or dot logic.
                 if (m_UIActivityView.ActigiftsexchangeItem == null) {
-                    m_UIActivityView.ActigiftsexchangeItem =UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActigiftsexchangeItem")) as GameObject;
+                    m_UIActivityView.ActigiftsexchangeItem =Instantiate(Resources.Load("UI/Item/ActigiftsexchangeItem")) as GameObject;
                     m_UIActivityView.ActigiftsexchangeItem.transform.SetMountPoint(m_UIActivityView.result);
                 }
                 break;
             case Activitytype.growthfund:
                 if (m_UIActivityView.m_ActigrowthfundItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActigrowthfundItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActigrowthfundItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActigrowthfundItem = go1.GetComponent<ActigrowthfundItem>();
                 }
@@ -141,7 +142,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.unitarygifts:
                 if (m_UIActivityView.m_ActiunitarygiftsItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiunitarygiftsItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiunitarygiftsItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiunitarygiftsItem = go1.GetComponent<ActiunitarygiftsItem>();
                 }
@@ -149,7 +150,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.totalrecharge:
                 if (m_UIActivityView.m_ActiTotalrechargeItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiTotalrechargeItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiTotalrechargeItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiTotalrechargeItem = go1.GetComponent<ActiTotalrechargeItem>();
                 }
@@ -157,7 +158,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.dailyfirstrecharge:
                 if (m_UIActivityView.m_ActidailyfirstrechargeItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActidailyfirstrechargeItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActidailyfirstrechargeItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActidailyfirstrechargeItem = go1.GetComponent<ActidailyfirstrechargeItem>();
                 }
@@ -165,7 +166,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.doubleGoldContest:
                 if (m_UIActivityView.m_ActiDoubleGoldContestItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiDoubleGoldContestItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiDoubleGoldContestItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiDoubleGoldContestItem = go1.GetComponent<ActiDoubleGoldContestItem>();
                 }
@@ -173,7 +174,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.shopDiscount:
                 if (m_UIActivityView.m_ActiShopDiscountItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiShopDiscountItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiShopDiscountItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiShopDiscountItem = go1.GetComponent<ActiShopDiscountItem>();
                 }
@@ -181,7 +182,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.limitExchange:
                 if (m_UIActivityView.m_ActiLimitExchangeItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiLimitExchangeItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiLimitExchangeItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiLimitExchangeItem = go1.GetComponent<ActiLimitExchangeItem>();
                 }
@@ -189,7 +190,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 break;
             case Activitytype.frenziedBattle:
                 if (m_UIActivityView.m_ActiFrenziedBattleItem == null) {
-                    GameObject go1 = UnityEngine.Object.Instantiate(Resources.Load("UI/Item/ActiFrenziedBattleItem")) as GameObject;
+                    GameObject go1 = Instantiate(Resources.Load("UI/Item/ActiFrenziedBattleItem")) as GameObject;
                     go1.transform.SetMountPoint(m_UIActivityView.result);
                     m_UIActivityView.m_ActiFrenziedBattleItem = go1.GetComponent<ActiFrenziedBattleItem>();
                 }

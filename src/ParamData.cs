@@ -28,7 +28,6 @@ public class ParamData
     public s2c_beinvited _S2CBeinvited;
     public s2c_achievementdata[] _achevementLst;
     public stMyCar _stMyCar;
-    public battledata[] _battledatas;
     public CarSkillOperationMgr.skill2or3 skilltype;
 
     // Effects (EffectMgr).
@@ -48,7 +47,8 @@ public class ParamData
 
     public ParamData(stMyCar myCar) { _stMyCar = myCar; }
 
-    public ParamData(battledata[] datas) { _battledatas = datas; }
+    // The tutorial hands its cars to the guide scene's load; that callback reads none of them.
+    public ParamData(battledata[] datas) { }
 
     public ParamData(s2c_achievementdata[] lst) { _achevementLst = lst; }
 

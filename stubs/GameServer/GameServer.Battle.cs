@@ -43,7 +43,6 @@ public partial class GameServer
 	static readonly int[] RankGold = { 100, 60, 30 };
 	const int RewardGold = 1;
 	const int KillScore = 10;
-	const int RespawnAngle = 0;
 
 	public class GameBattle
 	{

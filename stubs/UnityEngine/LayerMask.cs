@@ -16,23 +16,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName) =>
 			layerName != null && layers.TryGetValue(layerName, out int l) ? l : -1;
 
-		public static string LayerToName(int layer)
-		{
-			foreach (var kv in layers)
-				if (kv.Value == layer) return kv.Key;
-			return "";
-		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0) mask |= 1 << l;
-			}
-			return mask;
-		}
 
 		public static implicit operator int(LayerMask mask) => mask.value;
 		public static implicit operator LayerMask(int value) => new LayerMask { value = value };

@@ -27,10 +27,8 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, c => c.m_root == routine); }
 		public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { Scheduler.Stop(this, c => c.m_methodName == methodName); }
-		public void StopAllCoroutines() { Scheduler.Stop(this, c => true); }
 
-		public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Scheduler.AddInvoke(this, methodName, time, repeatRate); }
+		public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
 		public bool IsInvoking() { return Scheduler.IsInvoking(this, null); }

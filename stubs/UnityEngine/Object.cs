@@ -20,7 +20,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public int GetInstanceID() { return m_id; }
 
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && m_destroyed); }

@@ -43,12 +43,6 @@ namespace UnityEngine
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_done = true }; }
 
-		public static void UnloadAsset(Object assetToUnload)
-		{
-			foreach (var kv in new List<KeyValuePair<string, Object>>(s_loaded))
-				if (ReferenceEquals(kv.Value, assetToUnload)) s_loaded.Remove(kv.Key);
-		}
-
 		// A blank object of the asked type (an engine asset the stand-in does not have), named after the asset.
 		internal static Object Placeholder(Type type, string name)
 		{

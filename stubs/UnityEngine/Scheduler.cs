@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: running coroutines and Invoke/InvokeRepeating each frame.
+// Stand-in for the Unity engine: running coroutines and Invoke each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<Invocation> s_invokes = new List<Invocation>();
 
-		class Invocation { public MonoBehaviour owner; public string name; public float at; public float repeat; }
+		class Invocation { public MonoBehaviour owner; public string name; public float at; }
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -83,9 +83,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string name, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string name, float time)
 		{
-			s_invokes.Add(new Invocation { owner = owner, name = name, at = Time.time + time, repeat = repeat });
+			s_invokes.Add(new Invocation { owner = owner, name = name, at = Time.time + time });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string name)
@@ -104,7 +104,7 @@ namespace UnityEngine
 			{
 				if (i.at > Time.time || !s_invokes.Contains(i)) continue;
 				if (i.owner == null) { s_invokes.Remove(i); continue; }
-				if (i.repeat > 0f) i.at += i.repeat; else s_invokes.Remove(i);
+				s_invokes.Remove(i);
 				MethodInfo m = Messages.FindMethod(i.owner.GetType(), i.name, 0);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.name + " couldn't be called.");
 				else Messages.Invoke(i.owner, m, null);

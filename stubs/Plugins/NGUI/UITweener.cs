@@ -20,12 +20,6 @@ public abstract class UITweener : MonoBehaviour
     bool mStarted;
     float mStartTime;
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp(value, 0f, 1f); }
-    }
-
     float amountPerDelta
     {
         get

@@ -10,7 +10,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> m_listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { m_listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { m_listeners.Remove(call); }
 		public void Invoke() { foreach (UnityAction a in m_listeners.ToArray()) a(); }
 	}
 }
