@@ -60,8 +60,39 @@ namespace UnityEngine
 			Quit = false;
 		}
 
-		// An active object by name, or by path ("A/B" = B below an object named A).
-		public static GameObject FindActive(string nameOrPath) { return GameObject.Find(nameOrPath); }
+		// An active object by name, or by path ("A/B" = B below an object named A); a name with #n, as the screen
+		// prints it, is the n-th active object of that name among its siblings ("MyCarItem(Clone)#2/Label").
+		public static GameObject FindActive(string nameOrPath)
+		{
+			if (nameOrPath.IndexOf('#') < 0) return GameObject.Find(nameOrPath);
+			string[] parts = nameOrPath.TrimStart('/').Split('/');
+			foreach (GameObject go in Lifecycle.LiveObjects())
+			{
+				int i = parts.Length - 1;
+				for (Transform t = go.transform; i >= 0 && t != null && Fits(t, parts[i]); t = t.parent) i--;
+				if (i < 0 && go.activeInHierarchy) return go;
+			}
+			return null;
+		}
+
+		static bool Fits(Transform t, string part)
+		{
+			int hash = part.LastIndexOf('#'), n;
+			if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out n)) return t.name == part;
+			return t.name == part.Substring(0, hash) && Rank(t) == n;
+		}
+
+		// 1 + the active siblings before it of the same name (the roots, for a root).
+		static int Rank(Transform t)
+		{
+			int n = 1;
+			foreach (Transform s in t.parent != null ? t.parent.m_children : Lifecycle.Roots().ConvertAll(g => g.transform))
+			{
+				if (s == t) break;
+				if (s.name == t.name && s.gameObject.activeInHierarchy) n++;
+			}
+			return n;
+		}
 
 		// Runs one typed line: click <name|path>, type <name|path> <text>, press/release <name|path>,
 		// drag <name|path> <dx> <dy> [frames], show, wait <frames>.
@@ -179,6 +210,7 @@ namespace UnityEngine
 		}
 
 		// The active UI as a tree: names, label text, sprite names, input values, [button].
+		// The second and later active siblings of a name print with #2, #3... after it.
 		public static string Screen()
 		{
 			var sb = new StringBuilder();
@@ -195,7 +227,8 @@ namespace UnityEngine
 			bool any = false;
 			foreach (Transform c in t.m_children) any |= Show(c, depth + 1, below);
 			if (what.Length == 0 && !any) return false;
-			sb.Append(' ', depth * 2).Append(t.name).Append(what).Append('\n').Append(below);
+			int n = Rank(t);
+			sb.Append(' ', depth * 2).Append(t.name).Append(n > 1 ? "#" + n : "").Append(what).Append('\n').Append(below);
 			return true;
 		}
 

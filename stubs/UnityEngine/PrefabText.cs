@@ -126,13 +126,25 @@ namespace UnityEngine
 		}
 
 		// key=value: on the latest component before it (Transform first) that has such a field or property, else on the object.
+		// A key list[i].field sets that field of the list's i-th serialized object (added where the list is shorter).
 		static void Assign(Assignment a)
 		{
 			List<Component> comps = a.go.m_components;
+			int open = a.key.IndexOf('['), close = a.key.IndexOf("].", StringComparison.Ordinal);
 			for (int i = a.upTo - 1; i >= 0; i--)
 			{
 				Type t = comps[i].GetType();
-				FieldInfo f = FindField(t, a.key);
+				FieldInfo f = FindField(t, close > open && open > 0 ? a.key.Substring(0, open) : a.key);
+				if (f != null && close > open && open > 0)
+				{
+					var list = (IList)f.GetValue(comps[i]);
+					Type elem = f.FieldType.GetGenericArguments()[0];
+					int index = int.Parse(a.key.Substring(open + 1, close - open - 1));
+					while (list.Count <= index) list.Add(Activator.CreateInstance(elem));
+					FieldInfo ef = FindField(elem, a.key.Substring(close + 2));
+					ef.SetValue(list[index], Value(a, ef.FieldType));
+					return;
+				}
 				if (f != null) { f.SetValue(comps[i], Value(a, f.FieldType)); return; }
 				PropertyInfo p = t.GetProperty(a.key, Members);
 				if (p != null && p.CanWrite) { p.SetValue(comps[i], Value(a, p.PropertyType)); return; }
@@ -188,13 +200,15 @@ namespace UnityEngine
 			return type == typeof(GameObject) ? (object)target : target.GetComponent(type);
 		}
 
+		// The nearest (shallowest, then first) descendant of that name, as a reference set in the editor points at the intended object.
 		static GameObject Below(Transform t, string name, Type type)
 		{
-			foreach (Transform c in t.m_children)
+			var level = new List<Transform>(t.m_children);
+			for (int i = 0; i < level.Count; i++)
 			{
+				Transform c = level[i];
 				if (c.name == name && (type == typeof(GameObject) || c.gameObject.GetComponent(type) != null)) return c.gameObject;
-				GameObject g = Below(c, name, type);
-				if (g != null) return g;
+				level.AddRange(c.m_children);
 			}
 			return null;
 		}

@@ -1,17 +1,26 @@
-// Replacement for NGUI (outside plug-in, not served by any registry): EventDelegate.
+// Replacement for NGUI (outside plug-in, not served by any registry): EventDelegate. One set in a
+// prefab (as NGUI's inspector sets it) names a target component and its method.
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
     Callback mCallback;
     public bool oneShot;
+
+    public EventDelegate() { }
 
     public EventDelegate(Callback call) { mCallback = call; }
 
     public void Execute()
     {
+        if (mCallback == null && mTarget != null) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
         if (mCallback != null) mCallback();
     }
 

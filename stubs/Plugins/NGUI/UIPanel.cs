@@ -9,11 +9,20 @@ public class UIPanel : UIRect
     public int sortingOrder;
     public RenderQueue renderQueue = RenderQueue.Automatic;
     public int startingRenderQueue = 3000;
-    public Vector2 clipOffset;
+    public delegate void OnClippingMoved(UIPanel panel);
+    // Raised when the clip offset changes (a scroll view moved), as NGUI does.
+    public OnClippingMoved onClipMove;
     // Clip region: centre x, centre y, width, height.
     public Vector4 baseClipRegion;
 
     float mAlpha = 1f;
+    Vector2 mClipOffset;
+
+    public Vector2 clipOffset
+    {
+        get { return mClipOffset; }
+        set { mClipOffset = value; if (onClipMove != null) onClipMove(this); }
+    }
 
     public override float alpha
     {

@@ -1,5 +1,7 @@
 // Replacement for NGUI (outside plug-in, not served by any registry): UIScrollView.
-// The view moves its own transform and shifts its panel's clip offset the other way.
+// The view moves its own transform and shifts its panel's clip offset the other way; a finger dragging
+// the view moves it along its movement (NGUI's UIDragScrollView forwards the drag from the view's rows;
+// here the view takes it itself).
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -17,6 +19,8 @@ public class UIScrollView : MonoBehaviour
 
     void Awake()
     {
+        // NGUI's scroll view requires a panel: the engine adds one with it.
+        if (GetComponent<UIPanel>() == null) gameObject.AddComponent<UIPanel>();
         KeepStart();
     }
 
@@ -40,10 +44,17 @@ public class UIScrollView : MonoBehaviour
     // A positive delta brings later items (right, or below) into view.
     public void Scroll(float delta)
     {
+        MoveRelative(movement == Movement.Horizontal ? new Vector3(-delta * scrollStep, 0f, 0f) : new Vector3(0f, delta * scrollStep, 0f));
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        MoveRelative(movement == Movement.Horizontal ? new Vector3(delta.x, 0f, 0f) : new Vector3(0f, delta.y, 0f));
+    }
+
+    void MoveRelative(Vector3 offset)
+    {
         KeepStart();
-        Vector3 offset = movement == Movement.Horizontal
-            ? new Vector3(-delta * scrollStep, 0f, 0f)
-            : new Vector3(0f, delta * scrollStep, 0f);
         transform.localPosition = transform.localPosition + offset;
         UIPanel panel = GetComponent<UIPanel>();
         if (panel != null) panel.clipOffset = new Vector2(panel.clipOffset.x - offset.x, panel.clipOffset.y - offset.y);
