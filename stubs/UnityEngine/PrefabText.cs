@@ -131,11 +131,12 @@ namespace UnityEngine
 		{
 			List<Component> comps = a.go.m_components;
 			int open = a.key.IndexOf('['), close = a.key.IndexOf("].", StringComparison.Ordinal);
+			string name = close > open && open > 0 ? a.key.Substring(0, open) : a.key;
 			for (int i = a.upTo - 1; i >= 0; i--)
 			{
 				Type t = comps[i].GetType();
-				FieldInfo f = FindField(t, close > open && open > 0 ? a.key.Substring(0, open) : a.key);
-				if (f != null && close > open && open > 0)
+				FieldInfo f = FindField(t, name);
+				if (f != null && name != a.key)
 				{
 					var list = (IList)f.GetValue(comps[i]);
 					Type elem = f.FieldType.GetGenericArguments()[0];
