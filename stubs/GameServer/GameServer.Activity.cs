@@ -47,10 +47,11 @@ public partial class GameServer
 		if (req.operation == 2 && (ch.isactive == 0 || ch.leftsec > 0)) return RefuseChest(c, p, "chest " + ch.chestid + " not ready");
 		string paid = "free";
 		if (req.operation == 3) {
-			// The client's price: one unit per started ten minutes left, times the discount percent.
+			// The client's price: one unit per started ten minutes left (all the chest's time when it is
+			// not unlocking yet), times the discount percent.
 			ParamsData unit = SingletonTable<ParamsDataManager>.Instance.GetItem(9);
-			int blocks = ch.leftsec / 600 + 1;
-			int cost = unit == null ? 0 : row.discount != 100 ? (int)(blocks * int.Parse(unit.value) * row.discount / 100.0f) : blocks * int.Parse(unit.value);
+			int blocks = (ch.isactive == 1 ? ch.leftsec : row.time) / 600 + 1;
+			int cost = row.discount != 100 ? (int)(blocks * int.Parse(unit.value) * row.discount / 100.0f) : blocks * int.Parse(unit.value);
 			if (!p.Pay(1, cost)) {
 				Send(c, 70, ErrNoDiamond, null);
 				return "err " + ErrNoDiamond + " (" + cost + " diamonds needed)";
@@ -82,16 +83,17 @@ public partial class GameServer
 	{
 		List<MaterialData> rows = new List<MaterialData>();
 		foreach (MaterialData m in SingletonTable<MaterialDataManager>.Instance.GetAllItem()) if (m.type != 0) rows.Add(m);
-		if (rows.Count == 0) return p.GiveCell("1,0,500");
 		return p.GiveCell("3," + rows[activityRandom.Next(rows.Count)].id + ",1");
 	}
 
-	// A fitting chest holds a fitting not owned yet (kept for ever); gold once all are owned.
+	// A fitting chest holds a fitting not owned yet (kept for ever); once all are owned, the price of one
+	// (its row's token and price).
 	stReward FittingPrize(PlayerRecord p)
 	{
-		List<FittingData> rows = new List<FittingData>();
-		foreach (FittingData f in SingletonTable<FittingDataManager>.Instance.GetAllItem()) if (!p.fittingsOwned.Exists(o => o.id == f.id)) rows.Add(f);
-		if (rows.Count == 0) return p.GiveCell("1,0,500");
+		FittingData[] all = SingletonTable<FittingDataManager>.Instance.GetAllItem();
+		List<FittingData> rows = new List<FittingData>(Array.FindAll(all, f => !p.fittingsOwned.Exists(o => o.id == f.id)));
+		FittingData paid = all[activityRandom.Next(all.Length)];
+		if (rows.Count == 0) return p.GiveCell((paid.token == 0 ? 1 : 2) + ",0," + paid.price);
 		FittingData row = rows[activityRandom.Next(rows.Count)];
 		p.fittingsOwned.Add(new stMyFitting { id = row.id, type = row.type, deadline = 0, carid = 0 });
 		return new stReward { type = 5, itemid = row.id, itemnum = 1 };

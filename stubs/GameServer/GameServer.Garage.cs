@@ -162,6 +162,7 @@ public partial class GameServer
 		if (!p.Pay(row.token == 0 ? 0 : 1, price)) return Refuse(c, 114, row.token == 0 ? GarageNoGold : GarageNoDiamond, price + (row.token == 0 ? " gold" : " diamonds") + " needed");
 		stMyFitting fit = new stMyFitting { id = row.id, type = row.type, deadline = row.day * 86400, carid = 0 };
 		p.fittingsOwned.Add(fit);
+		if (row.day > 0) p.fittingEnds[row.id] = Now() + fit.deadline;
 		Send(c, 10014, 0, p.Token());
 		Send(c, 10059, 0, new s2c_syn_buy_fitting { fit = fit });
 		return "fitting " + row.id + " for " + price + ": 10014 gold " + p.gold + " diamond " + p.diamond + ", 10059";

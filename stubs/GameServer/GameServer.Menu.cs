@@ -1,8 +1,8 @@
 // Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
 // Replies of the main-menu jobs: the forced update file (a server setting), sign-in info, online
 // rewards, 7-day and holiday sign-in, achievements and daily tasks, feedback, and the GM console
-// (level, rank score, announcements, task progress). Rewards come from the game's own tables
-// (online, 7day, 7dayguoqing, achive, task, userlevel, Fractionposition).
+// (level, rank score, gold, diamonds, materials, announcements, task progress). Rewards come from
+// the game's own tables (online, 7day, 7dayguoqing, achive, task, userlevel, Fractionposition).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -164,7 +164,8 @@ public partial class GameServer
 		return "10043 thank-you mail " + m.id + " (feedback " + p.feedback.Count + ")";
 	}
 
-	// The GM console of the main menu: "exp N", "score N", "online SECONDS", "announce TEXT", "task ID N".
+	// The GM console of the main menu: "exp N", "score N", "online SECONDS", "announce TEXT", "task ID N",
+	// "gold N", "diamond N", "material ID N".
 	[Request(9999)]
 	string GmCommand(Conn c, PlayerRecord p, byte[] body)
 	{
@@ -188,11 +189,14 @@ public partial class GameServer
 		}
 		if (w[0] == "score" && w.Length > 1 && int.TryParse(w[1], out n)) {
 			p.score = Math.Max(0, p.score + n);
-			foreach (Fractionposition f in SingletonTable<FractionpositionManager>.Instance.GetAllItem()) {
-				if (p.score >= f.Fraction) p.duan = f.ID;
-			}
+			p.duan = PlayerRecord.Duan(p.score);
 			Send(c, 10032, 0, new s2c_syn_duan { duan = p.duan, score = p.score });
 			return "10032 duan " + p.duan + " score " + p.score;
+		}
+		if ((w[0] == "gold" || w[0] == "diamond") && w.Length > 1 && int.TryParse(w[1], out n)) {
+			p.Give(w[0] == "gold" ? 1 : 2, 0, n);
+			Send(c, 10014, 0, p.Token());
+			return "10014 gold " + p.gold + " diamond " + p.diamond;
 		}
 		if (w[0] == "online" && w.Length > 1 && int.TryParse(w[1], out n)) {
 			p.onlineSeconds += n;
@@ -212,6 +216,11 @@ public partial class GameServer
 		string[] t = w.Length > 1 ? w[1].Split(' ') : new string[0];
 		int id;
 		p.InitQuests();
+		if (w[0] == "material" && t.Length == 2 && int.TryParse(t[0], out id) && int.TryParse(t[1], out n) && SingletonTable<MaterialDataManager>.Instance.GetItem(id) != null) {
+			p.Give(3, id, n);
+			Send(c, 10058, 0, p.Materials());
+			return "10058 material " + id + " x" + p.materials[id];
+		}
 		if (w[0] == "task" && t.Length == 2 && int.TryParse(t[0], out id) && int.TryParse(t[1], out n) && p.tasks.ContainsKey(id)) {
 			s2c_achievementdata q = p.tasks[id];
 			AchiData row = SingletonTable<AchiDataManager>.Instance.GetItem(id);

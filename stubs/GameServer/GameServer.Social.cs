@@ -1,6 +1,7 @@
 // Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
 // Replies of the social jobs: player card (view, rename, head, sex), mail, friends, chat, rank list
-// and badge shop, computed from the records of the known accounts.
+// and badge shop, computed from the records of the known accounts. The rename price is params row 15,
+// the badge shop's rows shop_badage, the season reward rank_rewards, rank tiers Fractionposition.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -11,10 +12,6 @@ public partial class GameServer
 	const uint ErrNameTaken = 8;        // message box 8
 	const uint ErrNotAllowed = 4;       // message box 4
 	const uint ErrBadgeBought = 1001;   // purchase done
-	const int RenamePrice = 100;        // diamonds for a rename after the first (the client's params row 15)
-	// The badge shop's slots as the server's own data holds them (the client's shop_badage rows):
-	// slot id -> material id, price in badges.
-	static readonly Dictionary<int, int[]> BadgeShop = new Dictionary<int, int[]> { { 1, new[] { 101, 10 } } };
 
 	readonly Dictionary<int, Conn> socialConns = new Dictionary<int, Conn>();
 
@@ -29,9 +26,14 @@ public partial class GameServer
 			lily.logins = 1;
 			lily.sex = 1;
 			lily.score = 120;
+			lily.lastScore = 150;
+			lily.duan = PlayerRecord.Duan(lily.score);
 			lily.lastLogout = DateTime.UtcNow.AddHours(-2);
 			PlayerRecord demo;
-			if (byAccount.TryGetValue("demo", out demo)) demo.badge = 30;
+			if (byAccount.TryGetValue("demo", out demo)) {
+				demo.badge = 30;
+				demo.lastScore = 90;
+			}
 		}
 		socialConns[p.userid] = c;
 		Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
@@ -78,12 +80,13 @@ public partial class GameServer
 			}
 		}
 		string paid = "";
+		int price = int.Parse(SingletonTable<ParamsDataManager>.Instance.GetItem(15).value);   // a rename after the first
 		if (p.changenamecount > 0) {
-			if (p.diamond < RenamePrice) {
+			if (p.diamond < price) {
 				Send(c, 7, 6, null);
-				return "err 6 (diamonds " + p.diamond + " < " + RenamePrice + ")";
+				return "err 6 (diamonds " + p.diamond + " < " + price + ")";
 			}
-			p.diamond -= RenamePrice;
+			p.diamond -= price;
 			Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
 			paid = ", 10014 diamond " + p.diamond;
 		}
@@ -234,17 +237,28 @@ public partial class GameServer
 		return "10108 s2c_chat channel " + req.channel + " to " + to.Count + " players";
 	}
 
-	// ---- rank list (by season score), season reward, badge shop ----
+	// ---- rank list (type 1 this season's score, 0 last season's; type 2, the endless mode's, is empty:
+	// no endless scores are kept), season reward, badge shop ----
+
+	// The players of a rank type's board, best first: everybody this season, who scored last season.
+	List<PlayerRecord> Board(int type)
+	{
+		List<PlayerRecord> all = new List<PlayerRecord>(byId.Values);
+		all.RemoveAll(r => type != 1 && (type != 0 || r.lastScore == 0));
+		Func<PlayerRecord, int> score = r => type == 1 ? r.score : r.lastScore;
+		all.Sort((a, b) => score(b) != score(a) ? score(b).CompareTo(score(a)) : a.userid.CompareTo(b.userid));
+		return all;
+	}
 
 	[Request(103)]
 	string RankList(Conn c, PlayerRecord p, byte[] body)
 	{
 		int type = GenericParser.GenericsDecode<c2s_RankList>(body).rankType;
-		List<PlayerRecord> all = new List<PlayerRecord>(byId.Values);
-		all.Sort((a, b) => b.score != a.score ? b.score.CompareTo(a.score) : a.userid.CompareTo(b.userid));
+		List<PlayerRecord> all = Board(type);
 		List<rankdata> rows = new List<rankdata>();
 		foreach (PlayerRecord r in all) {
-			if (rows.Count < 50) rows.Add(new rankdata { uid = r.userid, head = r.headid, sex = r.sex, dan = r.duan, mark = r.score, usernamelength = (uint)Encoding.UTF8.GetByteCount(r.name) + 1, username = r.name, recv_award = r.gradeReward });
+			int mark = type == 1 ? r.score : r.lastScore;
+			if (rows.Count < 50) rows.Add(new rankdata { uid = r.userid, head = r.headid, sex = r.sex, dan = PlayerRecord.Duan(mark), mark = mark, usernamelength = (uint)Encoding.UTF8.GetByteCount(r.name) + 1, username = r.name, recv_award = r.gradeReward });
 		}
 		DateTime now = DateTime.Now;
 		int leftDays = (new DateTime(now.Year, now.Month, 1).AddMonths(1) - now.Date).Days;   // the season ends with the month
@@ -252,37 +266,45 @@ public partial class GameServer
 		return "11007 s2c_ranklistdata type " + type + ", " + rows.Count + " rows, my rank " + (all.IndexOf(p) + 1);
 	}
 
+	// The last season's reward: of the rank_rewards rows, the last whose rank the player's place on
+	// last season's board reaches (a row stands for its place and those down to the next row's); past
+	// place 100 none, as the client shows it.
 	[Request(107)]
 	string RankReward(Conn c, PlayerRecord p, byte[] body)
 	{
-		if (p.gradeReward != 0) {
+		int place = Board(0).IndexOf(p) + 1;
+		RankRewardsData row = null;
+		foreach (RankRewardsData r in SingletonTable<RankRewardsManager>.Instance.GetAllItem()) if (r.rank <= place) row = r;
+		if (p.gradeReward != 0 || row == null || place > 100) {
 			Send(c, 107, ErrNotAllowed, null);
-			return "err " + ErrNotAllowed + " (season reward taken)";
+			return "err " + ErrNotAllowed + " (season reward taken or none for place " + place + ")";
 		}
 		p.gradeReward = 1;
-		int gold = 100 * p.duan;   // the last season's division decides the reward
-		p.gold += gold;
-		Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
-		Send(c, 11011, 0, new s2c_rank_last_receiveaward { gold = gold, diamond = 0, carId = 0 });
-		return "10014 gold " + p.gold + ", 11011 s2c_rank_last_receiveaward gold " + gold;
+		s2c_rank_last_receiveaward got = new s2c_rank_last_receiveaward();
+		foreach (stReward r in GiveCells(p, row.rewards)) {
+			if (r.type == 1) got.gold += r.itemnum;
+			else if (r.type == 2) got.diamond += r.itemnum;
+		}
+		Send(c, 10014, 0, p.Token());
+		Send(c, 11011, 0, got);
+		return "place " + place + ": 10014 gold " + p.gold + " diamond " + p.diamond + ", 11011 s2c_rank_last_receiveaward gold " + got.gold + " diamond " + got.diamond;
 	}
 
+	// A shop_badage row (slot id = row id): its item for its price in badges.
 	[Request(68)]
 	string BuyBadgeItem(Conn c, PlayerRecord p, byte[] body)
 	{
 		int slot = GenericParser.GenericsDecode<buy_badge_shop_item>(body).slotid;
-		int[] item;
-		if (!BadgeShop.TryGetValue(slot, out item) || p.badge < item[1]) {
+		ShopBadage item = SingletonTable<ShopBadageManager>.Instance.GetItem(slot);
+		if (item == null || p.badge < item.price) {
 			Send(c, 68, ErrNotAllowed, null);
 			return "err " + ErrNotAllowed + " (slot " + slot + ", badges " + p.badge + ")";
 		}
-		p.badge -= item[1];
-		int n;
-		p.materials.TryGetValue(item[0], out n);
-		p.materials[item[0]] = n + 1;
-		Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
+		p.badge -= item.price;
+		p.Give(item.itemtype, item.itemid, 1);
+		Send(c, 10014, 0, p.Token());
 		Send(c, 10058, 0, p.Materials());
 		Send(c, 68, ErrBadgeBought, null);
-		return "10014 badge " + p.badge + ", 10058 material " + item[0] + " x" + (n + 1) + ", err " + ErrBadgeBought;
+		return "10014 badge " + p.badge + ", 10058 item " + item.itemtype + "," + item.itemid + ", err " + ErrBadgeBought;
 	}
 }

@@ -18,7 +18,7 @@ public partial class GameServer
 	const ushort LoginKind = 1007;
 	const uint ErrPing = 8888;       // ping reply: header only
 	const uint ErrRegister = 1024;   // a new account was registered
-	const uint ErrUnknownUser = 1;
+	const uint ErrUnknownUser = 1;   // also a wrong password: message 1
 	const uint ErrNotServed = 9000;  // no reply of its own here: header only, the client drops it
 
 	TcpListener http, login, game;
@@ -199,6 +199,7 @@ public partial class GameServer
 				if (c.player != null && c.role == "game") {
 					c.player.onlineSeconds += (int)(DateTime.UtcNow - c.player.onlineSince).TotalSeconds;
 					c.player.online = false;
+					c.player.lastLogout = DateTime.UtcNow;
 				}
 			}
 			s.Close();
@@ -230,14 +231,22 @@ public partial class GameServer
 			// token = uid|deviceid|access_token; without an account ("0" or empty) the device is the account.
 			string[] t = req.token.Split('|');
 			string account = t[0] != "" && t[0] != "0" ? t[0] : "device:" + (t.Length > 1 ? t[1] : "");
+			string password = t.Length > 2 ? t[2] : "";
 			reply = "";
 			if (!byAccount.TryGetValue(account, out p)) {
 				p = AddPlayer(account);
+				p.password = password;   // kept as the account is created with it
 				Send(c, msgId, ErrRegister, null);
 				reply = "err " + ErrRegister + " (new account), ";
 			}
-			Send(c, 1, 0, new l2c_user_login { ip = 0x7F000001, port = GamePort, userid = p.userid, regtime = p.regtime, uidlen = (uint)Encoding.UTF8.GetByteCount(account) + 1, uid = account });
-			reply += "l2c_user_login userid " + p.userid + " -> 127.0.0.1:" + GamePort;
+			if (p.password != password) {
+				Send(c, msgId, ErrUnknownUser, null);
+				reply = "err " + ErrUnknownUser + " (wrong password)";
+			}
+			else {
+				Send(c, 1, 0, new l2c_user_login { ip = 0x7F000001, port = GamePort, userid = p.userid, regtime = p.regtime, uidlen = (uint)Encoding.UTF8.GetByteCount(account) + 1, uid = account });
+				reply += "l2c_user_login userid " + p.userid + " -> 127.0.0.1:" + GamePort;
+			}
 			who = "account " + account;
 		}
 		else if (msgId == 1) {

@@ -9,6 +9,8 @@ public partial class PlayerRecord
 {
 	List<stMyCar> garage;
 	public List<stMyFitting> fittingsOwned = new List<stMyFitting>();
+	// When a fitting bought for some days runs out (unix seconds); fittings kept for ever are not here.
+	public Dictionary<int, int> fittingEnds = new Dictionary<int, int>();
 
 	// The cars owned; an account starts with the car of its record (carid).
 	public List<stMyCar> Garage()
@@ -56,8 +58,20 @@ public partial class PlayerRecord
 		return new s2c_syn_my_car { cnt = (uint)Garage().Count, cars = Garage().ToArray() };
 	}
 
+	// deadline: the seconds left; a fitting whose time is over is gone (from its car too).
 	public s2c_syn_my_fitting MyFittings()
 	{
+		int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		foreach (KeyValuePair<int, int> e in new List<KeyValuePair<int, int>>(fittingEnds)) {
+			if (e.Value > now) continue;
+			fittingsOwned.RemoveAll(f => f.id == e.Key);
+			fittingEnds.Remove(e.Key);
+		}
+		foreach (stMyFitting f in fittingsOwned) if (fittingEnds.ContainsKey(f.id)) f.deadline = fittingEnds[f.id] - now;
+		foreach (stMyCar car in Garage()) {
+			car.fittings = Array.FindAll(car.fittings, id => fittingsOwned.Exists(f => f.id == id));
+			car.count = (uint)car.fittings.Length;
+		}
 		return new s2c_syn_my_fitting { cnt = (uint)fittingsOwned.Count, fittings = fittingsOwned.ToArray() };
 	}
 

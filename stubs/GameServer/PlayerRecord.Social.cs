@@ -14,6 +14,7 @@ public partial class PlayerRecord
 	// Players who asked to become this player's friend.
 	public List<int> applies = new List<int>();
 	public DateTime lastLogout = DateTime.UtcNow;
+	public int lastScore = 0;   // last season's final score
 
 	public static maildata NewMail(string title, string content, params stReward[] rewards)
 	{
@@ -47,6 +48,14 @@ public partial class PlayerRecord
 		f.onlineState = online ? 3 : 0;
 		f.lastOnline = online ? 0 : (int)(DateTime.UtcNow - lastLogout).TotalSeconds;
 		return f;
+	}
+
+	// The rank tier of a score: the last Fractionposition row whose Fraction it reaches.
+	public static int Duan(int score)
+	{
+		int duan = 0;
+		foreach (Fractionposition f in SingletonTable<FractionpositionManager>.Instance.GetAllItem()) if (score >= f.Fraction) duan = f.ID;
+		return duan;
 	}
 
 	public stChatUserInfo ChatUser()

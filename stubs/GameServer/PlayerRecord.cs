@@ -10,6 +10,7 @@ public partial class PlayerRecord
 	public int userid;
 	public string account;
 	public string name;
+	public string password = "secret";   // the seeded accounts' (demo, lily); a new one keeps the one it is created with
 	public int regtime;
 	public int logins;
 	public bool online;
@@ -39,6 +40,7 @@ public partial class PlayerRecord
 	public int growFoundState = 0;
 	public int growFoundBought = 0;
 	public int materialRefreshNum = 0;
+	public DateTime materialRefreshDay = DateTime.Now.Date;
 	public List<stMaterialItem> materialShop = new List<stMaterialItem>();
 	public List<int> friends = new List<int>();
 
@@ -58,9 +60,15 @@ public partial class PlayerRecord
 		return new s2c_online_time { totalsec = Math.Max(0, nextOnlineReward - played), nextsec = nextOnlineReward, showui = 1 };
 	}
 
+	// The paid refreshes of the component stock count a day: the count starts over at midnight, the time the countdown shows.
 	public s2c_syn_material_shop MaterialShop()
 	{
-		return new s2c_syn_material_shop { refreshNum = materialRefreshNum, refreshTime = 0, cnt = (uint)materialShop.Count, items = materialShop.ToArray() };
+		if (materialRefreshDay != DateTime.Now.Date) {
+			materialRefreshNum = 0;
+			materialRefreshDay = DateTime.Now.Date;
+		}
+		int left = (int)(DateTime.Now.Date.AddDays(1) - DateTime.Now).TotalSeconds;
+		return new s2c_syn_material_shop { refreshNum = materialRefreshNum, refreshTime = left, cnt = (uint)materialShop.Count, items = materialShop.ToArray() };
 	}
 
 	public stFrindInfo FriendInfo()

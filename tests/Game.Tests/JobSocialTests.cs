@@ -122,7 +122,7 @@ public class JobSocialTests
 		public RawPlayer(GameServer server, string account)
 		{
 			socket = Connect(server.LoginPort);
-			Send(new c2s_login { version = 20170921, channel = 0, tokenlen = (uint)account.Length + 5, token = account + "|x|x" });
+			Send(new c2s_login { version = 20170921, channel = 0, tokenlen = (uint)account.Length + 10, token = account + "|x|secret" });
 			userid = GenericParser.GenericsDecode<l2c_user_login>(Receive(1)).userid;
 			socket.Close();
 			socket = Connect(server.GamePort);
