@@ -47,10 +47,9 @@ public partial class GameServer
 		if (req.operation == 2 && (ch.isactive == 0 || ch.leftsec > 0)) return RefuseChest(c, p, "chest " + ch.chestid + " not ready");
 		string paid = "free";
 		if (req.operation == 3) {
-			// The client's price: one unit per started ten minutes left (all the chest's time when it is
-			// not unlocking yet), times the discount percent.
+			// The client's price: one unit per started ten minutes left, times the discount percent.
 			ParamsData unit = SingletonTable<ParamsDataManager>.Instance.GetItem(9);
-			int blocks = (ch.isactive == 1 ? ch.leftsec : row.time) / 600 + 1;
+			int blocks = ch.leftsec / 600 + 1;
 			int cost = row.discount != 100 ? (int)(blocks * int.Parse(unit.value) * row.discount / 100.0f) : blocks * int.Parse(unit.value);
 			if (!p.Pay(1, cost)) {
 				Send(c, 70, ErrNoDiamond, null);

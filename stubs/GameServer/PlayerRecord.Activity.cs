@@ -32,9 +32,11 @@ public partial class PlayerRecord
 		return new s2c_chest_info { componentChest = Chest(componentChestId, componentChestOpenAt), fittingChest = Chest(fittingChestId, fittingChestOpenAt) };
 	}
 
+	// leftsec: the time left, or all the chest's chest_cost time while it is locked (the client prices
+	// opening it now by it).
 	static stChestInfo Chest(int id, DateTime openAt)
 	{
 		bool active = openAt != DateTime.MinValue;
-		return new stChestInfo { chestid = id, isactive = active ? 1 : 0, leftsec = active ? Math.Max(0, (int)Math.Ceiling((openAt - DateTime.UtcNow).TotalSeconds)) : 0 };
+		return new stChestInfo { chestid = id, isactive = active ? 1 : 0, leftsec = active ? Math.Max(0, (int)Math.Ceiling((openAt - DateTime.UtcNow).TotalSeconds)) : SingletonTable<ChestCostManager>.Instance.GetItem(id).time };
 	}
 }
