@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// UI root of the current scene: its camera and the container windows are mounted under. Once the
-/// scene is up it opens the loading window, whose end calls SceneMgr.LoadUISystemView, and raises
+/// scene is up it opens the loading window, whose end calls SceneMgr.LoadUISystemView, and the step
+/// guide's view (UISystemGuidanceMgr: while the guide is unfinished), and raises
 /// EEventType_LoadSceneCallBack for SceneMgr.OnLoadSceneCallBack.
 /// </summary>
 public class UISceneViewBase : UIViewBase
@@ -22,6 +23,7 @@ public class UISceneViewBase : UIViewBase
     protected override void OnStart()
     {
         UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UILoadingView);
+        UISystemGuidanceMgr.Instance.OpenUIGuidanceView(Container_Center);
         EventMgr.Instance.PushEvent(EEventType.EEventType_LoadSceneCallBack);
     }
 }

@@ -167,6 +167,7 @@ public partial class GameServer
 					ToBattle(b, 10074, new s2c_go { step = step });
 					Print("battle " + b.id + ": 10074 s2c_go " + step);
 					if (step == 0) b.timer.Change(timed ? b.seconds * 1000 : Timeout.Infinite, Timeout.Infinite);
+					if (step == 0) GuideTips(b);   // GameServer.Guide.cs
 					return;
 				}
 				Print("battle " + b.id + ": time up, " + EndBattle(b));

@@ -51,6 +51,7 @@ public partial class GameServer
 	{
 		// One account that has played before, as the server's database would hold it.
 		AddPlayer("demo").logins = 1;
+		byAccount["demo"].guide = FinishedGuide();   // (GameServer.Guide.cs) and has finished the lobby guide
 	}
 
 	PlayerRecord AddPlayer(string account)
