@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// UI root of the current scene: its camera and the container windows are mounted under. Once the
-/// scene is up it opens the loading window, whose end calls SceneMgr.LoadUISystemView, and the step
-/// guide's view (UISystemGuidanceMgr: while the guide is unfinished), and raises
+/// scene is up it opens the loading window, whose end calls SceneMgr.LoadUISystemView, opens the step
+/// guide's view (UISystemGuidanceMgr, while the guide is unfinished) and raises
 /// EEventType_LoadSceneCallBack for SceneMgr.OnLoadSceneCallBack.
 /// </summary>
 public class UISceneViewBase : UIViewBase
