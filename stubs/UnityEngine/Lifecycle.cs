@@ -179,15 +179,22 @@ namespace UnityEngine
 			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform);
 		}
 
-		// Copies the component's own fields (not delegates or [NonSerialized] ones), re-pointing
-		// references into the source tree at the copy; arrays and lists are copied.
+		// Copies the component's own fields (not [NonSerialized] ones, nor delegates but the prefab's
+		// hooks), re-pointing references into the source tree at the copy; arrays and lists are copied.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			if (from is Behaviour b) ((Behaviour)to).m_enabled = b.m_enabled;
 			for (Type t = from.GetType(); t != null && !IsEngineBase(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsNotSerialized) continue;
+					if (f.GetValue(from) is Delegate d && PrefabText.s_hooks.Contains(d) && map.TryGetValue((Object)d.Target, out Object copy))
+					{
+						Delegate hook = Delegate.CreateDelegate(f.FieldType, copy, d.Method);
+						PrefabText.s_hooks.Add(hook);
+						f.SetValue(to, hook);
+					}
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}

@@ -160,7 +160,7 @@ namespace UnityEngine
 		{
 			string v = a.value;
 			if (v.StartsWith("\"")) v = v.Substring(1);
-			else if (v.StartsWith("@")) return Reference(a.go, v.Substring(1), type);
+			else if (v.StartsWith("@")) return typeof(Delegate).IsAssignableFrom(type) ? Hook(a.go, v.Substring(1), type) : Reference(a.go, v.Substring(1), type);
 			if (type == typeof(string)) return v;
 			if (type.IsEnum) return Enum.Parse(type, v, true);
 			if (type == typeof(bool)) return v == "1" ? true : v == "0" ? false : bool.Parse(v);
@@ -186,6 +186,22 @@ namespace UnityEngine
 			GameObject target = Below(go.transform, name, type) ?? Below(go.transform.root, name, type);
 			if (target == null) throw new Exception("no object " + name);
 			return type == typeof(GameObject) ? (object)target : target.GetComponent(type);
+		}
+
+		// @Name.Method on an event field: that method of a component of the object, as an event hooked in the
+		// inspector (a copy of the prefab keeps it, pointed at the copy's component: Lifecycle.CopyFields).
+		internal static readonly HashSet<Delegate> s_hooks = new HashSet<Delegate>();
+
+		static Delegate Hook(GameObject go, string value, Type type)
+		{
+			int dot = value.LastIndexOf('.');
+			var target = (GameObject)Reference(go, value.Substring(0, dot), typeof(GameObject));
+			foreach (Component c in target.m_components)
+			{
+				MethodInfo m = c.GetType().GetMethod(value.Substring(dot + 1), Members);
+				if (m != null) { Delegate d = Delegate.CreateDelegate(type, c, m); s_hooks.Add(d); return d; }
+			}
+			throw new Exception("no method " + value);
 		}
 
 		static GameObject Below(Transform t, string name, Type type)
