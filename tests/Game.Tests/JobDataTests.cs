@@ -26,7 +26,7 @@ public class JobDataTests
 
 	// Jobs 31-33, 37, 39 in a team room: the host and the friend it invited start the team battle; it counts
 	// down and starts on both clients (each loads the driver models of both teams), both see the team's rank
-	// and reward, and the host's result window opens.
+	// and reward, and the host's result window lists the team.
 	[Fact]
 	public void TeamBattleStartsOnBothClientsAndReachesItsResult()
 	{
@@ -54,7 +54,10 @@ public class JobDataTests
 			h = host.WaitFor("lb_BtnName \"继续\"", h);
 			m = mate.WaitFor("lb_BtnName \"继续\"", m);
 			host.Type("click Btn_exit");
-			host.WaitFor("UIGameOverpanel(Clone)", h);
+			h = host.WaitFor("UIGameOverpanel(Clone)", h);
+			// The team panel's table lists both players.
+			host.WaitFor("teamplayername_friends \"lily\"", h);
+			host.WaitFor("teamplayername_friends \"demo\"", h);
 		}
 	}
 }
