@@ -36,7 +36,7 @@ public class ClientNetWork
     float _sendnetworktime = 0.0f;
     int sendnetworkIndex = 0;
 
-    bool _bShowingMsg = false;
+    public bool _bShowingMsg = false;
     int _ShowReconnectMsgCount = 0;
 
     syndata compensatesyndata = new syndata();

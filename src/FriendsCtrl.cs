@@ -173,6 +173,8 @@ public class FriendsCtrl : UISingleton<FriendsCtrl>, ISystemCtrl
     /// </summary>
     public void Receive(s2c_syn_friends msg)
     {
+        // The list asked for is here: later lists (the chat's, the main menu's) collect friends again.
+        GlobalDataMgr.Instance.m_eFriendsUIType = eFriendsUIType.GetFriendToBattle;
         if (msg.tag == (int)eFriendsTag.FriendList)
         {
             m_CurType = FriendType.frined;

@@ -4,9 +4,10 @@ using ZalviTix;
 
 /// <summary>
 /// Material shop window (UIMaterialShopView) with its material, component and lucky-wheel tabs.
-/// The shop lists themselves are answered to CarsShopCtrl (10065); this controller switches tabs,
-/// asks for a refresh and runs the lucky wheel: draw (c2s_roulette_ballot) → items (s2c_syn_roulette_item)
-/// → after the spin the reward window → its close ends the draw (LuckyPlayFinish).
+/// The material tab lists the materials of the table, the component tab the player's components
+/// on sale (10065, asked for on opening) with the price of the next refresh; this controller
+/// switches tabs, asks for a refresh and runs the lucky wheel: draw (c2s_roulette_ballot) → items
+/// (s2c_syn_roulette_item) → after the spin the reward window → its close ends the draw (LuckyPlayFinish).
 /// </summary>
 public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
 {
@@ -27,6 +28,7 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
     /// The drawn items wait here while the wheel spins, until m_ShowTime.
     /// </summary>
     private List<attleAwardData> m_LuckyAwards;
+    private s2c_syn_material_shop m_MaterialShop;
     private float m_ShowTime;
     private const float SpinTime = 2f;
 
@@ -51,6 +53,7 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
         m_UIMaterialShopView.SetLuckyRedDot(m_bLuckyRedDot);
         m_UIMaterialShopView.SetComponentRedDot(m_bComponentRedDot);
         ShowTab(m_CurType);
+        NetRequest.Send_Get_Material_Shop();
     }
 
     private void ShowTab(MaterialType type)
@@ -63,6 +66,7 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
         {
             NetRequest.Send_Get_Routelle_Info();
         }
+        RefreshMaterial();
     }
 
     #region 按钮
@@ -124,11 +128,46 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
     }
 
     /// <summary>
-    /// The player's materials changed (10058). The rows of this window are filled by nothing
-    /// here, so there is nothing to redraw.
+    /// The components on sale and the refresh count (10065).
+    /// </summary>
+    public void RefreshComponent(s2c_syn_material_shop msg)
+    {
+        m_MaterialShop = msg;
+        RefreshMaterial();
+    }
+
+    /// <summary>
+    /// Fills the rows of the shown tab; called again when the player's materials change (10058),
+    /// so the owned counts follow. The component tab shows the next refresh's price from
+    /// refresh_cost (refreshNum + 1, past the table its last row), as the server takes it.
     /// </summary>
     public void RefreshMaterial()
     {
+        if (m_UIMaterialShopView == null || m_CurType == MaterialType.Lucky)
+        {
+            return;
+        }
+        MaterialData[] materials = SingletonTable<MaterialDataManager>.Instance.GetMaterials();
+        stMaterialItem[] items = m_MaterialShop != null ? m_MaterialShop.items : new stMaterialItem[0];
+        int count = m_CurType == MaterialType.Material ? materials.Length : items.Length;
+        List<MaterialShopItem> rows = m_UIMaterialShopView.MaterialShopItemList;
+        for (int i = 0; i < rows.Count; i++)
+        {
+            rows[i].gameObject.SetActive(i < count);
+            if (i < count)
+            {
+                rows[i].Init(m_CurType == MaterialType.Material ? materials[i] : SingletonTable<MaterialDataManager>.Instance.GetItem(items[i].materialid), m_CurType == MaterialType.Material ? null : items[i]);
+            }
+        }
+        m_UIMaterialShopView.Grid.Reposition();
+        if (m_CurType == MaterialType.Component && m_MaterialShop != null)
+        {
+            RefreshCostData cost = SingletonTable<RefreshCostDataManager>.Instance.GetItem(m_MaterialShop.refreshNum + 1)
+                ?? SingletonTable<RefreshCostDataManager>.Instance.GetItem(SingletonTable<RefreshCostDataManager>.Instance.GetAllItem().Length);
+            m_UIMaterialShopView.Setlb_Free(cost.cost == 0);
+            m_UIMaterialShopView.Setls_refreshprice(cost.cost == 0 ? null : cost.cost.ToString());
+            m_UIMaterialShopView.Setsp_refreshsprite(cost.cost == 0 ? null : "zhuangshi01");
+        }
     }
 
     /// <summary>

@@ -202,7 +202,7 @@ public class RotateSkillDetection : MonoBehaviour
             // The caster itself is skipped, but not teammates.
             if (cars[i].CarData.playerid == m_playerId)
                 continue;
-            if (cars[i].CarData.entity == null)
+            if (cars[i].CarData.entity == null || cars[i].m_CarBehaviour == null)
                 continue;
             bool bContains = OnAchieveAttackRange(trans.position, cars[i].CarData.entity.transform, distance);
             if (bContains)

@@ -3,12 +3,25 @@ using ZalviTix;
 
 /// <summary>
 /// The game's side of the channel SDK (Android activity, reached through JNI): role data, payment,
-/// exit and switch account. The SDK's billing never reports a completed payment here, so a payment
-/// the server has opened ends unpaid.
+/// exit and switch account. The SDK answers on this object (UnityPlayer.UnitySendMessage to the
+/// object named SDKCallbakcManamger), made on first use and kept across scenes as ReYunGame is.
 /// </summary>
-public class SDKCallbakcManamger
+public class SDKCallbakcManamger : MonoBehaviour
 {
-    public static SDKCallbakcManamger instance = new SDKCallbakcManamger();
+    private static SDKCallbakcManamger _instance = null;
+    public static SDKCallbakcManamger instance
+    {
+        get
+        {
+            if (!_instance)
+            {
+                GameObject obj = new GameObject("SDKCallbakcManamger");
+                DontDestroyOnLoad(obj);
+                _instance = obj.AddComponent<SDKCallbakcManamger>();
+            }
+            return _instance;
+        }
+    }
 
     /// <summary>
     /// Tells the channel which role entered, was created or levelled up.
@@ -20,13 +33,20 @@ public class SDKCallbakcManamger
     }
 
     /// <summary>
-    /// The server opened a trade: it goes to the SDK's billing, which answers unpaid, so the gold
-    /// shop stops waiting.
+    /// The server opened a trade: it goes to the SDK's billing, which answers on PayCallBack.
     /// </summary>
     public void PayServerCallBack(s2c_trade_no p)
     {
         CallActivity("pay", p.buyid.ToString(), p.transactionId, p.tradeInfo);
-        ClientLog.Instance.Log("payment not completed: " + p.transactionId);
+    }
+
+    /// <summary>
+    /// The SDK's answer to a payment (UnitySendMessage): the payment is over, and what it bought
+    /// comes from the server.
+    /// </summary>
+    void PayCallBack(string result)
+    {
+        ClientLog.Instance.Log("pay: " + result);
         PayFinish();
     }
 
@@ -60,6 +80,8 @@ public class SDKCallbakcManamger
     public void ExitAcc()
     {
         CallActivity("logout");
+        // Closed as ClientNetWork.ReConnect closes: the closed socket is no network error to show.
+        ClientNetWork.Instance()._bShowingMsg = true;
         MyNetWork.Close();
         CoreGame.Instance.ClientPlayerInstance.SetbLogin(false);
         SceneMgr.Instance.LoadToLoginScene();

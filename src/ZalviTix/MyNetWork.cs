@@ -312,11 +312,13 @@ namespace ZalviTix
                 else if (err == 5u)
                 {
                     // Codes 5 and 6 open the same prompt panel, with first argument 1 or 0.
+                    UISingleton<MaterialShopCtrl>.Instance.bLuck = false;
                     UISingleton<PromptboxCtrl>.Instance.SetData(1, 0);
                     UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UIPromptboxpanel);
                 }
                 else if(err == 6u)
                 {
+                    UISingleton<MaterialShopCtrl>.Instance.bLuck = false;
                     UISingleton<PromptboxCtrl>.Instance.SetData(0, 0);
                     UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UIPromptboxpanel);
                 }

@@ -1233,6 +1233,7 @@ namespace ZalviTix
             s2c_syn_material_shop syn = (s2c_syn_material_shop)obj;
 
             UISingleton<CarsShopCtrl>.Instance.RefreshComponent(syn);
+            UISingleton<MaterialShopCtrl>.Instance.RefreshComponent(syn);
         }
 
         public static void callback_convert_car(object obj)
