@@ -17,6 +17,8 @@ public class MaterialShopItem : MonoBehaviour
     private UILabel lblcurrentcount;
     [SerializeField]
     private UISprite itemicon;
+    [SerializeField]
+    private UISprite tokenicon;
 
     private MaterialData m_materialData;
     private stMaterialItem m_item;
@@ -32,6 +34,7 @@ public class MaterialShopItem : MonoBehaviour
         lblname.text = materialdata.name;
         itemicon.spriteName = materialdata.icon;
         lblcount.text = string.Format("{0}", materialdata.price * materialdata.discount / 100);
+        tokenicon.spriteName = materialdata.token == 0 ? "jinbi01" : "zhuangshi01";
         lblcurrentcount.text = string.Format("{0}", CoreGame.Instance.ClientPlayerInstance.GetSingleMaterialCount(materialdata.id));
     }
 
