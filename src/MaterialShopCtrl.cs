@@ -154,9 +154,13 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
         for (int i = 0; i < rows.Count; i++)
         {
             rows[i].gameObject.SetActive(i < count);
-            if (i < count)
+            if (i < count && m_CurType == MaterialType.Material)
             {
-                rows[i].Init(m_CurType == MaterialType.Material ? materials[i] : SingletonTable<MaterialDataManager>.Instance.GetItem(items[i].materialid), m_CurType == MaterialType.Material ? null : items[i]);
+                rows[i].Init(materials[i], null);
+            }
+            else if (i < count)
+            {
+                rows[i].Init(SingletonTable<MaterialDataManager>.Instance.GetItem(items[i].materialid), items[i]);
             }
         }
         m_UIMaterialShopView.Grid.Reposition();

@@ -52,6 +52,9 @@ public class GameSession : IDisposable
 		lock (screen) throw new Exception("not shown: " + text + "\n" + screen);
 	}
 
+	// Whether the printed output after `from` holds the text now.
+	public bool Shown(string text, int from) { lock (screen) return screen.ToString().IndexOf(text, from, StringComparison.Ordinal) >= 0; }
+
 	// Whether the client program ends by itself (it quits) within 20 s.
 	public bool Exits() { return client.WaitForExit(20000); }
 

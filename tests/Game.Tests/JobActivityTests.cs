@@ -164,10 +164,21 @@ public class JobWantstrongTests
 
 			s.Type("click Btn_Component");
 			at = s.WaitFor("title_lb \"组件商城\"", at);
-			s.Type("click Btn_Refresh");
 			// refresh_cost row 1: 20 diamonds.
+			at = s.WaitFor("ls_refreshprice \"20\"", at);
+			s.Type("click Btn_Refresh");
 			s.WaitFor("Lb_Diamond \"30\"", at);
+			at = s.WaitFor("MaterialShopItemList[5]", at);
 			Assert.Equal(1, p.materialRefreshNum);
+
+			// The material tab's rows are the material table's type 0; row 201 costs 20 gold.
+			s.Type("click Btn_Material");
+			at = s.WaitFor("lblname \"初级升级材料\"", at);
+			s.Type("click MaterialShopItemList[0]");
+			at = s.WaitFor("Btn_Surebuy [button]", at);
+			s.Type("click Btn_Surebuy");
+			s.WaitFor("lblcurrentcount \"1\"", at);
+			Assert.Equal(1, p.materials[201]);
 		}
 	}
 }

@@ -148,12 +148,15 @@ public class JobMenuTests
 			s.Type("type ProblemfeedInput 碰碰车在第三张地图上偶尔会卡在墙角里出不来，希望修复一下");
 			s.Type("click SubmitBtn");
 			at = s.WaitFor("ProblemfeedInput input=\"\"", at);
+			int switched = at;
 			s.Type("click ExitAccBtn");
 			at = s.WaitFor("Accountnumber input=\"\"", at);
 			s.Type("type Accountnumber demo");
 			s.Type("type Password secret");
 			s.Type("click LoginBtn");
 			at = s.WaitFor("UIMainMenuView(Clone)", at);
+			// The closed connection of the switch is no network error (message 34).
+			Assert.False(s.Shown("连接服务器失败", switched));
 			s.Type("click setupbtn");
 			at = s.WaitFor("ExitGameBtn [button]", at);
 			s.Type("click ExitGameBtn");
