@@ -173,8 +173,6 @@ public class FriendsCtrl : UISingleton<FriendsCtrl>, ISystemCtrl
     /// </summary>
     public void Receive(s2c_syn_friends msg)
     {
-        // The list asked for is here: later lists (the chat's, the main menu's) collect friends again.
-        GlobalDataMgr.Instance.m_eFriendsUIType = eFriendsUIType.GetFriendToBattle;
         if (msg.tag == (int)eFriendsTag.FriendList)
         {
             m_CurType = FriendType.frined;
@@ -285,6 +283,15 @@ public class FriendsCtrl : UISingleton<FriendsCtrl>, ISystemCtrl
             UISingleton<PlayerInfoCtrl>.Instance.SetData(data.info);
             UISingleton<UIViewMgr>.Instance.OpenWindow(UIASSETS_ID.UIPlayerInfoView);
         }
+    }
+
+    /// <summary>
+    /// The window is closing: later friend lists (the chat's) only update the friends, as after
+    /// the main menu opens.
+    /// </summary>
+    public void BeforeOnDestroy()
+    {
+        GlobalDataMgr.Instance.m_eFriendsUIType = eFriendsUIType.GetFriendToBattle;
     }
 
     public void ShowReddot(int reddotcount)

@@ -128,6 +128,7 @@ public class UIFriendsView : UIWindowViewBase
     protected override void BeforeOnDestroy()
     {
         base.BeforeOnDestroy();
+        UISingleton<FriendsCtrl>.Instance.BeforeOnDestroy();
     }
 
     public void ShowReddot(int reddotcount)
