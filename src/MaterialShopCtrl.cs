@@ -5,7 +5,7 @@ using ZalviTix;
 /// <summary>
 /// Material shop window (UIMaterialShopView) with its material, component and lucky-wheel tabs.
 /// The material tab lists the materials of the table, the component tab the player's components
-/// on sale (10065, asked for on opening) with the price of the next refresh; this controller
+/// on sale (10065, asked for by the main menu) with the price of the next refresh; this controller
 /// switches tabs, asks for a refresh and runs the lucky wheel: draw (c2s_roulette_ballot) → items
 /// (s2c_syn_roulette_item) → after the spin the reward window → its close ends the draw (LuckyPlayFinish).
 /// </summary>
@@ -53,7 +53,6 @@ public class MaterialShopCtrl : UISingleton<MaterialShopCtrl>, ISystemCtrl
         m_UIMaterialShopView.SetLuckyRedDot(m_bLuckyRedDot);
         m_UIMaterialShopView.SetComponentRedDot(m_bComponentRedDot);
         ShowTab(m_CurType);
-        NetRequest.Send_Get_Material_Shop();
     }
 
     private void ShowTab(MaterialType type)
