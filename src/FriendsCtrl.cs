@@ -285,6 +285,15 @@ public class FriendsCtrl : UISingleton<FriendsCtrl>, ISystemCtrl
         }
     }
 
+    /// <summary>
+    /// The window is closing: later friend lists (the chat's) only update the friends, as after
+    /// the main menu opens.
+    /// </summary>
+    public void BeforeOnDestroy()
+    {
+        GlobalDataMgr.Instance.m_eFriendsUIType = eFriendsUIType.GetFriendToBattle;
+    }
+
     public void ShowReddot(int reddotcount)
     {
         m_Reddot = reddotcount;
