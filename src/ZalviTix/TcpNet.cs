@@ -274,6 +274,8 @@ namespace ZalviTix
                 sendbufflen = (ushort)buffbuffObj.Length;
             }
 
+            // The frame's own head: the receiving thread parses each frame it gets into the field meanwhile.
+            stPackageHead packhead = new stPackageHead();
             packhead.wMark = 0xAA55;
             // Message head is 2+2+4+4+4 = 16 bytes, so 10 bytes of content gives wDataLen 26.
             // Content over 65519 bytes makes this 16-bit length wrap.

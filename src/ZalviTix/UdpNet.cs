@@ -98,6 +98,8 @@ namespace ZalviTix
 						}
 					}
 				}
+			} catch (SocketException) {
+				// A datagram refused (the server's port closed): nothing is received, the receiving goes on.
 			} finally {
 				udpclient.BeginReceive(new AsyncCallback(OnRecv), null);
 			}

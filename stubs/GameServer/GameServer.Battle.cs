@@ -43,7 +43,6 @@ public partial class GameServer
 	static readonly int[] RankGold = { 100, 60, 30 };
 	const int RewardGold = 1;
 	const int KillScore = 10;
-	const int RespawnAngle = 0;
 
 	public class GameBattle
 	{
@@ -257,7 +256,8 @@ public partial class GameServer
 	{
 		c2s_attack req = GenericParser.GenericsDecode<c2s_attack>(body);
 		GameBattle b = BattleOf(p);
-		SkillConfig skill = SingletonTable<SkillConfigManager>.Instance.GetItem(req.skillid);
+		// The rotating skill reports its hits as its id times 10 (RotateSkillDetection): that is the skill's hit too.
+		SkillConfig skill = SingletonTable<SkillConfigManager>.Instance.GetItem(req.skillid) ?? SingletonTable<SkillConfigManager>.Instance.GetItem(req.skillid / 10);
 		if (b == null || b.over || !b.started || skill == null) {
 			Send(c, 11, ErrNotServed, null);
 			return "err " + ErrNotServed + " (not in a battle, or no skill " + req.skillid + ")";

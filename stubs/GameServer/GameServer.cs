@@ -188,7 +188,11 @@ public partial class GameServer
 				uint userId = bp.PopUint32();
 				byte[] body = bp.PopBytes(dataLen - 16);
 				lock (byAccount) {
-					Handle(c, proto, msgId, syn, userId, body);
+					// A request whose body does not decode is logged and dropped; the connection goes on.
+					try { Handle(c, proto, msgId, syn, userId, body); }
+					catch (Exception e) when (e is TargetInvocationException || e is EndOfStreamException) {
+						Print(role + " <- bad request (msg " + msgId + ", " + body.Length + " bytes): " + (e.InnerException ?? e).Message);
+					}
 				}
 			}
 		}

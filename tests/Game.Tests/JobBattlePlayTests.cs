@@ -1,0 +1,50 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+using ZalviTix;
+
+// What happens during a battle, as users play it, and the server's rules the battle rests on.
+public class JobBattlePlayTests
+{
+	// A frame that comes in two pieces is one request; a request whose body is short is dropped and the
+	// connection goes on (the next request, a ping, is answered).
+	[Fact]
+	public void FrameInTwoPiecesIsServedAndAShortRequestDoesNotEndTheConnection()
+	{
+		GameServer server = new GameServer { Log = TextWriter.Null };
+		server.Start(0, 0, 0);
+		using (Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)) {
+			s.ReceiveTimeout = 30000;
+			s.Connect(IPAddress.Loopback, server.GamePort);
+			// The client's frame has the server's layout (the user id, 0 here, where the server puts its error code).
+			byte[] login = GameServer.Frame(1, 0, GenericBuilder.GenericsEncode(new c2s_real_login { userid = server.Account("demo").userid }));
+			s.Send(login, 0, 5, SocketFlags.None);
+			s.Send(login, 5, login.Length - 5, SocketFlags.None);
+			Assert.Equal((10024u, 0u), Reply(s));
+			s.Send(GameServer.Frame(11, 0, null));   // c2s_attack without its body
+			s.Send(GameServer.Frame(6, 0, null));    // ping
+			while (Reply(s) != (6u, 8888u)) { }
+		}
+		server.Stop();
+	}
+
+	// The msgid and error code of the next frame from the server.
+	static (uint, uint) Reply(Socket s)
+	{
+		byte[] head = Read(s, 6);
+		BuffParser bp = new BuffParser(Read(s, head[4] | head[5] << 8));
+		bp.PopUint16();
+		bp.PopUint16();
+		uint msgId = bp.PopUint32();
+		bp.PopUint32();
+		return (msgId, bp.PopUint32());
+	}
+
+	static byte[] Read(Socket s, int n)
+	{
+		byte[] buf = new byte[n];
+		for (int got = 0, k; got < n; got += k) Assert.True((k = s.Receive(buf, got, n - got, SocketFlags.None)) > 0, "the server closed the connection");
+		return buf;
+	}
+}
