@@ -42,7 +42,9 @@ public partial class GameServer
 	// Gold won by rank (1st, 2nd, 3rd and below), the s2c_battlereward type of gold.
 	static readonly int[] RankGold = { 100, 60, 30 };
 	const int RewardGold = 1;
+	// Points of a kill and of a skill's hit (a gem's are its map_stone Fraction).
 	const int KillScore = 10;
+	const int HitScore = 2;
 
 	public class GameBattle
 	{
@@ -53,7 +55,20 @@ public partial class GameServer
 		public Dictionary<int, int> hp = new Dictionary<int, int>();   // each car's hit points (0: dead until it respawns)
 		public bool started, over;
 		public Timer timer;
+		public int elapsed;    // seconds since the start (s2c_go 0)
+		public Dictionary<int, int> score = new Dictionary<int, int>(), kills = new Dictionary<int, int>();   // each car's
+		// The pick-ups on the map by id: gems (and the second at which each gem spot of map_info gemstones
+		// is filled again), treasure boxes, skill balls; the skill a car took from a box or a ball.
+		public Dictionary<int, gemstonedata> gems = new Dictionary<int, gemstonedata>();
+		public Dictionary<int, int> gemDue = new Dictionary<int, int>(), gemSpot = new Dictionary<int, int>();
+		public Dictionary<int, treasureboxdata> boxes = new Dictionary<int, treasureboxdata>();
+		public Dictionary<int, stDropSkill> balls = new Dictionary<int, stDropSkill>();
+		public Dictionary<int, int> boxSkill = new Dictionary<int, int>();
+		public int nextPick = 1;
+		public LeveldistrictinfoData map;
 	}
+
+	static readonly Random random = new Random();
 
 	readonly Dictionary<int, GameBattle> battles = new Dictionary<int, GameBattle>();
 	UdpClient udp;
@@ -61,12 +76,16 @@ public partial class GameServer
 	// Every s2c_enterbattle the server sends opens a battle (GameServer.Rooms.cs EnterMessage calls this).
 	s2c_enterbattle BattleOpened(s2c_enterbattle msg)
 	{
-		GameBattle b = new GameBattle { id = msg.roomid, type = msg.roomtype, mapid = msg.mapid };
 		LeveldistrictinfoData map = SingletonTable<LeveldistrictinfoDataManager>.Instance.GetItem(msg.mapid);
+		GameBattle b = new GameBattle { id = msg.roomid, type = msg.roomtype, mapid = msg.mapid, map = map };
+		string[] gemSpots = map != null && map.gemstones != "" ? map.gemstones.Split(';') : new string[0];
+		for (int i = 0; i < gemSpots.Length; i++) b.gemDue[i] = 0;
 		b.seconds = BattleSeconds > 0 ? BattleSeconds : map != null ? map.Gametime : 0;
 		foreach (battledata car in msg.lst) {
 			b.cars.Add(car);
 			b.hp[car.playerid] = car.maxhp;
+			b.score[car.playerid] = 0;
+			b.kills[car.playerid] = 0;
 			PlayerRecord p = null;
 			bool player = car.ai == 0 && byId.TryGetValue(car.playerid, out p);
 			if (car.cnt == 0) {
@@ -84,8 +103,6 @@ public partial class GameServer
 			if (player) {
 				b.players.Add(p);
 				p.battleId = b.id;
-				p.battleScore = 0;
-				p.battleKills = 0;
 			}
 		}
 		battles[b.id] = b;
@@ -165,10 +182,13 @@ public partial class GameServer
 					step--;
 					ToBattle(b, 10074, new s2c_go { step = step });
 					Print("battle " + b.id + ": 10074 s2c_go " + step);
-					if (step == 0) b.timer.Change(timed ? b.seconds * 1000 : Timeout.Infinite, Timeout.Infinite);
+				}
+				else if (timed && ++b.elapsed >= b.seconds) {
+					Print("battle " + b.id + ": time up, " + EndBattle(b));
 					return;
 				}
-				Print("battle " + b.id + ": time up, " + EndBattle(b));
+				else if (!timed) b.elapsed++;
+				if (step == 0) Spawn(b);
 			}
 		}, null, 1000, 1000);
 		return "10013 s2c_syn_starttime " + (b.seconds + CountdownSteps) + " s, 10074 s2c_go " + step + " to " + b.players.Count;
@@ -184,7 +204,7 @@ public partial class GameServer
 			PlayerRecord m = b.players.Find(x => x.userid == car.playerid);
 			table.Add(new stPlayerResult {
 				userid = car.playerid, headid = m != null ? m.headid : 1, sex = m != null ? m.sex : 0, level = m != null ? m.level : car.level,
-				kill = m != null ? m.battleKills : 0, score = m != null ? m.battleScore : 0,
+				kill = b.kills[car.playerid], score = b.score[car.playerid],
 			});
 		}
 		List<stPlayerResult> byScore = table.OrderByDescending(r => r.score).ToList();   // stable: ties keep the entry order
@@ -198,9 +218,9 @@ public partial class GameServer
 			m.battles++;
 			stReward[] rewards = { new stReward { type = RewardGold, itemid = 0, itemnum = gold } };
 			PushTo(m, 10069, new s2c_battlereward { userid = m.userid, len = (uint)rewards.Length, rewards = rewards });
-			PushTo(m, 10020, new s2c_battleresult { roomtype = b.type, teamRank = mine.rank == 1 ? 1 : 2, teamKill = m.battleKills, length = (uint)shown.Length, playerinfo = shown });
+			PushTo(m, 10020, new s2c_battleresult { roomtype = b.type, teamRank = mine.rank == 1 ? 1 : 2, teamKill = mine.kill, length = (uint)shown.Length, playerinfo = shown });
 			PushTo(m, 10014, new s2c_player_token { gold = m.gold, diamond = m.diamond, badge = m.badge });
-			log += m.name + " rank " + mine.rank + " score " + m.battleScore + " gold +" + gold + " = " + m.gold + "; ";
+			log += m.name + " rank " + mine.rank + " score " + mine.score + " gold +" + gold + " = " + m.gold + "; ";
 		}
 		return "10069 s2c_battlereward, 10020 s2c_battleresult, 10014: " + log;
 	}
@@ -236,18 +256,26 @@ public partial class GameServer
 		return Die(b, req.userid, req.attackerid);
 	}
 
-	// The car dies (10021 to all); the attacker, if a player, scores a kill (10019).
+	// The car dies (10021 to all) and drops a skill ball; the attacker, another car, scores a kill.
 	string Die(GameBattle b, int userid, int attacker)
 	{
 		b.hp[userid] = 0;
 		ToBattle(b, 10021, new s2c_player_die { userid = userid, attacker = attacker, state = 0 });
-		PlayerRecord killer = b.players.Find(m => m.userid == attacker && attacker != userid);
-		if (killer != null) {
-			killer.battleKills++;
-			killer.battleScore += KillScore;
-			PushTo(killer, 10019, new s2c_selfbattleinfo { score = killer.battleScore, killcount = killer.battleKills });
-		}
-		return "10021 s2c_player_die " + userid + (killer != null ? ", 10019 " + killer.name + " kills " + killer.battleKills : "");
+		string log = "10021 s2c_player_die " + userid + DropSkill(b, userid);
+		if (attacker == userid || !b.kills.ContainsKey(attacker)) return log;
+		b.kills[attacker]++;
+		return log + ", car " + attacker + " kills " + b.kills[attacker] + Scored(b, attacker, KillScore);
+	}
+
+	// The car's score changed: its player sees it (10019), everyone the battle's rank list (10006, by score).
+	string Scored(GameBattle b, int userid, int points)
+	{
+		b.score[userid] += points;
+		PlayerRecord m = b.players.Find(x => x.userid == userid);
+		if (m != null) PushTo(m, 10019, new s2c_selfbattleinfo { score = b.score[userid], killcount = b.kills[userid] });
+		battlerankdata[] rank = b.cars.Select(car => new battlerankdata { userid = car.playerid, score = b.score[car.playerid] }).OrderByDescending(r => r.score).ToArray();
+		ToBattle(b, 10006, new s2c_updaterank { rankCnt = (uint)rank.Length, lst = rank });
+		return ", score " + b.score[userid] + (m != null ? " (10019, 10006)" : " (10006)");
 	}
 
 	// A skill hit its targets: each loses the skill's damage (10018 to all); at 0 it dies.
@@ -271,6 +299,7 @@ public partial class GameServer
 			battledata car = b.cars.Find(x => x.playerid == t);
 			ToBattle(b, 10018, new s2c_updateblood { taget_userid = t, vauleHp = left, valueMp = car.maxmp });
 			log += ", car " + t + " hp " + left;
+			if (b.score.ContainsKey(req.userid)) log += Scored(b, req.userid, HitScore);
 			if (left == 0) log += ", " + Die(b, t, req.userid);
 		}
 		if (log == "") Send(c, 11, 0, null);   // no one hit: header only (the client drops it)
@@ -345,5 +374,116 @@ public partial class GameServer
 		foreach (PlayerRecord m in b.players) {
 			if (m.udp != null) udp.Send(d, length, m.udp);
 		}
+	}
+
+	// ---- pick-ups: gems (map_info gemstones "stone,x,z;..." refilled Refresh seconds after one is eaten),
+	// treasure boxes (boxpos "x,z;..." filled every boxtime seconds, a question_box row by weight) and the
+	// skill balls a car drops when it dies ----
+
+	// Once a second from the start: the gem spots that are due and the empty box spots are filled.
+	void Spawn(GameBattle b)
+	{
+		List<gemstonedata> gems = new List<gemstonedata>();
+		foreach (int spot in b.gemDue.Where(d => d.Value >= 0 && d.Value <= b.elapsed).Select(d => d.Key).ToList()) {
+			string[] g = b.map.gemstones.Split(';')[spot].Split(',');
+			gemstonedata gem = new gemstonedata { id = b.nextPick++, resourceid = int.Parse(g[0]), pos_x = float.Parse(g[1]), pos_z = float.Parse(g[2]) };
+			b.gems[gem.id] = gem;
+			b.gemSpot[gem.id] = spot;
+			b.gemDue[spot] = -1;
+			gems.Add(gem);
+		}
+		if (gems.Count > 0) {
+			ToBattle(b, 10004, new s2c_generategemstone { type = 0, stoneCnt = (uint)gems.Count, lst = gems.ToArray() });
+			Print("battle " + b.id + ": 10004 " + gems.Count + " gems");
+		}
+		if (b.map.boxpos == "" || b.map.boxtime <= 0 || b.elapsed % b.map.boxtime != 0) return;
+		List<treasureboxdata> boxes = new List<treasureboxdata>();
+		foreach (string spot in b.map.boxpos.Split(';')) {
+			int x = int.Parse(spot.Split(',')[0]), z = int.Parse(spot.Split(',')[1]);
+			if (b.boxes.Values.Any(o => o.pos_x == x && o.pos_z == z) || boxes.Count == 5) continue;   // 11015 carries 5
+			treasureboxdata box = new treasureboxdata { valid = 1, id = b.nextPick++, resourceid = BoxRow().ID, pos_x = x, pos_z = z };
+			b.boxes[box.id] = box;
+			boxes.Add(box);
+		}
+		if (boxes.Count == 0) return;
+		ToBattle(b, 11015, new s2c_updatetreasureboxlst { type = 0, count = (uint)boxes.Count, item = boxes.ToArray() });
+		Print("battle " + b.id + ": 11015 " + boxes.Count + " boxes");
+	}
+
+	// A question_box row drawn by its weight.
+	static TreasureBoxConfigData BoxRow()
+	{
+		TreasureBoxConfigData[] rows = SingletonTable<TreasureBoxConfigManager>.Instance.GetAllItem();
+		int w = random.Next(rows.Sum(r => r.weight));
+		return rows.First(r => (w -= r.weight) < 0);
+	}
+
+	// The car that died drops a ball of the skill it took (or of a box's skill); it lands at a point of the road.
+	string DropSkill(GameBattle b, int userid)
+	{
+		int skill;
+		if (!b.boxSkill.TryGetValue(userid, out skill)) skill = BoxRow().skillid;
+		b.boxSkill.Remove(userid);
+		string[] road = b.map.roadSize.Split(',');
+		stDropSkill ball = new stDropSkill { id = b.nextPick++, skill = skill, posX = random.Next(int.Parse(road[0]) + 5, int.Parse(road[2]) - 5), posZ = random.Next(int.Parse(road[1]) + 5, int.Parse(road[3]) - 5) };
+		b.balls[ball.id] = ball;
+		ToBattle(b, 10090, new s2c_drop_skills { userid = userid, skill2 = ball });
+		return ", 10090 ball " + ball.id + " of skill " + skill;
+	}
+
+	GameBattle PickingBattle(Conn c, PlayerRecord p, uint msgId, int userid)
+	{
+		GameBattle b = BattleOf(p);
+		if (b != null && !b.over && b.started && b.score.ContainsKey(userid)) return b;
+		Send(c, msgId, ErrNotServed, null);
+		return null;
+	}
+
+	// A car ate a gem: it is gone for everyone (10005), the car scores its Fraction, the spot fills again later.
+	[Request(4)]
+	string EatGemstone(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_eatgemstone req = GenericParser.GenericsDecode<c2s_eatgemstone>(body);
+		GameBattle b = PickingBattle(c, p, 4, req.userid);
+		gemstonedata gem;
+		if (b == null || !b.gems.TryGetValue(req.gemstoneid, out gem)) return "(none: no gem " + req.gemstoneid + " in the battle)";
+		b.gems.Remove(gem.id);
+		b.gemDue[b.gemSpot[gem.id]] = b.elapsed + Math.Max(1, (int)b.map.Refresh);
+		ToBattle(b, 10005, new s2c_deletegemstone { stoneid = gem.id });
+		GemstoneData row = SingletonTable<GemstoneDataManager>.Instance.GetItem(gem.resourceid);
+		return "10005 gem " + gem.id + " eaten by car " + req.userid + Scored(b, req.userid, row.Fraction);
+	}
+
+	// A car opened a treasure box: it is gone for everyone (11019) and the car has its skill (10039, to all: each client takes its own).
+	[Request(111)]
+	string EatTreasureBox(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_eat_treasurebox req = GenericParser.GenericsDecode<c2s_eat_treasurebox>(body);
+		GameBattle b = PickingBattle(c, p, 111, req.userid);
+		treasureboxdata box;
+		if (b == null || !b.boxes.TryGetValue(req.id, out box)) return "(none: no box " + req.id + " in the battle)";
+		b.boxes.Remove(box.id);
+		ToBattle(b, 11019, new s2c_deltreasurebox_enity { id = box.id });
+		return "11019 box " + box.id + ", " + TakeSkill(b, req.userid, SingletonTable<TreasureBoxConfigManager>.Instance.GetItem(box.resourceid).skillid);
+	}
+
+	// A car ate a skill ball: it is gone for everyone (10091) and the car has its skill.
+	[Request(62)]
+	string EatSkillBall(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_eat_skill_ball req = GenericParser.GenericsDecode<c2s_eat_skill_ball>(body);
+		GameBattle b = PickingBattle(c, p, 62, req.userid);
+		stDropSkill ball;
+		if (b == null || !b.balls.TryGetValue(req.id, out ball)) return "(none: no ball " + req.id + " in the battle)";
+		b.balls.Remove(ball.id);
+		ToBattle(b, 10091, new s2c_del_skill_pack { id = ball.id });
+		return "10091 ball " + ball.id + ", " + TakeSkill(b, req.userid, ball.skill);
+	}
+
+	string TakeSkill(GameBattle b, int userid, int skill)
+	{
+		b.boxSkill[userid] = skill;
+		ToBattle(b, 10039, new s2c_updateskill { userid = userid, skill = skill });
+		return "10039 car " + userid + " takes skill " + skill;
 	}
 }

@@ -7,6 +7,24 @@ using ZalviTix;
 // What happens during a battle, as users play it, and the server's rules the battle rests on.
 public class JobBattlePlayTests
 {
+	// Job 37: in a ranked battle the map's gems lie on the road (map_info gemstones); the player drives
+	// into the one ahead, and its score (map_stone Fraction 10) shows in the battle and in the rank panel.
+	[Fact]
+	public void PlayerPicksUpAGemAndSeesItsScore()
+	{
+		using (GameSession s = new GameSession()) {
+			s.server.BattleSeconds = 60;
+			int at = s.LoginToMainMenu();
+			s.Type("click timedmodebtn");
+			at = s.WaitFor("Btn_personal [button]", at);
+			s.Type("click Btn_personal");
+			at = s.WaitFor("Lb_countdown \"00:5", at);
+			s.Type("drag EasyTouchZone 0 100 40");
+			at = s.WaitFor("Lb_CurScoreNum \"10\"", at);
+			s.WaitFor("Lb_nameme \"demo\"\n            Lb_Score \"10\"", at);
+		}
+	}
+
 	// A frame that comes in two pieces is one request; a request whose body is short is dropped and the
 	// connection goes on (the next request, a ping, is answered).
 	[Fact]
