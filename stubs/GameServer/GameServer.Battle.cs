@@ -81,7 +81,14 @@ public partial class GameServer
 		string[] gemSpots = map != null && map.gemstones != "" ? map.gemstones.Split(';') : new string[0];
 		for (int i = 0; i < gemSpots.Length; i++) b.gemDue[i] = 0;
 		b.seconds = BattleSeconds > 0 ? BattleSeconds : map != null ? map.Gametime : 0;
-		foreach (battledata car in msg.lst) {
+		for (int i = 0; i < msg.lst.Length; i++) {
+			// The cars stand in a ring around the map's centre point, facing it.
+			battledata car = msg.lst[i];
+			double a = 2 * Math.PI * i / msg.lst.Length;
+			string[] centre = map.centerpoint.Split(',');
+			car.pos_x = float.Parse(centre[0]) + 10 * (float)Math.Sin(a);
+			car.pos_z = float.Parse(centre[1]) + 10 * (float)Math.Cos(a);
+			car.angle = (int)(a * 180 / Math.PI + 180) % 360;
 			b.cars.Add(car);
 			b.hp[car.playerid] = car.maxhp;
 			b.score[car.playerid] = 0;
@@ -125,30 +132,48 @@ public partial class GameServer
 			Send(c, 10, ErrNotServed, null);
 			return "err " + ErrNotServed + " (no ranked map)";
 		}
-		// The player and the server's cars, in a ring around the map's centre point; the player's client drives them (ownerid).
+		// The player and the server's cars; the player's client drives them (ownerid).
 		List<battledata> cars = new List<battledata> { p.BattleEntry(p.carid, 0) };
 		for (int i = 1; i <= RankedAICars; i++) cars.Add(PlayerRecord.CarEntry(-i, 1, p.userid, "电脑" + i, p.carid, p.roleid, 0));
-		string[] centre = map.centerpoint.Split(',');
-		float cx = float.Parse(centre[0]), cz = float.Parse(centre[1]);
-		for (int i = 0; i < cars.Count; i++) {
-			double a = 2 * Math.PI * i / cars.Count;
-			cars[i].pos_x = cx + 10 * (float)Math.Sin(a);
-			cars[i].pos_z = cz + 10 * (float)Math.Cos(a);
-			cars[i].angle = (int)(a * 180 / Math.PI + 180) % 360;
-		}
-		matchdata[] matched = { p.MatchData(0) };
-		Send(c, 10026, 0, new s2c_match_players { type = (int)battletype.BATTLETYPE_LIMIT, model = 1, length = (uint)matched.Length, dat = matched });
-		Timer wait = null;
-		wait = new Timer(_ => {
-			lock (byAccount) {
-				wait.Dispose();
-				if (!Reachable(p)) return;
-				s2c_enterbattle enter = EnterMessage((int)battletype.BATTLETYPE_LIMIT, map.ID, 0, cars);
-				PushTo(p, 10012, enter);
-				Print("match of " + p.name + ": 10012 s2c_enterbattle room " + enter.roomid + " map " + map.ID + ", " + cars.Count + " cars");
-			}
-		}, null, MatchMilliseconds, Timeout.Infinite);
+		matchdata[] waiting = { p.MatchData(0) };
+		Send(c, 10026, 0, new s2c_match_players { type = (int)battletype.BATTLETYPE_LIMIT, model = 1, length = (uint)waiting.Length, dat = waiting });
+		After(MatchMilliseconds, () => {
+			if (Reachable(p)) Print("match of " + p.name + ": " + MatchThenEnter(new List<PlayerRecord> { p }, (int)battletype.BATTLETYPE_LIMIT, 1, map.ID, cars));
+		});
 		return "10026 s2c_match_players (1 player; the server's cars fill the match in " + MatchMilliseconds + " ms)";
+	}
+
+	void After(int milliseconds, Action then)
+	{
+		Timer t = null;
+		t = new Timer(_ => {
+			lock (byAccount) {
+				t.Dispose();
+				then();
+			}
+		}, null, milliseconds, Timeout.Infinite);
+	}
+
+	// The wait screen lists the matched cars (10026: free-for-all seats in entry order, team seats red
+	// 0.. and blue from `model`, the team size); the battle starts (10012) MatchMilliseconds later.
+	string MatchThenEnter(List<PlayerRecord> members, int type, int model, int mapid, List<battledata> cars)
+	{
+		bool teams = type != (int)battletype.BATTLETYPE_LIMIT && type != (int)battletype.BATTLETYPE_GOLDMODE;
+		int red = 0, blue = 0;
+		matchdata[] matched = new matchdata[cars.Count];
+		for (int i = 0; i < cars.Count; i++) {
+			battledata car = cars[i];
+			PlayerRecord m = members.Find(x => x.userid == car.playerid);
+			int slot = !teams ? i : car.team == 0 ? red++ : model + blue++;
+			matched[i] = m != null ? m.MatchData(slot) : new matchdata { userid = car.playerid, slotid = slot, headid = 1, duan = 1, usernamelength = car.usernamelength, name = car.username, carid = car.carid, carRole = car.roleid };
+		}
+		foreach (PlayerRecord m in members) PushTo(m, 10026, new s2c_match_players { type = type, model = model, length = (uint)matched.Length, dat = matched });
+		After(MatchMilliseconds, () => {
+			s2c_enterbattle enter = EnterMessage(type, mapid, 0, cars);
+			foreach (PlayerRecord m in members) PushTo(m, 10012, enter);
+			Print("10012 s2c_enterbattle room " + enter.roomid + " type " + type + " map " + mapid + ", " + cars.Count + " cars, to " + members.Count);
+		});
+		return "10026 s2c_match_players " + matched.Length + " cars, 10012 in " + MatchMilliseconds + " ms";
 	}
 
 	// ---- the battle ----

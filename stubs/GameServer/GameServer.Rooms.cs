@@ -229,11 +229,7 @@ public partial class GameServer
 			}
 			int half = room.Slots / 2;
 			List<battledata> cars = new List<battledata>();
-			List<matchdata> matched = new List<matchdata>();
-			foreach (PlayerRecord m in room.members) {
-				cars.Add(m.BattleEntry(m.carid, teamRoom ? 0 : m.teamslot < half ? 0 : 1));
-				matched.Add(m.MatchData(m.teamslot));
-			}
+			foreach (PlayerRecord m in room.members) cars.Add(m.BattleEntry(m.carid, teamRoom ? 0 : m.teamslot < half ? 0 : 1));
 			int mapid = room.mapid;
 			if (teamRoom) {
 				// The other team: the server's cars, as many as the room's members.
@@ -243,11 +239,9 @@ public partial class GameServer
 			List<PlayerRecord> members = new List<PlayerRecord>(room.members);
 			rooms.Remove(room.id);
 			foreach (PlayerRecord m in members) m.roomId = 0;
+			if (teamRoom) return MatchThenEnter(members, type, members.Count, mapid, cars);   // GameServer.Battle.cs: the wait screen first
 			s2c_enterbattle enter = EnterMessage(type, mapid, 0, cars);
-			foreach (PlayerRecord m in members) {
-				if (teamRoom) PushTo(m, 10026, new s2c_match_players { type = type, model = members.Count, length = (uint)matched.Count, dat = matched.ToArray() });
-				PushTo(m, 10012, enter);
-			}
+			foreach (PlayerRecord m in members) PushTo(m, 10012, enter);
 			return "10012 s2c_enterbattle room " + enter.roomid + " type " + type + " map " + mapid + " to " + members.Count;
 		}
 		if (type == (int)battletype.BATTLETYPE_GOLDMODE) {
@@ -262,12 +256,8 @@ public partial class GameServer
 			p.goldModeCount++;
 			Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
 			Send(c, 10109, 0, new s2c_goldmode_count { count = p.goldModeCount });
-			matchdata[] matched = { p.MatchData(0) };
-			Send(c, 10026, 0, new s2c_match_players { type = type, model = 1, length = 1, dat = matched });
 			List<battledata> cars = new List<battledata> { p.BattleEntry(p.carid, 0), PlayerRecord.CarEntry(-1, 1, p.userid, "电脑1", p.carid, 1, 1) };
-			s2c_enterbattle enter = EnterMessage(type, MapOfType(type), 0, cars);
-			Send(c, 10012, 0, enter);
-			return "diamond -" + cost + " = " + p.diamond + ", 10109 count " + p.goldModeCount + ", 10026, 10012 s2c_enterbattle map " + enter.mapid;
+			return "diamond -" + cost + " = " + p.diamond + ", 10109 count " + p.goldModeCount + ", " + MatchThenEnter(new List<PlayerRecord> { p }, type, 1, MapOfType(type), cars);
 		}
 		if (type == (int)battletype.BATTLETYPE_LIMIT) return EnterRankedBattle(c, p);   // GameServer.Battle.cs
 		Send(c, 10, ErrNotServed, null);
