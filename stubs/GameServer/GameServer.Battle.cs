@@ -219,7 +219,8 @@ public partial class GameServer
 		return "10013 s2c_syn_starttime " + (b.seconds + CountdownSteps) + " s, 10074 s2c_go " + step + " to " + b.players.Count;
 	}
 
-	// The time is up: each player gets the result table (ranked by score, the server's cars included) and the reward of its rank.
+	// The time is up: each player gets the result table (ranked by score, the server's cars included) and the reward of its
+	// rank; in a team battle the rank is the team's (more kills, then more points, wins; a draw wins for no one) and the table its team's.
 	string EndBattle(GameBattle b)
 	{
 		b.over = true;
@@ -234,18 +235,24 @@ public partial class GameServer
 		}
 		List<stPlayerResult> byScore = table.OrderByDescending(r => r.score).ToList();   // stable: ties keep the entry order
 		for (int i = 0; i < byScore.Count; i++) byScore[i].rank = i + 1;
-		stPlayerResult[] shown = byScore.Take(3).ToArray();
 		string log = "";
 		foreach (PlayerRecord m in b.players) {
 			stPlayerResult mine = table.Find(r => r.userid == m.userid);
-			int gold = RankGold[Math.Min(mine.rank, RankGold.Length) - 1];
+			int rank = mine.rank, kills = mine.kill, team = b.cars.Find(x => x.playerid == m.userid).team;
+			stPlayerResult[] shown = byScore.Where(r => !Teams(b) || b.cars.Find(x => x.playerid == r.userid).team == team).Take(3).ToArray();
+			if (Teams(b)) {
+				stTeamPKData us = Team(b, team), them = Team(b, 1 - team);
+				rank = us.teamkill > them.teamkill || us.teamkill == them.teamkill && us.teamscore > them.teamscore ? 1 : 2;
+				kills = us.teamkill;
+			}
+			int gold = RankGold[Math.Min(rank, RankGold.Length) - 1];
 			m.gold += gold;
 			m.battles++;
 			stReward[] rewards = { new stReward { type = RewardGold, itemid = 0, itemnum = gold } };
 			PushTo(m, 10069, new s2c_battlereward { userid = m.userid, len = (uint)rewards.Length, rewards = rewards });
-			PushTo(m, 10020, new s2c_battleresult { roomtype = b.type, teamRank = mine.rank == 1 ? 1 : 2, teamKill = mine.kill, length = (uint)shown.Length, playerinfo = shown });
+			PushTo(m, 10020, new s2c_battleresult { roomtype = b.type, teamRank = rank, teamKill = kills, length = (uint)shown.Length, playerinfo = shown });
 			PushTo(m, 10014, new s2c_player_token { gold = m.gold, diamond = m.diamond, badge = m.badge });
-			log += m.name + " rank " + mine.rank + " score " + mine.score + " gold +" + gold + " = " + m.gold + "; ";
+			log += m.name + " rank " + rank + " score " + mine.score + " gold +" + gold + " = " + m.gold + "; ";
 		}
 		return "10069 s2c_battlereward, 10020 s2c_battleresult, 10014: " + log;
 	}
@@ -289,7 +296,23 @@ public partial class GameServer
 		string log = "10021 s2c_player_die " + userid + DropSkill(b, userid);
 		if (attacker == userid || !b.kills.ContainsKey(attacker)) return log;
 		b.kills[attacker]++;
-		return log + ", car " + attacker + " kills " + b.kills[attacker] + Scored(b, attacker, KillScore);
+		log += ", car " + attacker + " kills " + b.kills[attacker] + Scored(b, attacker, KillScore);
+		// A team whose kills reach its target (params 6, the team room; 7, entertainment: the kill bar full) wins at once.
+		int target = int.Parse(SingletonTable<ParamsDataManager>.Instance.GetItem(b.type == (int)battletype.BATTLETYPE_TEAM ? 6 : 7).value);
+		if (Teams(b) && Team(b, b.cars.Find(x => x.playerid == attacker).team).teamkill >= target) log += ", the kill target is reached: " + EndBattle(b);
+		return log;
+	}
+
+	static bool Teams(GameBattle b)
+	{
+		return b.type == (int)battletype.BATTLETYPE_TEAM || b.type == (int)battletype.BATTLETYPE_ENTERTAINMENT;
+	}
+
+	// A team's points and kills (team 0 red, 1 blue).
+	static stTeamPKData Team(GameBattle b, int team)
+	{
+		IEnumerable<int> cars = b.cars.Where(x => x.team == team).Select(x => x.playerid);
+		return new stTeamPKData { teamid = team, teamscore = cars.Sum(id => b.score[id]), teamkill = cars.Sum(id => b.kills[id]) };
 	}
 
 	// The car's score changed: its player sees it (10019), everyone the battle's rank list (10006, by score).
@@ -300,6 +323,7 @@ public partial class GameServer
 		if (m != null) PushTo(m, 10019, new s2c_selfbattleinfo { score = b.score[userid], killcount = b.kills[userid] });
 		battlerankdata[] rank = b.cars.Select(car => new battlerankdata { userid = car.playerid, score = b.score[car.playerid] }).OrderByDescending(r => r.score).ToArray();
 		ToBattle(b, 10006, new s2c_updaterank { rankCnt = (uint)rank.Length, lst = rank });
+		if (Teams(b)) ToBattle(b, 10027, new syn_teampk { redteam = Team(b, 0), blueteam = Team(b, 1) });
 		return ", score " + b.score[userid] + (m != null ? " (10019, 10006)" : " (10006)");
 	}
 
