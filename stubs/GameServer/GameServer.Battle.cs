@@ -66,6 +66,8 @@ public partial class GameServer
 		public Dictionary<int, int> boxSkill = new Dictionary<int, int>();
 		public int nextPick = 1;
 		public LeveldistrictinfoData map;
+		public int levelid, wave;    // a career level (GameServer.Rooms.cs): its copylevel id, the wave on the map
+		public int[] carStates;      // and the lineup's cars (s2c_cpy_using_car)
 	}
 
 	static readonly Random random = new Random();
@@ -77,44 +79,45 @@ public partial class GameServer
 	s2c_enterbattle BattleOpened(s2c_enterbattle msg)
 	{
 		LeveldistrictinfoData map = SingletonTable<LeveldistrictinfoDataManager>.Instance.GetItem(msg.mapid);
-		GameBattle b = new GameBattle { id = msg.roomid, type = msg.roomtype, mapid = msg.mapid, map = map };
+		GameBattle b = new GameBattle { id = msg.roomid, type = msg.roomtype, mapid = msg.mapid, map = map, levelid = msg.levelid };
 		string[] gemSpots = map != null && map.gemstones != "" ? map.gemstones.Split(';') : new string[0];
 		for (int i = 0; i < gemSpots.Length; i++) b.gemDue[i] = 0;
 		b.seconds = BattleSeconds > 0 ? BattleSeconds : map != null ? map.Gametime : 0;
-		for (int i = 0; i < msg.lst.Length; i++) {
-			// The cars stand in a ring around the map's centre point, facing it.
-			battledata car = msg.lst[i];
-			double a = 2 * Math.PI * i / msg.lst.Length;
-			string[] centre = map.centerpoint.Split(',');
-			car.pos_x = float.Parse(centre[0]) + 10 * (float)Math.Sin(a);
-			car.pos_z = float.Parse(centre[1]) + 10 * (float)Math.Cos(a);
-			car.angle = (int)(a * 180 / Math.PI + 180) % 360;
-			b.cars.Add(car);
-			b.hp[car.playerid] = car.maxhp;
-			b.score[car.playerid] = 0;
-			b.kills[car.playerid] = 0;
-			PlayerRecord p = null;
-			bool player = car.ai == 0 && byId.TryGetValue(car.playerid, out p);
-			if (car.cnt == 0) {
-				// The car's skills: those of its car_attribute row, the first two at the levels the player raised them to.
-				BumperCarAttribute row = SingletonTable<BumperCarAttributeManager>.Instance.GetItem(car.carid);
-				List<int> skills = row != null && row.skills != "" ? row.skills.Split(',').Select(int.Parse).ToList() : new List<int>();
-				stMyCar mine = player ? p.FindCar(car.carid) : null;
-				if (mine != null && skills.Count > 1) {
-					skills[0] = mine.skill1Level;
-					skills[1] = mine.skill2Level;
-				}
-				car.skills = skills.ToArray();
-				car.cnt = (uint)skills.Count;
-			}
-			if (player) {
-				b.players.Add(p);
-				p.battleId = b.id;
-			}
-		}
+		for (int i = 0; i < msg.lst.Length; i++) Join(b, msg.lst[i], 2 * Math.PI * i / msg.lst.Length);
 		battles[b.id] = b;
 		StartUdp();
 		return msg;
+	}
+
+	// A car joins the battle, on a ring around the map's centre point (at angle a), facing it.
+	void Join(GameBattle b, battledata car, double a)
+	{
+		string[] centre = b.map.centerpoint.Split(',');
+		car.pos_x = float.Parse(centre[0]) + 10 * (float)Math.Sin(a);
+		car.pos_z = float.Parse(centre[1]) + 10 * (float)Math.Cos(a);
+		car.angle = (int)(a * 180 / Math.PI + 180) % 360;
+		b.cars.Add(car);
+		b.hp[car.playerid] = car.maxhp;
+		b.score[car.playerid] = 0;
+		b.kills[car.playerid] = 0;
+		PlayerRecord p = null;
+		bool player = car.ai == 0 && byId.TryGetValue(car.playerid, out p);
+		if (car.cnt == 0) {
+			// The car's skills: those of its car_attribute row, the first two at the levels the player raised them to.
+			BumperCarAttribute row = SingletonTable<BumperCarAttributeManager>.Instance.GetItem(car.carid);
+			List<int> skills = row != null && row.skills != "" ? row.skills.Split(',').Select(int.Parse).ToList() : new List<int>();
+			stMyCar mine = player ? p.FindCar(car.carid) : null;
+			if (mine != null && skills.Count > 1) {
+				skills[0] = mine.skill1Level;
+				skills[1] = mine.skill2Level;
+			}
+			car.skills = skills.ToArray();
+			car.cnt = (uint)skills.Count;
+		}
+		if (player && !b.players.Contains(p)) {
+			b.players.Add(p);
+			p.battleId = b.id;
+		}
 	}
 
 	GameBattle BattleOf(PlayerRecord p)
@@ -206,7 +209,7 @@ public partial class GameServer
 				if (step > 0) {
 					step--;
 					ToBattle(b, 10074, new s2c_go { step = step });
-					Print("battle " + b.id + ": 10074 s2c_go " + step);
+					Print("battle " + b.id + ": 10074 s2c_go " + step + (step == 0 && b.levelid != 0 ? ", " + StartLevel(b) : ""));
 				}
 				else if (timed && ++b.elapsed >= b.seconds) {
 					Print("battle " + b.id + ": time up, " + EndBattle(b));
@@ -294,9 +297,10 @@ public partial class GameServer
 		b.hp[userid] = 0;
 		ToBattle(b, 10021, new s2c_player_die { userid = userid, attacker = attacker, state = 0 });
 		string log = "10021 s2c_player_die " + userid + DropSkill(b, userid);
-		if (attacker == userid || !b.kills.ContainsKey(attacker)) return log;
+		if (attacker == userid || !b.kills.ContainsKey(attacker)) return b.levelid != 0 ? log + LevelProgress(b, userid) : log;
 		b.kills[attacker]++;
 		log += ", car " + attacker + " kills " + b.kills[attacker] + Scored(b, attacker, KillScore);
+		if (b.levelid != 0) return log + LevelProgress(b, userid);
 		// A team whose kills reach its target (params 6, the team room; 7, entertainment: the kill bar full) wins at once.
 		int target = int.Parse(SingletonTable<ParamsDataManager>.Instance.GetItem(b.type == (int)battletype.BATTLETYPE_TEAM ? 6 : 7).value);
 		if (Teams(b) && Team(b, b.cars.Find(x => x.playerid == attacker).team).teamkill >= target) log += ", the kill target is reached: " + EndBattle(b);
@@ -327,7 +331,7 @@ public partial class GameServer
 		return ", score " + b.score[userid] + (m != null ? " (10019, 10006)" : " (10006)");
 	}
 
-	// A skill hit its targets: each loses the skill's damage (10018 to all); at 0 it dies.
+	// A skill hit its targets: each loses the skill's damage (10018 to all) and the attacker scores; at 0 it dies.
 	[Request(11)]
 	string Attack(Conn c, PlayerRecord p, byte[] body)
 	{
@@ -342,7 +346,8 @@ public partial class GameServer
 		string log = "";
 		foreach (int t in req.target ?? new int[0]) {
 			int left;
-			if (t == req.userid || !b.hp.TryGetValue(t, out left) || left <= 0) continue;
+			// No hit on oneself, the dead, or a teammate where the battle has sides (team battles, a career level).
+			if (t == req.userid || !b.hp.TryGetValue(t, out left) || left <= 0 || (Teams(b) || b.levelid != 0) && b.cars.Find(x => x.playerid == t).team == b.cars.Find(x => x.playerid == req.userid)?.team) continue;
 			left = Math.Max(0, left - (int)skill.damage);
 			b.hp[t] = left;
 			battledata car = b.cars.Find(x => x.playerid == t);

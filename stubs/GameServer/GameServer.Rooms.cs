@@ -4,6 +4,7 @@
 // (chapter info, lineup, enter a level). Each ends with s2c_enterbattle (10012) on a map_info map.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using ZalviTix;
 
@@ -299,7 +300,7 @@ public partial class GameServer
 		}
 		int first = p.careerOpened ? 0 : 1;
 		p.careerOpened = true;
-		Send(c, 10077, 0, new s2c_chapter_info { bFrist = first, curlevelid = p.curlevelid, chapterId = chapterId, starPrize = 0, starNum = stars, levelNum = (uint)levels.Count, levelInfo = levels.ToArray() });
+		Send(c, 10077, 0, new s2c_chapter_info { bFrist = first, curlevelid = p.curlevelid, chapterId = chapterId, starPrize = p.starPrizes.ContainsKey(chapterId) ? p.starPrizes[chapterId] : 0, starNum = stars, levelNum = (uint)levels.Count, levelInfo = levels.ToArray() });
 		return "10077 s2c_chapter_info chapter " + chapterId + ", " + levels.Count + " levels, " + stars + " stars, first " + first;
 	}
 
@@ -333,5 +334,139 @@ public partial class GameServer
 		s2c_enterbattle enter = EnterMessage((int)battletype.BATTLETYPE_CareerMode, level.mapinfo, levelId, cars);
 		Send(c, 10012, 0, enter);
 		return "10012 s2c_enterbattle career level " + levelId + " map " + level.mapinfo + " car " + car;
+	}
+
+	// ---- a career level in battle: the waves of copylevel enemys ("id,id;id,id": the monsters of each of its `wave`
+	// waves; `boss`, a monster that joins the last wave), the lineup's cars (10081: 1 in use, 2 waiting, 3 lost), the
+	// goals star1..3 ("kind[,n]": 1 win, 2 destroy n enemy cars, 3 win within n seconds; 10080), the evaluation (10082)
+	// and, on a win, the level's reward (its onceReward too the first time) ----
+
+	string StartLevel(GameBattle b)
+	{
+		int[] lineup = b.players[0].Lineup();
+		int first = Array.FindIndex(lineup, k => k != 0);
+		b.carStates = lineup.Select((k, i) => k == 0 ? 0 : i == first ? 1 : 2).ToArray();
+		Goals(b, false);
+		return UsingCars(b) + ", 10080, " + NextWave(b);
+	}
+
+	string UsingCars(GameBattle b)
+	{
+		PushTo(b.players[0], 10081, new s2c_cpy_using_car { carState1 = b.carStates[0], carState2 = b.carStates[1], carState3 = b.carStates[2] });
+		return "10081 lineup " + string.Join(",", b.carStates);
+	}
+
+	string NextWave(GameBattle b)
+	{
+		CopylevelInfo level = SingletonTable<CopylevelInfoMabager>.Instance.GetItem(b.levelid);
+		PlayerRecord p = b.players[0];
+		b.wave++;
+		List<int> ids = level.enemys.Split(';')[b.wave - 1].Split(',').Select(int.Parse).ToList();
+		if (b.wave == level.wave && level.boss != 0) ids.Add(level.boss);
+		List<battledata> cars = new List<battledata>();
+		for (int i = 0; i < ids.Count; i++) {
+			MonstersInfo m = SingletonTable<MonstersInfoManager>.Instance.GetItem(ids[i]);
+			battledata car = PlayerRecord.CarEntry(-b.cars.Count, 1, p.userid, m.name, m.carid, 1, 1);
+			car.maxhp = m.baseHP;
+			car.maxmp = m.baseMP;
+			car.speed = m.baseVel;
+			Join(b, car, Math.PI + (i - (ids.Count - 1) / 2.0) * 0.6);   // across the centre from the player
+			cars.Add(car);
+		}
+		int boss = b.wave == level.wave && level.boss != 0 ? cars[cars.Count - 1].playerid : 0;
+		PushTo(p, 10079, new s2c_add_car { curwave = b.wave, titlewave = level.wave, bossid = boss, cnt = (uint)cars.Count, data = cars.ToArray() });
+		return "10079 wave " + b.wave + "/" + level.wave + ", " + cars.Count + " cars";
+	}
+
+	// A car of the level died: the wave's last enemy brings the next wave or wins; the player's car makes way
+	// for the lineup's next (10079 with it) or, the last, loses.
+	string LevelProgress(GameBattle b, int dead)
+	{
+		CopylevelInfo level = SingletonTable<CopylevelInfoMabager>.Instance.GetItem(b.levelid);
+		PlayerRecord p = b.players[0];
+		if (dead != p.userid) {
+			Goals(b, false);
+			string log = ", 10080 kills " + b.kills[p.userid];
+			if (b.cars.Any(x => x.team == 1 && b.hp[x.playerid] > 0)) return log;
+			if (b.wave == level.wave) return log + ", " + EndLevel(b, true);
+			After(MatchMilliseconds, () => { if (!b.over) Print("battle " + b.id + ": " + NextWave(b)); });
+			return log + ", the next wave in " + MatchMilliseconds + " ms";
+		}
+		int lost = Array.IndexOf(b.carStates, 1), next = Array.IndexOf(b.carStates, 2);
+		b.carStates[lost] = 3;
+		if (next < 0) return ", " + UsingCars(b) + ", " + EndLevel(b, false);
+		b.carStates[next] = 1;
+		battledata car = p.BattleEntry(p.Lineup()[next], 0);
+		Join(b, car, 0);
+		PushTo(p, 10079, new s2c_add_car { curwave = b.wave, titlewave = level.wave, cnt = 1, data = new[] { car } });
+		return ", " + UsingCars(b) + ", 10079 the next car " + car.carid;
+	}
+
+	// The level is over: the goals' last states, the stars won (kept with the level's best), the evaluation; a win pays
+	// the level's reward and opens the next level.
+	string EndLevel(GameBattle b, bool won)
+	{
+		b.over = true;
+		b.timer.Dispose();
+		PlayerRecord p = b.players[0];
+		CopylevelInfo level = SingletonTable<CopylevelInfoMabager>.Instance.GetItem(b.levelid);
+		int stars = Goals(b, true, won), old;
+		p.levelStars.TryGetValue(b.levelid, out old);
+		p.levelStars[b.levelid] = old | stars;
+		string log = "10080, 10082 level " + b.levelid + (won ? " won" : " lost") + ", stars " + stars;
+		if (won) {
+			stReward[] rewards = p.Rewarded(level.reward + (old == 0 && level.onceReward != "" ? ";" + level.onceReward : ""));
+			PushTo(p, 10069, new s2c_battlereward { userid = p.userid, len = (uint)rewards.Length, rewards = rewards });
+			PushTo(p, 10014, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
+			if (level.next != 0 && p.curlevelid < level.next) p.curlevelid = level.next;
+			log += ", 10069 reward, 10014 gold " + p.gold;
+		}
+		PushTo(p, 10082, new s2c_cpylevel_evaluate { levelid = b.levelid, star = stars });
+		return log;
+	}
+
+	// The chapter's star prize (star_reward: the boxes of 12, 18 and 24 stars), once each, when its levels hold the stars.
+	[Request(58)]
+	string StarPrize(Conn c, PlayerRecord p, byte[] body)
+	{
+		c2s_get_star_prize req = GenericParser.GenericsDecode<c2s_get_star_prize>(body);
+		ChapterInfo chapter = SingletonTable<ChapterInfoManager>.Instance.GetItem(req.chapterid);
+		StarRewardData row = SingletonTable<StarRewardDataManager>.Instance.GetItem(req.chapterid);
+		int stars = 0, taken;
+		p.starPrizes.TryGetValue(req.chapterid, out taken);
+		foreach (string id in chapter != null ? chapter.levels.Split(',') : new string[0]) {
+			int state;
+			p.levelStars.TryGetValue(int.Parse(id), out state);
+			for (; state != 0; state &= state - 1) stars++;
+		}
+		if (row == null || req.starIndex < 0 || req.starIndex > 2 || stars < 12 + 6 * req.starIndex || (taken & 1 << req.starIndex) != 0) {
+			Send(c, 58, ErrNotServed, null);
+			return "err " + ErrNotServed + " (" + stars + " stars, box " + req.starIndex + " not open or taken)";
+		}
+		p.starPrizes[req.chapterid] = taken | 1 << req.starIndex;
+		stReward[] rewards = p.Rewarded(new[] { row.star12, row.star18, row.star24 }[req.starIndex]);
+		Send(c, 10092, 0, new s2c_general_reward { count = (uint)rewards.Length, rewards = rewards });
+		Send(c, 10014, 0, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
+		return "10092 star prize " + req.starIndex + " of chapter " + req.chapterid + ", 10014 gold " + p.gold;
+	}
+
+	// The goals' states and values (10080): the bits of the stars won when over.
+	int Goals(GameBattle b, bool over, bool won = false)
+	{
+		CopylevelInfo level = SingletonTable<CopylevelInfoMabager>.Instance.GetItem(b.levelid);
+		int kills = b.kills[b.players[0].userid], stars = 0;
+		int[] state = new int[3], value = new int[3];
+		string[] goals = { level.star1, level.star2, level.star3 };
+		for (int i = 0; i < 3; i++) {
+			string[] g = goals[i].Split(',');
+			int n = g.Length > 1 ? int.Parse(g[1]) : 1;
+			bool done = g[0] == "2" ? kills >= n : won && (g[0] != "3" || b.elapsed <= n);
+			value[i] = g[0] == "2" ? kills : g[0] == "3" ? b.elapsed : won ? 1 : 0;
+			bool failed = !done && (over || g[0] == "3" && b.elapsed > n);
+			state[i] = done ? (int)eCopyTask.eCopyTaskFinish : failed ? (int)eCopyTask.eCopyTaskFail : (int)eCopyTask.eCopyTaskAccept;
+			if (done && won) stars |= 1 << i;
+		}
+		PushTo(b.players[0], 10080, new s2c_cpy_task { taskState1 = state[0], taskValue1 = value[0], taskState2 = state[1], taskValue2 = value[1], taskState3 = state[2], taskValue3 = value[2] });
+		return stars;
 	}
 }

@@ -17,12 +17,29 @@ public partial class PlayerRecord
 	// (a bit a star) and whether the chapters were opened before (bFrist).
 	public int[] lineup;
 	public Dictionary<int, int> levelStars = new Dictionary<int, int>();
+	public Dictionary<int, int> starPrizes = new Dictionary<int, int>();   // the star prizes taken per chapter (a bit a box)
 	public bool careerOpened;
 
 	public int[] Lineup()
 	{
 		if (lineup == null) lineup = new int[] { carid, 0, 0 };
 		return lineup;
+	}
+
+	// A reward string of the tables ("type,itemid,num;..."): gold (1), diamonds (2) and exp (7) are credited.
+	public stReward[] Rewarded(string reward)
+	{
+		List<stReward> list = new List<stReward>();
+		foreach (string r in reward.Split(';')) {
+			string[] f = r.Split(',');
+			if (f.Length < 3) continue;
+			stReward one = new stReward { type = int.Parse(f[0]), itemid = int.Parse(f[1]), itemnum = int.Parse(f[2]) };
+			if (one.type == 1) gold += one.itemnum;
+			if (one.type == 2) diamond += one.itemnum;
+			if (one.type == 7) exp += one.itemnum;
+			list.Add(one);
+		}
+		return list.ToArray();
 	}
 
 	public RoomInfo RoomMember()
