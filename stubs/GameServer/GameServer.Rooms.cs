@@ -339,7 +339,7 @@ public partial class GameServer
 	// ---- a career level in battle: the waves of copylevel enemys ("id,id;id,id": the monsters of each of its `wave`
 	// waves; `boss`, a monster that joins the last wave), the lineup's cars (10081: 1 in use, 2 waiting, 3 lost), the
 	// goals star1..3 ("kind[,n]": 1 win, 2 destroy n enemy cars, 3 win within n seconds; 10080), the evaluation (10082)
-	// and, on a win, the level's reward (its onceReward too the first time) ----
+	// and, on a win, the level's reward (onceReward the first time: no star yet, as the level's window shows it) ----
 
 	string StartLevel(GameBattle b)
 	{
@@ -415,7 +415,7 @@ public partial class GameServer
 		p.levelStars[b.levelid] = old | stars;
 		string log = "10080, 10082 level " + b.levelid + (won ? " won" : " lost") + ", stars " + stars;
 		if (won) {
-			stReward[] rewards = p.Rewarded(level.reward + (old == 0 && level.onceReward != "" ? ";" + level.onceReward : ""));
+			stReward[] rewards = p.Rewarded(old == 0 ? level.onceReward : level.reward);
 			PushTo(p, 10069, new s2c_battlereward { userid = p.userid, len = (uint)rewards.Length, rewards = rewards });
 			PushTo(p, 10014, new s2c_player_token { gold = p.gold, diamond = p.diamond, badge = p.badge });
 			if (level.next != 0 && p.curlevelid < level.next) p.curlevelid = level.next;
