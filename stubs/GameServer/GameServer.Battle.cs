@@ -291,12 +291,13 @@ public partial class GameServer
 		return Die(b, req.userid, req.attackerid);
 	}
 
-	// The car dies (10021 to all) and drops a skill ball; the attacker, another car, scores a kill.
+	// The car dies (10021 to all), loses a fifth of its points (as the resurrection window tells) and drops a skill
+	// ball; the attacker, another car, scores a kill.
 	string Die(GameBattle b, int userid, int attacker)
 	{
 		b.hp[userid] = 0;
 		ToBattle(b, 10021, new s2c_player_die { userid = userid, attacker = attacker, state = 0 });
-		string log = "10021 s2c_player_die " + userid + DropSkill(b, userid);
+		string log = "10021 s2c_player_die " + userid + DropSkill(b, userid) + (b.score[userid] >= 5 ? Scored(b, userid, -b.score[userid] / 5) : "");
 		if (attacker == userid || !b.kills.ContainsKey(attacker)) return b.levelid != 0 ? log + LevelProgress(b, userid) : log;
 		b.kills[attacker]++;
 		log += ", car " + attacker + " kills " + b.kills[attacker] + Scored(b, attacker, KillScore);
@@ -450,6 +451,7 @@ public partial class GameServer
 			ToBattle(b, 10004, new s2c_generategemstone { type = 0, stoneCnt = (uint)gems.Count, lst = gems.ToArray() });
 			Print("battle " + b.id + ": 10004 " + gems.Count + " gems");
 		}
+		if (b.map.IncidentID == "10048" && b.map.cycle > 0 && b.elapsed > 0 && b.elapsed % b.map.cycle == 0) Cyclone(b);
 		if (b.map.boxpos == "" || b.map.boxtime <= 0 || b.elapsed % b.map.boxtime != 0) return;
 		List<treasureboxdata> boxes = new List<treasureboxdata>();
 		foreach (string spot in b.map.boxpos.Split(';')) {
@@ -462,6 +464,17 @@ public partial class GameServer
 		if (boxes.Count == 0) return;
 		ToBattle(b, 11015, new s2c_updatetreasureboxlst { type = 0, count = (uint)boxes.Count, item = boxes.ToArray() });
 		Print("battle " + b.id + ": 11015 " + boxes.Count + " boxes");
+	}
+
+	// The map's incident (map_info IncidentID, every `cycle` seconds): "10048", a cyclone that sweeps the road along a path
+	// of 8 points (s2c_syn_cyclone), catching the cars it meets for a while.
+	void Cyclone(GameBattle b)
+	{
+		string[] road = b.map.roadSize.Split(',');
+		meteoritedata[] path = new meteoritedata[8];
+		for (int i = 0; i < path.Length; i++) path[i] = new meteoritedata { x = random.Next(int.Parse(road[0]) + 5, int.Parse(road[2]) - 5), z = random.Next(int.Parse(road[1]) + 5, int.Parse(road[3]) - 5) };
+		ToBattle(b, 10048, new s2c_syn_cyclone { cnt = (uint)path.Length, items = path });
+		Print("battle " + b.id + ": 10048 cyclone from " + path[0].x + "," + path[0].z);
 	}
 
 	// A question_box row drawn by its weight.
