@@ -39,24 +39,60 @@ public class JobBattlePlayTests
 			byte[] login = GameServer.Frame(1, 0, GenericBuilder.GenericsEncode(new c2s_real_login { userid = server.Account("demo").userid }));
 			s.Send(login, 0, 5, SocketFlags.None);
 			s.Send(login, 5, login.Length - 5, SocketFlags.None);
-			Assert.Equal((10024u, 0u), Reply(s));
+			Assert.Equal((10024u, 0u), Reply(s).Item1);
 			s.Send(GameServer.Frame(11, 0, null));   // c2s_attack without its body
 			s.Send(GameServer.Frame(6, 0, null));    // ping
-			while (Reply(s) != (6u, 8888u)) { }
+			while (Reply(s).Item1 != (6u, 8888u)) { }
 		}
 		server.Stop();
 	}
 
-	// The msgid and error code of the next frame from the server.
-	static (uint, uint) Reply(Socket s)
+	// A gem is eaten once: the first eater scores its map_stone Fraction (10005 to all, 10019, 10006); eating it
+	// again changes nothing (no 10005 or 10019 before the ping's reply).
+	[Fact]
+	public void GemScoresItsFractionOnceForTheFirstEater()
+	{
+		GameServer server = new GameServer { Log = TextWriter.Null, MatchMilliseconds = 0 };
+		server.Start(0, 0, 0);
+		using (Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)) {
+			s.ReceiveTimeout = 30000;
+			s.Connect(IPAddress.Loopback, server.GamePort);
+			int me = server.Account("demo").userid;
+			s.Send(GameServer.Frame(1, 0, GenericBuilder.GenericsEncode(new c2s_real_login { userid = me })));
+			s.Send(GameServer.Frame(10, 0, GenericBuilder.GenericsEncode(new c2s_enterbattle { battletype = (byte)battletype.BATTLETYPE_LIMIT })));
+			Until<s2c_enterbattle>(s, 10012);
+			s.Send(GameServer.Frame(110, 0, null));
+			gemstonedata gem = Until<s2c_generategemstone>(s, 10004).lst[0];
+			byte[] eat = GenericBuilder.GenericsEncode(new c2s_eatgemstone { userid = me, gemstoneid = gem.id });
+			s.Send(GameServer.Frame(4, 0, eat));
+			Assert.Equal(gem.id, Until<s2c_deletegemstone>(s, 10005).stoneid);
+			Assert.Equal(10, Until<s2c_selfbattleinfo>(s, 10019).score);
+			battlerankdata first = Until<s2c_updaterank>(s, 10006).lst[0];
+			Assert.Equal((me, 10), (first.userid, first.score));
+			s.Send(GameServer.Frame(4, 0, eat));
+			s.Send(GameServer.Frame(6, 0, null));
+			for (((uint, uint), byte[]) r; (r = Reply(s)).Item1 != (6u, 8888u); ) Assert.DoesNotContain(r.Item1.Item1, new[] { 10005u, 10019u });
+		}
+		server.Stop();
+	}
+
+	// The next frame with this msgid, decoded.
+	static T Until<T>(Socket s, uint msgId)
+	{
+		for (((uint, uint), byte[]) r; ; ) if ((r = Reply(s)).Item1.Item1 == msgId) return GenericParser.GenericsDecode<T>(r.Item2);
+	}
+
+	// The msgid and error code of the next frame from the server, and its body.
+	static ((uint, uint), byte[]) Reply(Socket s)
 	{
 		byte[] head = Read(s, 6);
-		BuffParser bp = new BuffParser(Read(s, head[4] | head[5] << 8));
+		int n = head[4] | head[5] << 8;
+		BuffParser bp = new BuffParser(Read(s, n));
 		bp.PopUint16();
 		bp.PopUint16();
 		uint msgId = bp.PopUint32();
 		bp.PopUint32();
-		return (msgId, bp.PopUint32());
+		return ((msgId, bp.PopUint32()), bp.PopBytes(n - 16));
 	}
 
 	static byte[] Read(Socket s, int n)
