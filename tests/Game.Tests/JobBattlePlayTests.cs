@@ -25,6 +25,26 @@ public class JobBattlePlayTests
 		}
 	}
 
+	// Job 36: a career level shows its first wave and its goals; the player fires its skill until the level ends
+	// (its waves destroyed, or the lineup's car lost), and the evaluation shows; the server keeps the stars won.
+	[Fact]
+	public void CareerLevelPlaysToItsEvaluation()
+	{
+		using (GameSession s = new GameSession()) {
+			int at = s.LoginToMainMenu();
+			s.Type("click copybtn");
+			at = s.WaitFor("levelItems[0] \"第一关 0/3\" [button]", at);
+			s.Type("click levelItems[0]");
+			at = s.WaitFor("UICheckpointInfoView(Clone)", at);
+			s.Type("click Btn_StartCheckpoint");
+			at = s.WaitFor("_lblWave \"第1/2波敌人\"", at);
+			s.WaitFor("info \"击败3辆敌车\"\n            finish \"[0/3]\"", at);
+			for (int i = 0; i < 30; i++) s.Type("press btnSpecialSkill2\nrelease btnSpecialSkill2\nwait 30");
+			s.WaitFor("UIGameoverEvaluateView(Clone)", at);
+			Assert.True(s.server.Account("demo").levelStars.ContainsKey(1));
+		}
+	}
+
 	// A frame that comes in two pieces is one request; a request whose body is short is dropped and the
 	// connection goes on (the next request, a ping, is answered).
 	[Fact]
