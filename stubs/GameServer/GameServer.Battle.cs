@@ -304,7 +304,7 @@ public partial class GameServer
 		if (b.levelid != 0) return log + LevelProgress(b, userid);
 		// A team whose kills reach its target (params 6, the team room; 7, entertainment: the kill bar full) wins at once.
 		int target = int.Parse(SingletonTable<ParamsDataManager>.Instance.GetItem(b.type == (int)battletype.BATTLETYPE_TEAM ? 6 : 7).value);
-		if (Teams(b) && Team(b, b.cars.Find(x => x.playerid == attacker).team).teamkill >= target) log += ", the kill target is reached: " + EndBattle(b);
+		if (Teams(b) && !b.over && Team(b, b.cars.Find(x => x.playerid == attacker).team).teamkill >= target) log += ", the kill target is reached: " + EndBattle(b);
 		return log;
 	}
 
