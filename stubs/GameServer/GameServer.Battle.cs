@@ -1,7 +1,8 @@
 // Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
 // Battle group: the asset bundles the battles load (served as an asset update), the ranked match
-// (matchmaking with the server's cars), the battle of every mode after s2c_enterbattle (ready,
-// countdown, time limit, result, reward, exit), respawn, and the UDP position relay.
+// (matchmaking with the server's cars, the wait screen), the battle of every mode after s2c_enterbattle
+// (ready, countdown, time limit, hits, kills, points and ranks, teams, result, reward, exit), respawn,
+// the pick-ups and the incident of the map, and the UDP position relay.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +40,7 @@ public partial class GameServer
 	public int RankedAICars = 2;
 	public int MatchMilliseconds = 2000;
 	const int CountdownSteps = 3;          // s2c_go 3, 2, 1, then 0 starts the battle
-	// Gold won by rank (1st, 2nd, 3rd and below), the s2c_battlereward type of gold.
+	// Gold won by rank (1st, 2nd, 3rd and below; a team battle: won, lost), the s2c_battlereward type of gold.
 	static readonly int[] RankGold = { 100, 60, 30 };
 	const int RewardGold = 1;
 	// Points of a kill and of a skill's hit (a gem's are its map_stone Fraction).

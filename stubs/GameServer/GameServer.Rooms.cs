@@ -1,7 +1,8 @@
 // Plain stand-in of the game's servers (HTTP text files, login server, game server) on 127.0.0.1.
 // Replies of the room jobs: the team room (invite friends, leave, host start), the entertainment rooms
 // 2v2/3v3 (seat, map, host start), the gold mode (1v1, diamonds per gold_cost) and the career chapters
-// (chapter info, lineup, enter a level). Each ends with s2c_enterbattle (10012) on a map_info map.
+// (chapter info, lineup, enter a level, the level in battle, the star prize). Each ends with s2c_enterbattle
+// (10012) on a map_info map.
 using System;
 using System.Collections.Generic;
 using System.Linq;
