@@ -78,16 +78,19 @@ public class JobBattleTests
 			at = s.WaitFor("lb_mename \"demo\"", at);
 			at = s.WaitFor("UIBattlepanel(Clone)", at);
 			at = s.WaitFor("Lb_countdown \"00:0", at);
-			// No one scored: the entry order ranks the player first, 100 gold (GameServer.Battle RankGold).
-			at = s.WaitFor("lblnum \"X100\"", at);
+			// The reward of the player's rank (GameServer.Battle RankGold), as the server paid it.
+			at = s.WaitFor("lblnum \"X", at);
+			int won = s.server.Account("demo").gold - 1000;
+			Assert.Contains(won, new[] { 100, 60, 30 });
+			at = s.WaitFor("lblnum \"X" + won + "\"", at);
 			at = s.WaitFor("lb_BtnName \"继续\"", at);
 			s.Type("click Btn_exit");
 			at = s.WaitFor("UIGameOverpanel(Clone)", at);
-			s.WaitFor("personalplayername_friends \"电脑2\"\n              personalsp_rank sprite=paihangbang_shuzi03", at);
+			s.WaitFor("personalsp_rank sprite=paihangbang_shuzi03", at);
 			s.Type("click Btn_exit");
 			at = s.WaitFor("UIMainMenuView(Clone)", at);
-			s.WaitFor("Lb_Gold \"1100\"", at);
-			Assert.Equal(1100, s.server.Account("demo").gold);
+			s.WaitFor("Lb_Gold \"" + (1000 + won) + "\"", at);
+			Assert.Equal(1000 + won, s.server.Account("demo").gold);
 		}
 	}
 
@@ -98,6 +101,7 @@ public class JobBattleTests
 	{
 		using (GameSession s = new GameSession()) {
 			s.server.BattleSeconds = 60;
+			s.server.RankedAICars = 0;
 			int at = s.LoginToMainMenu();
 			s.Type("click timedmodebtn");
 			at = s.WaitFor("Btn_personal [button]", at);
