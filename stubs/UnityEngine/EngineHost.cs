@@ -23,7 +23,8 @@ namespace UnityEngine
 
 		// One frame: scene load asked for, Start, the contacts begun (Physics), the dragging finger, Update,
 		// Invoke, coroutines, LateUpdate, end-of-frame coroutines, then the destroys of the frame. With Pace,
-		// at most one frame per 25 ms.
+		// at most one frame per 25 ms of real time (Time's step of game time: on a slow machine the game
+		// time runs slower than the clock).
 		public static void Frame()
 		{
 			if (Pace)

@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine: Time (advanced once a frame by the real time elapsed).
+// Stand-in for the Unity engine: Time. Game time advances by a fixed step each frame, 1/40 s (the
+// game's frame rate, Application.targetFrameRate 40, and the player's pace of 25 ms a frame), as the
+// engine's does with Time.captureFramerate: a number of frames is the same game time on a slow or a
+// fast machine. realtimeSinceStartup is the real time.
 using System.Diagnostics;
 
 namespace UnityEngine
@@ -6,7 +9,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly Stopwatch s_clock = Stopwatch.StartNew();
-		static double s_lastFrame = -1;
 
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
@@ -16,22 +18,18 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1f;
 		public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
 
-		// One step of the frame loop; a step is at most a third of a second, as in the engine.
+		// One step of the frame loop.
 		internal static void Advance()
 		{
-			double now = s_clock.Elapsed.TotalSeconds;
-			float dt = s_lastFrame < 0 ? 0.02f : (float)System.Math.Min(now - s_lastFrame, 1.0 / 3.0);
-			s_lastFrame = now;
-			unscaledDeltaTime = dt;
-			deltaTime = dt * timeScale;
-			unscaledTime += dt;
+			unscaledDeltaTime = 1f / 40;
+			deltaTime = unscaledDeltaTime * timeScale;
+			unscaledTime += unscaledDeltaTime;
 			time += deltaTime;
 			frameCount++;
 		}
 
 		internal static void Reset()
 		{
-			s_lastFrame = -1;
 			deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;

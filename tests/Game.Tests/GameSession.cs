@@ -52,6 +52,14 @@ public class GameSession : IDisposable
 		lock (screen) throw new Exception("not shown: " + text + "\n" + screen);
 	}
 
+	// Whether the condition (on the server's record) holds within 60 s.
+	public static bool Until(Func<bool> done)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(60); !done(); Thread.Sleep(50))
+			if (DateTime.Now > end) return false;
+		return true;
+	}
+
 	// Whether the client program ends by itself (it quits) within 20 s.
 	public bool Exits() { return client.WaitForExit(20000); }
 

@@ -93,11 +93,13 @@ public class JobBattleTests
 
 	// Job 38: in a ranked battle the player drives out of the arena (map boundary), the car falls out
 	// (c2s_cardie → 10021), the resurrection window counts down, and the car is back (c2s_syn_resurrection → 10023).
+	// No computer cars: a car that touched the player's within 3 s would be credited with the fall.
 	[Fact]
 	public void CarThatFallsOutOfTheArenaIsResurrectedAfterTheCountdown()
 	{
 		using (GameSession s = new GameSession()) {
 			s.server.BattleSeconds = 60;
+			s.server.RankedAICars = 0;
 			int at = s.LoginToMainMenu();
 			s.Type("click timedmodebtn");
 			at = s.WaitFor("Btn_personal [button]", at);

@@ -1,4 +1,3 @@
-using System.Threading;
 using Xunit;
 
 // The garage jobs as a user runs them: car shop, my cars, car and skill level-up, car exchange,
@@ -134,10 +133,11 @@ public class JobGarageTests
 			at = s.WaitFor("sp_Balloonmaskicon sprite=fitting_3001", at);
 			at = s.WaitFor("Btn_Unload [button]", at);
 			Assert.Equal(1001, s.server.Account("demo").fittingsOwned[0].carid);
-			Thread.Sleep(1200);
+			// The row takes no click within a second (game time) of its last one (PartsShopItem).
+			s.Type("wait 40");
 			s.Type("click item0/me/Btn_Unload");
+			// The record changes before the reply that turns the button back.
 			s.WaitFor("Btn_unequipment [button]", at);
-			Thread.Sleep(500);
 			Assert.Equal(0, s.server.Account("demo").fittingsOwned[0].carid);
 		}
 	}

@@ -41,6 +41,7 @@ public class JobMenuTests
 		}
 	}
 
+	// Closed, the notice gives its place to the sign-in window.
 	[Fact]
 	public void TheLoginNoticeShowsAndCloses()
 	{
@@ -49,6 +50,8 @@ public class JobMenuTests
 			at = s.WaitFor("UINoticeView(Clone)", at);
 			s.WaitFor("lb_NoTiceName \"欢迎\"", at);
 			s.WaitFor("lb_content \"欢迎来到碰碰车大作战！", at);
+			s.Type("click Btn_Close");
+			s.WaitFor("Btn_tipGem [button]\n    UISign(Clone)", at);
 		}
 	}
 
@@ -88,7 +91,9 @@ public class JobMenuTests
 			at = s.WaitFor("lb_clickreceive \"点击领取\"", at);
 			s.Type("click onlingbtn");
 			at = s.WaitFor("Lb_Diamond \"60\"", at);
-			s.WaitFor("lb_countdown \"08:", at);
+			// The next reward (online row 900 s) counts down from the time played.
+			s.WaitFor("lb_countdown \"0", at);
+			Assert.Equal(900, s.server.Account("demo").nextOnlineReward);
 		}
 	}
 

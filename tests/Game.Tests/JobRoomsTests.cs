@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 // The room jobs as users run them: the team room with an invited friend, the entertainment rooms,
@@ -89,14 +88,13 @@ public class JobRoomsTests
 	public void GoldModeCostsTheDiamondsOfItsCountAndStartsTheBattle()
 	{
 		using (GameSession s = new GameSession()) {
-			StringWriter log = new StringWriter();
-			s.server.Log = log;
 			int at = s.LoginToMainMenu();
 			s.Type("click entertainmentbtn");
 			at = s.WaitFor("_lblGoldModeCount \"消耗 5\"", at);
 			s.Type("click mode1v1Btn");
-			at = s.WaitFor("UILoadingView(Clone)", at);
-			lock (log) Assert.Contains("diamond -5 = 45, 10109 count 1", log.ToString());
+			s.WaitFor("UILoadingView(Clone)", at);
+			// The record is charged before the battle's 10012 is sent.
+			Assert.Equal((45, 1), (s.server.Account("demo").diamond, s.server.Account("demo").goldModeCount));
 		}
 	}
 

@@ -23,9 +23,9 @@ public class JobShopsTests
 			s.Type("click DiamondShopItemList[0]/Btn_Buy");
 			at = s.WaitFor("Btn_Surebuy [button]", at);
 			s.Type("click Btn_Surebuy");
-			System.Threading.Thread.Sleep(2000);
+			// The order is made (a trade); the payment never completes, so no diamonds come.
+			Assert.True(GameSession.Until(() => s.server.Account("demo").trades == 1));
 			Assert.Equal(40, s.server.Account("demo").diamond);
-			Assert.Equal(1, s.server.Account("demo").trades);
 		}
 	}
 

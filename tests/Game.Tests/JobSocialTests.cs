@@ -98,8 +98,9 @@ public class JobSocialTests
 			int at = s.LoginToMainMenu();
 			s.Type("click Btn_Close");
 			s.Type("click rankinglistbtn");
-			at = s.WaitFor("Lb_name \"lily\"", at);
-			s.WaitFor("Lb_nameme \"demo\"", at);
+			// lily (120) above demo (0), though demo's account is the older.
+			at = s.WaitFor("lblrank \"1\"\n              rankinglistPanelItem\n                Lb_name \"lily\"", at);
+			s.WaitFor("lblrank \"2\"\n              rankinglistPanelItem\n                Lb_nameme \"demo\"", at);
 			s.WaitFor("lblbadgecount \"30\"", at);
 			s.Type("click badgeshopbtn");
 			s.Type("click clickbuybtn");

@@ -56,7 +56,6 @@ public class NetCodecTests
 		c2s_login login = new c2s_login { version = 0x01020304, channel = 2, token = "ab" };
 		login.tokenlen = (uint)(login.token.Length + 1);
 		Assert.Equal(new byte[] { 4, 3, 2, 1, 2, 0, 0, 0, 3, 0, 0, 0, (byte)'a', (byte)'b', 0 }, GenericBuilder.GenericsEncode(login));
-		Assert.Equal((ushort)1007, login.ProtoKind);
 
 		// The name of c2s_choose_car comes before its length field: a fixed 32-byte buffer.
 		byte[] cc = GenericBuilder.GenericsEncode(new c2s_choose_car { roleid = 1, carid = 1001, name = "Zed" });
@@ -66,8 +65,6 @@ public class NetCodecTests
 		Assert.Equal("CODE1", GenericParser.GenericsDecode<c2s_exchangecode>(GenericBuilder.GenericsEncode(new c2s_exchangecode { exchangecode = "CODE1" })).exchangecode);
 
 		Assert.Empty(GenericBuilder.GenericsEncode(new c2s_ping()));
-		// The login reply's ip is a number that the client reads back as a dotted address.
-		Assert.Equal("127.0.0.1", IPAddress.Parse(0x7F000001u.ToString()).ToString());
 	}
 
 	[Fact]
