@@ -4,6 +4,10 @@ using System.IO;
 using System.Text;
 using System.Threading;
 
+// One test at a time: the server stand-ins of a test process share the engine stand-in's and the
+// tables' static caches, which are not for threads that load at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // A job as a user runs it: the client program (stubs/Player) against the server stand-in on
 // loopback, driven by typed lines and read off the text screen it prints.
 public class GameSession : IDisposable
