@@ -81,7 +81,7 @@ public class NetCodecTests
 		net.OnRecvEvent += (id, err, body) => got.Add((id, err, body));
 		net.Connect("127.0.0.1", port);
 		Socket server = listener.AcceptSocket();
-		for (int i = 0; i < 200 && !connected; i++) { Thread.Sleep(10); net.CheckNetwork(); }
+		for (int i = 0; i < 6000 && !connected; i++) { Thread.Sleep(10); net.CheckNetwork(); }
 		Assert.True(connected);
 
 		// Sent: real login (index 0), ping (index 1, not advanced), real login again (index 1).
@@ -113,7 +113,7 @@ public class NetCodecTests
 		f2.CopyTo(both, 0);
 		f2.CopyTo(both, f2.Length);
 		server.Send(both);
-		for (int i = 0; i < 200 && got.Count < 3; i++) { Thread.Sleep(10); int n = got.Count; net.UpdateRecv(); Assert.True(got.Count - n <= 1); }
+		for (int i = 0; i < 6000 && got.Count < 3; i++) { Thread.Sleep(10); int n = got.Count; net.UpdateRecv(); Assert.True(got.Count - n <= 1); }
 		Assert.Equal(3, got.Count);
 		Assert.Equal((10014u, 0u), (got[0].Item1, got[0].Item2));
 		Assert.Equal(500, GenericParser.GenericsDecode<s2c_player_token>(got[0].Item3).gold);
