@@ -104,7 +104,8 @@ public class JobBattleTests
 			s.Type("click timedmodebtn");
 			at = s.WaitFor("Btn_personal [button]", at);
 			s.Type("click Btn_personal");
-			at = s.WaitFor("Lb_countdown \"00:5", at);
+			// Under a minute left: the start's countdown is over and the car can move.
+			at = s.WaitFor("Lb_countdown \"00:", at);
 			s.Type("drag EasyTouchZone 0 100 2000");
 			at = s.WaitFor("UIResurgenceView(Clone)", at);
 			s.Type("release EasyTouchZone");
