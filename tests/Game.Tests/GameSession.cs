@@ -4,6 +4,10 @@ using System.IO;
 using System.Text;
 using System.Threading;
 
+// One test at a time: the server stand-ins of a test process share the engine stand-in's and the
+// tables' static caches, which are not for threads that load at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // A job as a user runs it: the client program (stubs/Player) against the server stand-in on
 // loopback, driven by typed lines and read off the text screen it prints.
 public class GameSession : IDisposable
@@ -54,6 +58,14 @@ public class GameSession : IDisposable
 
 	// Whether the printed output after `from` holds the text now.
 	public bool Shown(string text, int from) { lock (screen) return screen.ToString().IndexOf(text, from, StringComparison.Ordinal) >= 0; }
+
+	// Whether the condition (on the server's record) holds within 60 s.
+	public static bool Until(Func<bool> done)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(60); !done(); Thread.Sleep(50))
+			if (DateTime.Now > end) return false;
+		return true;
+	}
 
 	// Whether the client program ends by itself (it quits) within 20 s.
 	public bool Exits() { return client.WaitForExit(20000); }

@@ -96,6 +96,7 @@ public class JobBattleTests
 
 	// Job 38: in a ranked battle the player drives out of the arena (map boundary), the car falls out
 	// (c2s_cardie → 10021), the resurrection window counts down, and the car is back (c2s_syn_resurrection → 10023).
+	// No computer cars: a car that touched the player's within 3 s would be credited with the fall.
 	[Fact]
 	public void CarThatFallsOutOfTheArenaIsResurrectedAfterTheCountdown()
 	{
@@ -106,7 +107,8 @@ public class JobBattleTests
 			s.Type("click timedmodebtn");
 			at = s.WaitFor("Btn_personal [button]", at);
 			s.Type("click Btn_personal");
-			at = s.WaitFor("Lb_countdown \"00:5", at);
+			// Under a minute left: the start's countdown is over and the car can move.
+			at = s.WaitFor("Lb_countdown \"00:", at);
 			s.Type("drag EasyTouchZone 0 100 2000");
 			at = s.WaitFor("UIResurgenceView(Clone)", at);
 			s.Type("release EasyTouchZone");

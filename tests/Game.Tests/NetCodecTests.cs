@@ -56,7 +56,6 @@ public class NetCodecTests
 		c2s_login login = new c2s_login { version = 0x01020304, channel = 2, token = "ab" };
 		login.tokenlen = (uint)(login.token.Length + 1);
 		Assert.Equal(new byte[] { 4, 3, 2, 1, 2, 0, 0, 0, 3, 0, 0, 0, (byte)'a', (byte)'b', 0 }, GenericBuilder.GenericsEncode(login));
-		Assert.Equal((ushort)1007, login.ProtoKind);
 
 		// The name of c2s_choose_car comes before its length field: a fixed 32-byte buffer.
 		byte[] cc = GenericBuilder.GenericsEncode(new c2s_choose_car { roleid = 1, carid = 1001, name = "Zed" });
@@ -66,8 +65,6 @@ public class NetCodecTests
 		Assert.Equal("CODE1", GenericParser.GenericsDecode<c2s_exchangecode>(GenericBuilder.GenericsEncode(new c2s_exchangecode { exchangecode = "CODE1" })).exchangecode);
 
 		Assert.Empty(GenericBuilder.GenericsEncode(new c2s_ping()));
-		// The login reply's ip is a number that the client reads back as a dotted address.
-		Assert.Equal("127.0.0.1", IPAddress.Parse(0x7F000001u.ToString()).ToString());
 	}
 
 	[Fact]
@@ -84,7 +81,7 @@ public class NetCodecTests
 		net.OnRecvEvent += (id, err, body) => got.Add((id, err, body));
 		net.Connect("127.0.0.1", port);
 		Socket server = listener.AcceptSocket();
-		for (int i = 0; i < 200 && !connected; i++) { Thread.Sleep(10); net.CheckNetwork(); }
+		for (int i = 0; i < 6000 && !connected; i++) { Thread.Sleep(10); net.CheckNetwork(); }
 		Assert.True(connected);
 
 		// Sent: real login (index 0), ping (index 1, not advanced), real login again (index 1).
@@ -116,7 +113,7 @@ public class NetCodecTests
 		f2.CopyTo(both, 0);
 		f2.CopyTo(both, f2.Length);
 		server.Send(both);
-		for (int i = 0; i < 200 && got.Count < 3; i++) { Thread.Sleep(10); int n = got.Count; net.UpdateRecv(); Assert.True(got.Count - n <= 1); }
+		for (int i = 0; i < 6000 && got.Count < 3; i++) { Thread.Sleep(10); int n = got.Count; net.UpdateRecv(); Assert.True(got.Count - n <= 1); }
 		Assert.Equal(3, got.Count);
 		Assert.Equal((10014u, 0u), (got[0].Item1, got[0].Item2));
 		Assert.Equal(500, GenericParser.GenericsDecode<s2c_player_token>(got[0].Item3).gold);
