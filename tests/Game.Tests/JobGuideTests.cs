@@ -1,5 +1,3 @@
-using System;
-using System.Threading;
 using Xunit;
 
 // The lobby step guide's job, as a user runs it (see GameSession).
@@ -19,8 +17,7 @@ public class JobGuideTests
 			s.WaitFor("lblExplain \"点击【车辆升级】，用金币让碰碰车更强大！\"", at);
 			// Step 1, child 2 saves step * 1000 + child (c2s_guide_step), which the next login sends back.
 			PlayerRecord p = s.server.Account("rookie");
-			for (DateTime end = DateTime.Now.AddSeconds(20); p.guide != 1002 && DateTime.Now < end; Thread.Sleep(50)) { }
-			Assert.Equal(1002, p.guide);
+			Assert.True(GameSession.Until(() => p.guide == 1002));
 		}
 	}
 }
