@@ -14,6 +14,7 @@ public class JobBattlePlayTests
 	{
 		using (GameSession s = new GameSession()) {
 			s.server.BattleSeconds = 60;
+			s.server.RankedAICars = 0;   // no other car to take the gem first
 			int at = s.LoginToMainMenu();
 			s.Type("click timedmodebtn");
 			at = s.WaitFor("Btn_personal [button]", at);
