@@ -50,6 +50,11 @@ public class JobMenuTests
 			at = s.WaitFor("UINoticeView(Clone)", at);
 			s.WaitFor("lb_NoTiceName \"欢迎\"", at);
 			s.WaitFor("lb_content \"欢迎来到碰碰车大作战！", at);
+			// Closing a notice pages to the next (notice.txt); after the last, the sign-in window stands in its place.
+			s.Type("click Btn_Close");
+			at = s.WaitFor("lb_NoTiceName \"新车上线\"", at);
+			s.Type("click Btn_Close");
+			at = s.WaitFor("lb_NoTiceName \"活动预告\"", at);
 			s.Type("click Btn_Close");
 			s.WaitFor("Btn_tipGem [button]\n    UISign(Clone)", at);
 		}
