@@ -1,7 +1,9 @@
+using System.IO;
 using Xunit;
 
 // The room jobs as users run them: the team room with an invited friend, the entertainment rooms,
-// the gold mode and the career chapters; each ends where the battle starts (10012: the battle scene loads).
+// the gold mode and the career chapters; each ends where the battle starts (10012: the battle scene loads), but the
+// chapter's star box.
 public class JobRoomsTests
 {
 	[Fact]
@@ -119,6 +121,29 @@ public class JobRoomsTests
 			s.Type("click Btn_confirm");
 			s.Type("click Btn_StartCheckpoint");
 			s.WaitFor("UILoadingView(Clone)", at);
+		}
+	}
+
+	// The chapter's star boxes (star_reward, a box a 12, 18 and 24 stars): with four levels won with three stars in the
+	// record, the 18-star box pays nothing, the 12-star box its 100 gold, and once only.
+	[Fact]
+	public void TheTwelveStarBoxPaysOnce()
+	{
+		using (GameSession s = new GameSession()) {
+			StringWriter log = new StringWriter();
+			s.server.Log = log;
+			PlayerRecord demo = s.server.Account("demo");
+			for (int level = 1; level <= 4; level++) demo.levelStars[level] = 7;
+			int at = s.LoginToMainMenu();
+			s.Type("click copybtn");
+			at = s.WaitFor("lb_starNum \"12\"", at);
+			s.Type("click rewardBoxes[1]");
+			s.Type("click rewardBoxes[0]");
+			s.WaitFor("lblnum \"X100\"", at);
+			s.WaitFor("Lb_Gold \"1100\"", at);
+			s.Type("click rewardBoxes[0]");
+			Assert.True(GameSession.Until(() => { lock (log) return log.ToString().Contains("box 0 not open or taken"); }));
+			Assert.Equal((1100, 1), (demo.gold, demo.starPrizes[1]));
 		}
 	}
 }
