@@ -292,12 +292,11 @@ public partial class GameServer
 			return "err " + ErrNotServed + " (no chapter " + chapterId + ")";
 		}
 		List<cpylevel_info> levels = new List<cpylevel_info>();
-		int stars = 0;
+		int stars = p.Stars(chapter);
 		foreach (string s in chapter.levels.Split(',')) {
 			int id = int.Parse(s), state;
 			p.levelStars.TryGetValue(id, out state);
 			levels.Add(new cpylevel_info { levelID = id, starState = state });
-			for (int b = state; b != 0; b &= b - 1) stars++;
 		}
 		int first = p.careerOpened ? 0 : 1;
 		p.careerOpened = true;
@@ -433,13 +432,8 @@ public partial class GameServer
 		c2s_get_star_prize req = GenericParser.GenericsDecode<c2s_get_star_prize>(body);
 		ChapterInfo chapter = SingletonTable<ChapterInfoManager>.Instance.GetItem(req.chapterid);
 		StarRewardData row = SingletonTable<StarRewardDataManager>.Instance.GetItem(req.chapterid);
-		int stars = 0, taken;
+		int stars = chapter != null ? p.Stars(chapter) : 0, taken;
 		p.starPrizes.TryGetValue(req.chapterid, out taken);
-		foreach (string id in chapter != null ? chapter.levels.Split(',') : new string[0]) {
-			int state;
-			p.levelStars.TryGetValue(int.Parse(id), out state);
-			for (; state != 0; state &= state - 1) stars++;
-		}
 		if (row == null || req.starIndex < 0 || req.starIndex > 2 || stars < 12 + 6 * req.starIndex || (taken & 1 << req.starIndex) != 0) {
 			Send(c, 58, ErrNotServed, null);
 			return "err " + ErrNotServed + " (" + stars + " stars, box " + req.starIndex + " not open or taken)";

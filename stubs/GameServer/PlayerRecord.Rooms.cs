@@ -26,6 +26,18 @@ public partial class PlayerRecord
 		return lineup;
 	}
 
+	// The stars held in a chapter's levels (the chapter window's count, the star boxes' condition).
+	public int Stars(ChapterInfo chapter)
+	{
+		int stars = 0;
+		foreach (string id in chapter.levels.Split(',')) {
+			int state;
+			levelStars.TryGetValue(int.Parse(id), out state);
+			for (; state != 0; state &= state - 1) stars++;
+		}
+		return stars;
+	}
+
 	// A reward string of the tables ("type,itemid,num;..."): gold (1), diamonds (2) and exp (7) are credited.
 	public stReward[] Rewarded(string reward)
 	{
