@@ -76,11 +76,12 @@ namespace ZalviTix
 
 		private void OnRecv(IAsyncResult ar)
 		{
-			if (udpclient == null) {
+			UdpClient client = udpclient;
+			if (client == null) {
 				return;
 			}
 			try {
-				byte[] data = udpclient.EndReceive(ar, ref remoteEP);
+				byte[] data = client.EndReceive(ar, ref remoteEP);
 				if (data.Length > 12) {
 					BuffParser parser = new BuffParser(data);
 					int length = parser.PopInt();
@@ -100,8 +101,13 @@ namespace ZalviTix
 				}
 			} catch (SocketException) {
 				// A datagram refused (the server's port closed): nothing is received, the receiving goes on.
-			} finally {
-				udpclient.BeginReceive(new AsyncCallback(OnRecv), null);
+			} catch (Exception) when (!beInited || client != udpclient) {
+				return; // the client closed (UnInit at a battle's end): the receiving ends
+			}
+			try {
+				client.BeginReceive(new AsyncCallback(OnRecv), null);
+			} catch (Exception) when (!beInited || client != udpclient) {
+				// closed meanwhile: the receiving ends
 			}
 		}
 

@@ -79,11 +79,12 @@ public class JobBattleTests
 			at = s.WaitFor("UIBattlepanel(Clone)", at);
 			at = s.WaitFor("Lb_countdown \"00:0", at);
 			// The reward of the player's rank (GameServer.Battle RankGold), as the server paid it.
-			at = s.WaitFor("lblnum \"X", at);
+			int reward = s.WaitFor("UIBattleRewardView(Clone)", at);
+			s.WaitFor("lblnum \"X", reward);
 			int won = s.server.Account("demo").gold - 1000;
 			Assert.Contains(won, new[] { 100, 60, 30 });
-			at = s.WaitFor("lblnum \"X" + won + "\"", at);
-			at = s.WaitFor("lb_BtnName \"继续\"", at);
+			at = s.WaitFor("lb_BtnName \"继续\"", reward);
+			s.WaitFor("lblnum \"X" + won + "\"", at);
 			s.Type("click Btn_exit");
 			at = s.WaitFor("UIGameOverpanel(Clone)", at);
 			s.WaitFor("personalsp_rank sprite=paihangbang_shuzi03", at);

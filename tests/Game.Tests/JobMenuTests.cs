@@ -68,6 +68,9 @@ public class JobMenuTests
 			s.Type("click daysigninbtn");
 			at = s.WaitFor("days[6] \"第7天\"", at);
 			s.Type("click Btn_sign");
+			// The reward window, for a reward outside a battle, offers its own exit alone.
+			s.WaitFor("Btn_luckexit [button]", at);
+			Assert.False(s.Shown("Btn_exit", at));
 			at = s.WaitFor("signedMarks[0] \"已领取\"", at);
 			s.WaitFor("Lb_Gold \"1100\"", at);
 		}

@@ -123,6 +123,34 @@ public class NetCodecTests
 		listener.Stop();
 	}
 
+	[Fact]
+	public void UdpLinkClosedWhileDatagramsArriveLeavesTheProcessRunningAndOpensAgain()
+	{
+		// Each battle opens the UDP link (Init) and closes it at its end (UnInit) while the server still sends.
+		UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+		server.Client.ReceiveTimeout = 5000;
+		int port = ((IPEndPoint)server.Client.LocalEndPoint).Port;
+		UdpNet net = new UdpNet { UserId = 5 };
+		int got = 0;
+		net.RegisteProtocol(2, body => body.Length, obj => got++);
+		BuffBuilder bb = new BuffBuilder(64);
+		bb.PushInt(16); bb.PushUint(5); bb.PushUint16(1); bb.PushUint16(2); bb.PushInt(9);
+		byte[] datagram = bb.GetBuff();
+		for (int round = 0; round < 200; round++) {
+			net.Init("127.0.0.1", port);
+			net.Send(new c2s_ping());
+			IPEndPoint from = null;
+			server.Receive(ref from);
+			server.Send(datagram, datagram.Length, from);
+			got = 0;
+			for (int i = 0; i < 500 && got == 0; i++) { Thread.Sleep(10); net.UpdateRecv(); }
+			Assert.True(got > 0);   // this battle receives, and closes while more arrive
+			for (int i = 0; i < 50; i++) server.Send(datagram, datagram.Length, from);
+			net.UnInit();
+		}
+		server.Close();
+	}
+
 	static byte[] ReadExactly(Socket s, int n)
 	{
 		byte[] buf = new byte[n];
