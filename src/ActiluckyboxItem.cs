@@ -463,18 +463,21 @@ public class ActiluckyboxItem : MonoBehaviour
 			return;
 		}
 		lblcomponentcdtime.text = string.Format ("{0}", GlobalFunc.TimeDateDiff(componentTime,DateTime.Now));
-		// Only refreshes while the end time is still ahead; time1 is the remaining whole seconds,
+		// The price only refreshes while the end time is still ahead; time1 is the remaining whole seconds,
 		// from 100-ns ticks divided by 10,000,000.
 		if (componentTime.Ticks - DateTime.Now.Ticks > 0) {
 			int time1 = (int)(Mathf.Abs ((float)(DateTime.Now.Ticks - componentTime.Ticks)) / 10000000);
 			SetcomponentCostGem(time1);
-			// time1 comes from Mathf.Abs, so it is never below zero and this request is never sent
-			// from here.
+			// time1 comes from Mathf.Abs, so it is never below zero and this inner request is never
+			// sent; the else below requests a refresh once the end time has passed.
 			if (time1 < -1) {
 				NetRequest.Send_get_chest ();
 				this.componentCDTime = 0;
 			}
-		} 
+		} else {
+			NetRequest.Send_get_chest ();
+			this.componentCDTime = 0;
+		}
 	}
 
 	/// <summary>
@@ -664,7 +667,10 @@ public class ActiluckyboxItem : MonoBehaviour
 				NetRequest.Send_get_chest ();
 				this.fittingCDTime = 0;
 			}
-		} 
+		} else {
+			NetRequest.Send_get_chest ();
+			this.fittingCDTime = 0;
+		}
 	}
 
 	/// <summary>
