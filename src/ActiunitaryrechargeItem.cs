@@ -45,6 +45,7 @@ public class ActiunitaryrechargeItem : MonoBehaviour
         packdata = SingletonTable<OneYuanPackDataManager>.Instance.GetItem(_s2c_1yuan_info.awardIndex + 1);
         SetUI(data);
         SetBtnState();
+        SetChargeYuan();
     }
 
     private void SetBtnState() {

@@ -47,7 +47,7 @@ public class JobActivityTests
 				"growupgoodBtn", "成长好礼", "等级达到5级",
 				"firstrechargeBtn", "首充", "lblmultiples[5] \"6480钻石\"",
 				"paintredeggshellBtn", "砸彩蛋", "lblchargeEggNum \"0\"",
-				"unitaryrechargeBtn", "任性礼包", "IwantrechargeBtn [button]",
+				"unitaryrechargeBtn", "任性礼包", "IwantrechargeBtn [button]|charge6yuan sprite=charge6yuan",
 				"growthfundBtn", "成长基金", "gotobuyBtn [button]",
 				"unitarygiftsBtn", "一元礼包", "IwantrechargeBtn [button]",
 				"totalrechargeBtn", "累计充值", "lblSlider \"0/50\"",
@@ -62,7 +62,7 @@ public class JobActivityTests
 			for (int i = 0; i < tabs.Length; i += 3) {
 				s.Type("click " + tabs[i]);
 				at = s.WaitFor("lblActivityName \"" + tabs[i + 1] + "\"", at);
-				s.WaitFor(tabs[i + 2], at);
+				foreach (string line in tabs[i + 2].Split('|')) s.WaitFor(line, at);
 			}
 		}
 	}
