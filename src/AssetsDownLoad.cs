@@ -18,6 +18,7 @@ public class AssetsDownLoad
 
     public int _CurCpyCount = 0;
     private int _CurDownLoadingCount = 0;
+    private bool _bDownLoadFailed = false;
     private static readonly AssetsDownLoad s_Insance = new AssetsDownLoad();
     public static AssetsDownLoad Instance
     {
@@ -81,6 +82,10 @@ public class AssetsDownLoad
             float percent = (float)(_CurCpyCount) / (float)_cpyAssets.Count;
             UISingleton<AccountCtrl>.Instance.m_LogOnView.SetSlider(percent);
             UISingleton<AccountCtrl>.Instance.m_LogOnView.SetUnPack_lblVersion();
+        }
+        else
+        {
+            DownLoadVersionDataTxt();
         }
     }
 
@@ -148,8 +153,8 @@ public class AssetsDownLoad
         int iVersion = int.Parse(_NewVersion);
         if (iVersion > inewVersion)
         {
-            UpdateAssets();
             UISingleton<AccountCtrl>.Instance.m_LogOnView.SetAccVisble(false);
+            UpdateAssets();
         }
         else
         {
@@ -175,10 +180,18 @@ public class AssetsDownLoad
             float percent = (float)(_CurDownLoadingCount) / (float)_DownLoadAssets.Count;
             UISingleton<AccountCtrl>.Instance.m_LogOnView.SetSlider(percent);
         }
+        else
+        {
+            DownLoadAssetsCallBack(true);
+        }
     }
 
     private void DownLoadAssetsCallBack(bool b)
     {
+        if (!b)
+        {
+            _bDownLoadFailed = true;
+        }
         ++_CurDownLoadingCount;
         if (_CurDownLoadingCount < _DownLoadAssets.Count)
         {
@@ -193,7 +206,10 @@ public class AssetsDownLoad
         }
         else
         {
-            WriteVersionToClient();
+            if (!_bDownLoadFailed)
+            {
+                WriteVersionToClient();
+            }
             UISingleton<AccountCtrl>.Instance.m_LogOnView.HideSlider();
             UISingleton<AccountCtrl>.Instance.m_LogOnView.SetAccVisble(true);
 
