@@ -709,7 +709,15 @@ public class BattleLoadResMgr
         {
             // Without decoration the car is initialized here; otherwise the decoration callback
             // does it, so Init runs exactly once per car.
-            _carEventLogic.Init(false);
+            if (CoreGame.Instance.GameLogicInstance._add_bossID == _carEventLogic.CarData.playerid)
+            {
+                _carEventLogic.Init(true);
+                CoreGame.Instance.GameLogicInstance._add_bossID = 0;
+            }
+            else
+            {
+                _carEventLogic.Init(false);
+            }
             if (_carEventLogic.CarData.playerid == CoreGame.Instance.ClientPlayerInstance.playerID)
             {
                 CoreGame.Instance.GameLogicInstance.SetCarLogicOwner(_carEventLogic);
