@@ -620,6 +620,7 @@ public class BattleRewardCtrl : UISingleton<BattleRewardCtrl>, ISystemCtrl
 
                 for (int i = 0; i < _datas.Count; i++)
                 {
+                    ItemList[i].gameObject.SetActive(true);
                     ItemList[i].Init(_datas[i]);
                     _awardItems.Add(ItemList[i]);
                 }
@@ -632,6 +633,7 @@ public class BattleRewardCtrl : UISingleton<BattleRewardCtrl>, ISystemCtrl
             {
                 for (int i = 0; i < _datas.Count; i++)
                 {
+                    ItemList[i].gameObject.SetActive(true);
                     ItemList[i].Init(_datas[i]);
                     _awardItems.Add(ItemList[i]);
                 }
@@ -640,6 +642,7 @@ public class BattleRewardCtrl : UISingleton<BattleRewardCtrl>, ISystemCtrl
             {
                 for (int i = 0; i < ItemList.Count; i++)
                 {
+                    ItemList[i].gameObject.SetActive(true);
                     ItemList[i].Init(_datas[i]);
                     _awardItems.Add(ItemList[i]);
                 }
