@@ -59,9 +59,8 @@ public class BattleSoundManager
 
     /// <summary>
     /// Resolves the local player's roleID to a fitting row, then to a role row, then to four voice
-    /// ids. If either row is missing it returns early and leaves _roleSoundDatas empty. The
-    /// Play_*Role_Sound methods read these keys without a ContainsKey check, so they need all four
-    /// entries filled here.
+    /// ids. If either row is missing it returns early and leaves _roleSoundDatas empty; the
+    /// Play_*Role_Sound methods then play nothing.
     /// </summary>
     public static void InitRoleSound()
     {
@@ -370,6 +369,10 @@ public class BattleSoundManager
         {
             return;
         }
+        if (!_roleSoundDatas.ContainsKey(SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_ATTACK))
+        {
+            return;
+        }
         string resname = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_ATTACK].resname;
         float volume = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_ATTACK].volume;
         int loop = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_ATTACK].loop;
@@ -383,6 +386,10 @@ public class BattleSoundManager
         {
             return;
         }
+        if (!_roleSoundDatas.ContainsKey(SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_BEATTACK))
+        {
+            return;
+        }
         string resname = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_BEATTACK].resname;
         float volume = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_BEATTACK].volume;
         int loop = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_BEATTACK].loop;
@@ -392,6 +399,11 @@ public class BattleSoundManager
     //击杀台词
     public static void Play_KillRole_Sound()
     {
+        if (!_roleSoundDatas.ContainsKey(SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_KILL))
+        {
+            return;
+        }
+
         string resname = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_KILL].resname;
         float volume = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_KILL].volume;
         int loop = _roleSoundDatas[SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_KILL].loop;
@@ -402,6 +414,10 @@ public class BattleSoundManager
     public static void Play_DieRole_Sound(int userid)
     {
         if (!CoreGame.Instance.ClientPlayerInstance.bSelfPlayer(userid))
+        {
+            return;
+        }
+        if (!_roleSoundDatas.ContainsKey(SOUND_ROLE_TYPE.SOUND_ROLE_TYPE_DIE))
         {
             return;
         }
