@@ -191,6 +191,13 @@ public class BulletDetection : MonoBehaviour
                 // One broken car entry aborts the whole search for this frame.
                 return null;
             }
+            if (CoreGame.Instance.GameMode != battletype.BATTLETYPE_GOLDMODE && CoreGame.Instance.GameMode != battletype.BATTLETYPE_TWO)
+            {
+                if (_castPlayer.CarData.team == ctrlrLst[i].CarData.team)
+                {
+                    continue;
+                }
+            }
             if (OnDetectionAchieve(transform.position, ctrlrLst[i].CarData.entity.transform))
             {
                 characterID[0] = ctrlrLst[i].CarData.playerid;
@@ -207,6 +214,10 @@ public class BulletDetection : MonoBehaviour
         for (int i = 0; i < ctrlrLst.Count; i++)
         {
             if (ctrlrLst[i].CarData.playerid == _castplayerId)
+            {
+                continue;
+            }
+            if (ctrlrLst[i].CarData.entity == null)
             {
                 continue;
             }

@@ -136,9 +136,9 @@ public partial class GameServer
 			Send(c, 10, ErrNotServed, null);
 			return "err " + ErrNotServed + " (no ranked map)";
 		}
-		// The player and the server's cars; the player's client drives them (ownerid).
+		// The player and the server's cars, each a side of its own; the player's client drives them (ownerid).
 		List<battledata> cars = new List<battledata> { p.BattleEntry(p.carid, 0) };
-		for (int i = 1; i <= RankedAICars; i++) cars.Add(PlayerRecord.CarEntry(-i, 1, p.userid, "电脑" + i, p.carid, p.roleid, 0));
+		for (int i = 1; i <= RankedAICars; i++) cars.Add(PlayerRecord.CarEntry(-i, 1, p.userid, "电脑" + i, p.carid, p.roleid, i));
 		matchdata[] waiting = { p.MatchData(0) };
 		Send(c, 10026, 0, new s2c_match_players { type = (int)battletype.BATTLETYPE_LIMIT, model = 1, length = (uint)waiting.Length, dat = waiting });
 		After(MatchMilliseconds, () => {
