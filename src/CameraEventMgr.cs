@@ -223,6 +223,7 @@ public class CameraEventMgr
             // Reversing cancels the push and goes straight to recovery.
             if (null == m_CarBehaviour.m_CarOperationMgr || m_CarBehaviour.m_CarOperationMgr.m_StartReverse)
             {
+                bStartforerake = false;
                 bRecoverforerake = true;
                 return;
             }
