@@ -867,7 +867,7 @@ public class CarBehaviour
 		short _ImpactSimulation = ImpactlocationPlay(contacts0,CarGameObj.transform);
 		short _ImpactSideFace = ImpactSideFace(contacts0,CarGameObj.transform);
         //其他角色信息
-        m_CarOperationMgr.SetImpactForceMove(carCtrl.m_CarBehaviour.playerId,CurrVelocity,GetMovedirection(CarGameObj.transform,bForward),carCtrl.m_CarBehaviour.CurrVelocity,GetMovedirection(CarGameObj.transform , carCtrl.m_CarBehaviour.bForward),samevelflick ,_ImpactSimulation,_ImpactSideFace);
+        m_CarOperationMgr.SetImpactForceMove(carCtrl.m_CarBehaviour.playerId,CurrVelocity,GetMovedirection(CarGameObj.transform,bForward),carCtrl.m_CarBehaviour.CurrVelocity,GetMovedirection(carCtrl.m_CarBehaviour.CarGameObj.transform , carCtrl.m_CarBehaviour.bForward),samevelflick ,_ImpactSimulation,_ImpactSideFace);
         //计算伤害
         CalculateHurtToEnemy(carCtrl.m_CarBehaviour.playerId,CoreGame.Instance.GameLogicInstance.GetCar(carCtrl.m_CarBehaviour.playerId).CarData.team);
         // The hitter is remembered with a real-time stamp so a drown within 3 s credits them.
