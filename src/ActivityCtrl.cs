@@ -871,6 +871,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UIActivityView_shopDiscountBtn",OnShopDiscount);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UIActivityView_LimitExchangeBtn",OnLimitExchange);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UIActivityView_FrenziedBattleBtn",OnFrenziedBattle);
+        DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UIActivityView_unitarygiftsBtn", OnUnitarygifts);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ public class CarExchangeCtrl : UISingleton<CarExchangeCtrl>, ISystemCtrl
         DispatcherBase<UIDispatcher, object[], string>.Instance.AddEventLisntener("UICarExchangeView_selloutbtn", OnSellout);
         DispatcherBase<UIDispatcher, object[], string>.Instance.AddEventLisntener("UICarExchangeView_carexchangetipbtn", OnCarexchangetipbtn);
 
-        // The arrow listeners are not removed in Dispose, unlike the four above.
+        // The arrow listeners are removed in Dispose, like the four above.
         DispatcherBase<UIDispatcher, object[], string>.Instance.AddEventLisntener("UICarExchangeView_leftArrowbtn", OnLeftArrow);
         DispatcherBase<UIDispatcher, object[], string>.Instance.AddEventLisntener("UICarExchangeView_rightArrowbtn", OnRightArrow);
     }
@@ -267,5 +267,7 @@ public class CarExchangeCtrl : UISingleton<CarExchangeCtrl>, ISystemCtrl
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UICarExchangeView_replenishbtn", OnReplenish);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UICarExchangeView_selloutbtn", OnSellout);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UICarExchangeView_carexchangetipbtn", OnCarexchangetipbtn);
+        DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UICarExchangeView_leftArrowbtn", OnLeftArrow);
+        DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UICarExchangeView_rightArrowbtn", OnRightArrow);
     }
 }

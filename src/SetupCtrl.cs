@@ -218,6 +218,8 @@ public class SetupCtrl : UISingleton<SetupCtrl>, ISystemCtrl
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_ExitGameBtn", SetupViewExitGameBtn);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_ExitAccBtn", SetupViewExitAccBtn);
         DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_ExitCouncilBtn", OnExitCouncil);
+        DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_LowAngleBtn", OnLowAngleBtn);
+        DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_HighAngleBtn", OnHighAngleBtn);
 		DispatcherBase<UIDispatcher, object[], string>.Instance.RemoveEventListener("UISetupView_SubmitBtn", SetUpSubmitBtn);
 
     }
