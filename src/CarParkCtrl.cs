@@ -236,6 +236,7 @@ public class CarParkCtrl : UISingleton<CarParkCtrl>, ISystemCtrl
         {
             for (int i = 0; i < _shopdatas.Count; i++)
             {
+                m_UICarparkView.CarparkpanellItems[i].gameObject.SetActive(true);
                 m_UICarparkView.CarparkpanellItems[i].Init(_shopdatas[i], infoCallBack);
                 _CarparkpanellItems.Add(_shopdatas[i].carid, m_UICarparkView.CarparkpanellItems[i]);
             }
@@ -273,10 +274,9 @@ public class CarParkCtrl : UISingleton<CarParkCtrl>, ISystemCtrl
 
         if (_shopdataList.Count > wrapIndex)
         {
-            // Drops the mapping of the car the item showed at its wrap slot before mapping it to
-            // the new car.
-            if(_CarparkpanellItems.ContainsKey(_shopdataList[wrapIndex].carid))
-                _CarparkpanellItems.Remove(_shopdataList[wrapIndex].carid);
+            // Drops the mapping of the car the item showed before mapping it to the new car.
+            foreach (int oldCarid in _CarparkpanellItems.Where(kv => kv.Value == _shopitem).Select(kv => kv.Key).ToList())
+                _CarparkpanellItems.Remove(oldCarid);
         }
 
         if (_shopdataList.Count > realIndex)
