@@ -25,6 +25,7 @@ public class CarShopShowModelItem : MonoBehaviour
     float pos_x;
     bool bCellWidth;
     int CarId;
+    int carLoadSerial;
     float _time;
     int childIndex;
     float targetx;
@@ -112,12 +113,13 @@ public class CarShopShowModelItem : MonoBehaviour
             {
                 Destroy(_CarObj);
             }
+            int serial = ++carLoadSerial;
             BumperCarAttribute _showMode = SingletonTable<BumperCarAttributeManager>.Instance.GetItem(carId);
             if(_showMode !=null)
             {
                 // The car's role id rides along in ParamData so the driver model can be loaded
                 // once the car exists.
-                AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Car, _showMode.resource_name, LoadCarAssetCallBack,new ParamData(_showMode.role));
+                AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Car, _showMode.resource_name, (asset, param) => { if (serial == carLoadSerial) LoadCarAssetCallBack(asset, param); },new ParamData(_showMode.role));
             }
             
         }

@@ -73,6 +73,7 @@ public class UICarExchangeView : UIWindowViewBase {
     private int childIndex;
     public GameObject carexchangetipbtn;
     private GameObject _CarObj;
+    private int carLoadSerial;
     
     protected override void OnStart()
     {
@@ -210,7 +211,8 @@ public class UICarExchangeView : UIWindowViewBase {
         }
         // The car's role id travels in ParamData so the callback can attach the matching driver
         // model.
-        AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Car, BumperCarAttribute.resource_name, LoadCarAssetCallBack, new ParamData(BumperCarAttribute.role));
+        int serial = ++carLoadSerial;
+        AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Car, BumperCarAttribute.resource_name, (asset, param) => { if (serial == carLoadSerial) LoadCarAssetCallBack(asset, param); }, new ParamData(BumperCarAttribute.role));
 
 
         float iPower = BumperCarAttribute.playerbaseHurt;
