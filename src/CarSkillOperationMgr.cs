@@ -230,9 +230,11 @@ public class CarSkillOperationMgr
         }
         else if (slotid == 2)
         {
-            // The third-skill button is finished for any car's release, not only the local
-            // player's.
-            UISingleton<BattleCtrl>.Instance.OnReleaseSkill3Finish();
+            // The third-skill button is finished only for the local player's release.
+            if (playerId == CoreGame.Instance.ClientPlayerInstance.playerID)
+            {
+                UISingleton<BattleCtrl>.Instance.OnReleaseSkill3Finish();
+            }
 
             if (skillId == Constant.CHAPTER_SKILL_306)
             {
@@ -798,6 +800,9 @@ public class CarSkillOperationMgr
         for (int i = 0; i < carlist.Count; i++)
         {
             if (carlist[i].GetCurrHP() <= 0)
+                continue;
+
+            if (carlist[i].CarData.playerid == playerId)
                 continue;
 
             if (OnAchieveAttackRange(attackCenter, carlist[i].CarData.entity.transform, skillConfig, skilltype))
