@@ -136,7 +136,8 @@ public class CombineStaticMesh : MonoBehaviour
                     combines.Add(combine);
                 }
 
-                DestroyImmediate(curRenderer.gameObject);
+                DestroyImmediate(curRenderer);
+                DestroyImmediate(oldFilter);
             }
         }
 
