@@ -40,6 +40,13 @@ public class EffectMgr
         {
             obj = pool[name][0];
             pool[name].Remove(pool[name][0]);
+            for (int i = 0; i < effectInfoList.Count; i++)
+            {
+                if (effectInfoList[i]._effectObj == obj)
+                {
+                    effectInfoList[i]._effectObj = null;
+                }
+            }
             return obj;
         }
         else
@@ -257,7 +264,7 @@ public class EffectMgr
         }
         else
         {
-            ParamData _param = new ParamData(effectName, time, v, null);
+            ParamData _param = new ParamData(effectName, time, v, _callBack);
             AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Effect, effectName, LoadNoEffectCallBack, _param);
         }
         ClientLog.Instance.Log(string.Format("{0} is null", effectName));
@@ -620,25 +627,31 @@ public class EffectMgr
         else
         {
             effectObj.transform.parent = param._t;
-            effectObj.transform.position = Vector3.zero ;
+            effectObj.transform.localPosition = Vector3.zero ;
         }
 
         EffectInfo effectInfo = new EffectInfo();
         effectInfo.effectName = param.szParam;
         effectInfo._effectObj = effectObj;
         effectInfo._mutualexclusion = param._mutualexclusion;
+        effectInfo._continuity = param._continuity;
         // Continuity effects stay hidden until Update reaches their start time, queued behind the
         // delays already in the list.
         if(param._continuity)
         {
 
             effectInfo._effectObj.SetActive(false);
+            effectInfo._delay = param._time;
             float delayTime = GetcontinuityDelayTime();
             effectInfo._startTime = Time.realtimeSinceStartup + delayTime;
             effectInfo._endTime = Time.realtimeSinceStartup + param._time + delayTime;
         }
         else
         {
+            if (param._delay > 0)
+            {
+                effectInfo._effectObj.SetActive(false);
+            }
             effectInfo._startTime = Time.realtimeSinceStartup + param._delay;
             effectInfo._endTime = Time.realtimeSinceStartup + param._time + param._delay;
         }
