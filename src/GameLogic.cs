@@ -431,27 +431,19 @@ public class GameLogic : IGameLogic
 		float damp = mp - carlogic.GetCurrMP();
 		if(damp > 0)
 		{
-			// A car with no spawned entity returns here before SetHP and SetMP, so its values and
-			// bars stay stale.
-			if(carlogic.CarData.entity == null)
-				return;
-			
-			FlutterCharacter.Instance.AddText(carlogic.CarData.entity.transform, 0, "+" + damp, (int)defineNumberIconName.enum_NumberIconName_HEALTH, 0);
+			// A car with no spawned entity shows no popup, but its values and bars are still updated below.
+			if(carlogic.CarData.entity != null)
+				FlutterCharacter.Instance.AddText(carlogic.CarData.entity.transform, 0, "+" + damp, (int)defineNumberIconName.enum_NumberIconName_HEALTH, 0);
 		}
 		
 		float dhp = hp - carlogic.GetCurrHP();
 		if(dhp > 0)
 		{
-			if(carlogic.CarData.entity == null)
-				return;
-			
-			FlutterCharacter.Instance.AddText(carlogic.CarData.entity.transform, 0, "+" + dhp, (int)defineNumberIconName.enum_NumberIconName_HEALTH_UP, 0);
+			if(carlogic.CarData.entity != null)
+				FlutterCharacter.Instance.AddText(carlogic.CarData.entity.transform, 0, "+" + dhp, (int)defineNumberIconName.enum_NumberIconName_HEALTH_UP, 0);
 		}
-		else if(dhp < 0)
+		else if(dhp < 0 && carlogic.CarData.entity != null)
 		{
-			if(carlogic.CarData.entity == null)
-				return;
-
 			EffectData effectdata = SingletonTable<EffectDataManager>.Instance.GetItem((int)defineEffectID.enum_effectid_HIT_SPARK);
 
 			carlogic.PlayEffect( effectdata.ResourceName, 2.0f, false);	
