@@ -20,8 +20,8 @@ public class GrounderBall {
         // and 4 at z+30 and z+60.
         int half = count / 2;
 
-        // Arrays are sized from this message, but the object array keeps its first size, so a
-        // larger later count would index past it.
+        // Arrays are sized from this message; the object array keeps existing balls and grows
+        // when a later count is larger.
         Init(count);
 
         EffectData effectdata = SingletonTable<EffectDataManager>.Instance.GetItem(414);
@@ -50,6 +50,7 @@ public class GrounderBall {
                 AssetInfoMgr.Instance.LoadAsset(EAssetType.EAssetType_Effect, effectdata.ResourceName, LoadCallBack,
             new ParamData(i, BirthPoints[i]));
             } else {
+                _GrounderBallObj.SetActive(true);
                 UpdateData(_GrounderBallObj, BirthPoints[i], i);
             }
         }
@@ -90,8 +91,8 @@ public class GrounderBall {
         BirthPoints = new Vector3[count];
 
         // Kept across rounds so existing balls are reused instead of loaded again.
-        if (GrounderBallObjs == null)
-            GrounderBallObjs = new GameObject[count];
+        if (GrounderBallObjs == null || GrounderBallObjs.Length < count)
+            System.Array.Resize(ref GrounderBallObjs, count);
     }
     #region other effect
     public void OnEnter(int playerId) {
