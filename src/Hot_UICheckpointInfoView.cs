@@ -249,6 +249,7 @@ public class UICheckpointInfoView : UIWindowViewBase
                 {
                     bupdatedialog = true;
                     dialogs = dialogs2;
+                    Btn_StartCheckpointguid.gameObject.SetActive(true);
                     Btn_Changelineupguid.gameObject.SetActive(false);
                     PointTo.transform.position = Btn_StartCheckpointguid.transform.position;
                     updatedialog.Remove(0, updatedialog.Length);
