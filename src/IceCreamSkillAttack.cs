@@ -71,8 +71,7 @@ public class IceCreamSkillAttack : MonoBehaviour
                 {
                     transform.position = player.CarData.entity.transform.position;
                     // Keeps the start angle relative to the car's yaw, adding only the car's turn
-                    // since the skill began; carbeginy is read from the camera transform, not the
-                    // car.
+                    // since the skill began; carbeginy is read from the car's transform at cast.
                     transform.rotation = Quaternion.Euler(0, beginy + (player.CarData.entity.transform.eulerAngles.y - carbeginy), 0);
                 }
             }
@@ -124,7 +123,7 @@ public class IceCreamSkillAttack : MonoBehaviour
     {
         transform.rotation = Quaternion.LookRotation(attackdir);
         beginy = transform.eulerAngles.y;
-        carbeginy = CoreGame.Instance.GameLogicInstance.CarCameraMove.eulerAngles.y;
+        carbeginy = player.CarData.entity.transform.eulerAngles.y;
         
         EffectData effetData = SingletonTable<EffectDataManager>.Instance.GetItem(skillConfig.effect2);
         if (effetData != null)
