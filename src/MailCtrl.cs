@@ -156,9 +156,12 @@ public class MailCtrl : UISingleton<MailCtrl>, ISystemCtrl
         if (MailDic.ContainsKey(id))
         {
             MailDic[id] = _maildata;
-            // Assumes a mail in MailDic also has an item in mailItemDic; mails beyond the visible
+            // A mail in MailDic may have no item in mailItemDic yet; mails beyond the visible
             // pool are registered only when scrolled into view.
-            mailItemDic[id].Init(_maildata);
+            if (mailItemDic.ContainsKey(id))
+            {
+                mailItemDic[id].Init(_maildata);
+            }
         }
     }
     /// <summary>
@@ -285,10 +288,11 @@ public class MailCtrl : UISingleton<MailCtrl>, ISystemCtrl
         realIndex = Mathf.Abs(realIndex);
         if (_maildataList.Count > realIndex)
         {
-            if (!mailItemDic.ContainsKey(_maildataList[realIndex].id))
+            foreach (int oldId in mailItemDic.Where(kv => kv.Value == T).Select(kv => kv.Key).ToList())
             {
-                mailItemDic.Add(_maildataList[realIndex].id, T);
+                mailItemDic.Remove(oldId);
             }
+            mailItemDic[_maildataList[realIndex].id] = T;
             if (_maildataList[realIndex] != null)
             {
                 T.Init(_maildataList[realIndex]);
