@@ -148,7 +148,10 @@ public class MyPersonalCarCtrl : UISingleton<MyPersonalCarCtrl>, ISystemCtrl
         m_UIMyPersonalCarView.SetUI(newList.ToArray());
         // If no car matches the one in use, CurrStMyCar keeps its previous value and may be null
         // here.
-        OnClickMyCar(CurrStMyCar);
+        if (CurrStMyCar != null)
+        {
+            OnClickMyCar(CurrStMyCar);
+        }
     }
 
 
