@@ -41,7 +41,7 @@ public class Neardistancestorm : MonoBehaviour
         skilltype = _skilltype;
 
         // Skill2 uses the car's attack range; other types use the config distance. The hurt
-        // distance is set but the range test reads the config damage range.
+        // distance is the radius the range test reads.
         if (skilltype == CarSkillOperationMgr.skill2or3.skill2)
         {
             m_AttackDistance = _player.CarData.SkillAttackRange;
@@ -172,7 +172,7 @@ public class Neardistancestorm : MonoBehaviour
         // range is still included.
         attackCenter.y = target.position.y;
 
-        float range = skillConfig.damagerange;
+        float range = m_hurtDistance;
         if (Vector3.Distance(attackCenter, target.position) <= range)
         {
             return true;
