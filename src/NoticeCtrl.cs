@@ -34,6 +34,7 @@ public class NoticeCtrl : UISingleton<NoticeCtrl>, ISystemCtrl
             UISingleton<MainMenuCtrl>.Instance.OpenSigninToday();
             UISingleton<NoticeDataCtrl>.Instance.BLogin = false;
             UISingleton<NoticeDataCtrl>.Instance._NoticeInfos.Clear();
+            index = 0;
         }
         else
         {
