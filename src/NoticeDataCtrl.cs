@@ -15,7 +15,7 @@ public class NoticeDataCtrl : UISingleton<NoticeDataCtrl>
     /// starttime and endtime in the table must match this pattern exactly. Otherwise ParseExact
     /// throws a FormatException.
     /// </summary>
-    public const string Timeformat = "yyyy-MM-dd/hh:mm";
+    public const string Timeformat = "yyyy-MM-dd/HH:mm";
     //是否执行登陆公告
     public bool BLogin = false;
     ArrayList _arrayList;
