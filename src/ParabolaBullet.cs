@@ -190,7 +190,7 @@ public class ParabolaBullet : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (player == null)
+        if (player == null || !bflyoff)
         {
             return;
         }
