@@ -96,6 +96,16 @@ public class RadarHintBehaviour
         _screenPos = Camera.main.WorldToScreenPoint(CarGameObj.transform.position);
         Vector3 worldPos = new Vector3();
 
+        // A car behind the camera can project inside the screen, so its point is moved outward past the edges.
+        if (_screenPos.z < 0 && _screenPos.x > 0 && _screenPos.x < Screen.width && _screenPos.y > 0 && _screenPos.y < Screen.height)
+        {
+            Vector2 dir = new Vector2(_screenPos.x - Screen.width * 0.5f, _screenPos.y - Screen.height * 0.5f);
+            float len = dir.magnitude;
+            dir = len > 0 ? dir / len : new Vector2(0, 1);
+            _screenPos.x = Screen.width * 0.5f + dir.x * (Screen.width + Screen.height);
+            _screenPos.y = Screen.height * 0.5f + dir.y * (Screen.width + Screen.height);
+        }
+
         // The hint hides only when the car projects strictly inside the screen rectangle.
         if (_screenPos.x > 0 && _screenPos.x < Screen.width && _screenPos.y > 0 && _screenPos.y < Screen.height)
         {
