@@ -89,14 +89,16 @@ public class RanklistCtrl : UISingleton<RanklistCtrl>, ISystemCtrl
 			UmengAnalytics.GetGem("排行榜奖励获得钻石", attleAwardData.num);
 		}
 
-		// The entry is added only when no shop row matches the car ID; the fallback then looks the
-		// ID up as a shop item ID.
+		// When no shop row matches the car ID, the fallback looks the ID up as a shop item ID.
 		if (msg.carId != 0)
 		{
 			ShopData _ShopData = SingletonTable<ShopDataManager>.Instance.GetItemByCarID(msg.carId);
 			if (_ShopData == null)
 			{
 				_ShopData = SingletonTable<ShopDataManager>.Instance.GetItem(msg.carId);
+			}
+			if (_ShopData != null)
+			{
 				attleAwardData attleAwardData = new attleAwardData();
 				attleAwardData.titlename = _ShopData.name;
 				attleAwardData.spritename = _ShopData.ResName;
