@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for car animation states; the animator snapshot is taken in OnEnter and is not refreshed by
-/// these classes.
+/// Base for car animation states; the animator snapshot is taken in OnEnter, and the states that
+/// return to Initial by themselves read it again each update.
 /// </summary>
 public abstract class RoleStateAbstract
 {

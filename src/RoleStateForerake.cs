@@ -26,8 +26,9 @@ public class RoleStateForerake : RoleStateAbstract
     {
         base.OnUpdate();
 
-        // The snapshot is from OnEnter, so normalizedTime is only past 1 if the clip had already
-        // finished when the state was entered.
+        // The snapshot is refreshed every update, so normalizedTime passes 1 once the clip has
+        // run through once.
+        CurrRoleAnimatorStateInfo = CurrRoleFSMMgr.m_CarEventLogic.m_Animator.GetCurrentAnimatorStateInfo(0);
         if (CurrRoleAnimatorStateInfo.IsName(RoleAnimatorName.Forerake.ToString()))
         {
             if (CurrRoleAnimatorStateInfo.normalizedTime > 1)
