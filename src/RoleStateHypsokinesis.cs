@@ -26,8 +26,8 @@ public class RoleStateHypsokinesis : RoleStateAbstract
     {
         base.OnUpdate();
 
-        // Uses the OnEnter snapshot; it is not reread each frame, so this only fires if the clip
-        // was over at entry.
+        // Rereads the animator state each frame, so this fires once the clip has run to its end.
+        CurrRoleAnimatorStateInfo = CurrRoleFSMMgr.m_CarEventLogic.m_Animator.GetCurrentAnimatorStateInfo(0);
         if (CurrRoleAnimatorStateInfo.IsName(RoleAnimatorName.Hypsokinesis.ToString()))
         {
             if (CurrRoleAnimatorStateInfo.normalizedTime > 1)
