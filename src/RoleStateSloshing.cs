@@ -26,7 +26,8 @@ public class RoleStateSloshing : RoleStateAbstract
     {
         base.OnUpdate();
 
-        // Checks the snapshot from OnEnter, not the live animator state.
+        // Checks the live animator state each frame.
+        CurrRoleAnimatorStateInfo = CurrRoleFSMMgr.m_CarEventLogic.m_Animator.GetCurrentAnimatorStateInfo(0);
         if (CurrRoleAnimatorStateInfo.IsName(RoleAnimatorName.Sloshing.ToString()))
         {
             if (CurrRoleAnimatorStateInfo.normalizedTime > 1)
