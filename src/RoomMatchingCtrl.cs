@@ -95,7 +95,7 @@ public class RoomMatchingCtrl : UISingleton<RoomMatchingCtrl>, ISystemCtrl
         // members than slots, the remaining slots are cleared with null.
         if (_cRoominfo.infos.Length >= m_UIRoomMatchingView.HeadPortraitItemList.Count)
         {
-            for (int i = 0; i < _cRoominfo.infos.Length; i++)
+            for (int i = 0; i < m_UIRoomMatchingView.HeadPortraitItemList.Count; i++)
             {
                 if (_cRoominfo.hostuserid == _cRoominfo.infos[i].userid)
                 {
