@@ -73,9 +73,8 @@ public class SepaTakrawItem
         {
             _itemDics[playerId].gameObject.SetActive(true);
             _itemDics[playerId].transform.position = new Vector3(obj.transform.position.x + obj.transform.forward.x * 2, 1, obj.transform.position.z + obj.transform.forward.z * 2);
-            // Each reuse adds another SepaTakrawEntity to the same object, beside the earlier
-            // ones.
-            SepaTakrawEntity e = _itemDics[playerId].gameObject.AddComponent<SepaTakrawEntity>();
+            // Each reuse drives the SepaTakrawEntity already on the object.
+            SepaTakrawEntity e = _itemDics[playerId];
             e.SetData(playerId, this, obj.transform.forward);
         }
         else
