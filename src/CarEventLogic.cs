@@ -109,7 +109,8 @@ public class CarEventLogic
 					{
                         if (skrest.AIM == 1 || skrest.AIM == 2 || skrest.AIM == 5)
                         {
-                            CoreGame.Instance.GameLogicInstance.CarOwner._skillAim._objArrow.transform.localRotation = Quaternion.identity;
+                            if (CoreGame.Instance.GameLogicInstance.CarOwner._skillAim._objArrow != null)
+                                CoreGame.Instance.GameLogicInstance.CarOwner._skillAim._objArrow.transform.localRotation = Quaternion.identity;
                             CoreGame.Instance.GameLogicInstance.CarOwner._skillAim.ShowArrow(skrest.AIM);
                             UISingleton<BattleCtrl>.Instance.m_UIBattleView.SetbtnCanelSkill(true);
                         }

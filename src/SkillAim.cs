@@ -115,14 +115,14 @@ public class SkillAim
     /// </summary>
     public void Hide()
     {
-        if (_objArea.activeInHierarchy)
+        if (_objArea != null && _objArea.activeInHierarchy)
         {
             // The scale is reset so a later ShowArea starts from a unit circle.
             _objArea.transform.localScale = new Vector3(1, 1, 1);
             _objArea.SetActive(false);
         }
 
-        if (_objArrow.activeInHierarchy)
+        if (_objArrow != null && _objArrow.activeInHierarchy)
         {
             _objArrow.SetActive(false);
         }
@@ -138,7 +138,7 @@ public class SkillAim
         // but shows no arrow.
         if (AIM == 1 || AIM == 2 || AIM == 5)
         {
-            if (!_objArrow.activeInHierarchy)
+            if (_objArrow != null && !_objArrow.activeInHierarchy)
             {
                 _objArrow.SetActive(true);
             }
@@ -152,6 +152,10 @@ public class SkillAim
     /// </summary>
     public void SetArrowDir(float vaule)
     {
+        if (null == _objArrow)
+        {
+            return;
+        }
         if (CoreGame.Instance.ClientPlayerInstance.bFistPerson)
         {
             _objArrow.transform.localRotation = Quaternion.Slerp(_objArrow.transform.localRotation, Quaternion.Euler(0.0f, vaule, 0.0f), Time.deltaTime * 10.0f);
