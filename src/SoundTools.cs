@@ -152,10 +152,13 @@ public class SoundTools
             // Stamps the slot as most recent so it is the last to be evicted.
             kSoundInfo.fTime = Time.realtimeSinceStartup;
             kSoundInfo.SoundObj = kSound;
-            kSoundInfo.SoundPlayer.clip = kSound;
-            kSoundInfo.SoundPlayer.volume = param.fParam * CoreGame.Instance.ClientPlayerInstance.soundsetup;
-            kSoundInfo.SoundPlayer.loop = param.bParam;
-            kSoundInfo.SoundPlayer.Play();
+            if (null != kSoundInfo.SoundPlayer)
+            {
+                kSoundInfo.SoundPlayer.clip = kSound;
+                kSoundInfo.SoundPlayer.volume = param.fParam * CoreGame.Instance.ClientPlayerInstance.soundsetup;
+                kSoundInfo.SoundPlayer.loop = param.bParam;
+                kSoundInfo.SoundPlayer.Play();
+            }
         }
     }
 
