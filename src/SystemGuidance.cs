@@ -149,9 +149,9 @@ public class SystemGuidanceManager : TableManager<SystemGuidance, SystemGuidance
         int step = 0;
         for (int i = 0; i < allItems.Length; ++i)
         {
-            if (step <= allItems[i].step)
+            if (step <= allItems[i].ID)
             {
-                step = allItems[i].step;
+                step = allItems[i].ID;
             }
         }
         return step;
