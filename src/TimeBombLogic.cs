@@ -92,9 +92,9 @@ public class TimeBombLogic
             // The asset for this id is still loading, so this call is dropped.
             if (_items[bombid]._boomEntity == null) return;
             _items[bombid]._boomEntity.transform.position = pos;
-            // Each call adds another TimeBoomEntity component, and the earlier ones stay on the
-            // object.
-            TimeBoomEntity boomEntity = _items[bombid]._boomEntity.AddComponent<TimeBoomEntity>();
+            // The TimeBoomEntity component added in LoadCallBack is reused and restarted.
+            TimeBoomEntity boomEntity = _items[bombid]._boomEntity.GetComponent<TimeBoomEntity>();
+            boomEntity.ID = bombid;
             boomEntity.OnStartMove(playerId, bombid, forward, type);
 
             // The countdown effect and countdown text both run for 4, matching the creation path
@@ -124,6 +124,7 @@ public class TimeBombLogic
     //加载回调
     public void LoadCallBack(Object asset, ParamData param)
     {
+        if (!_items.ContainsKey(param.iParam)) return;
         GameObject go = GameObject.Instantiate(asset) as GameObject;
 
         // The collider is a trigger, so TimeBoomEntity.OnTriggerStay detects cars without any
@@ -138,7 +139,7 @@ public class TimeBombLogic
         boomEntity.ID = param.iParam;
         
         // The object is recorded only if the id is still registered. After DeleteItem or Destroy
-        // it is instantiated but never tracked.
+        // nothing is instantiated.
         if (_items.ContainsKey(param.iParam))
             _items[param.iParam]._boomEntity = go;
         boomEntity.OnStartMove(param.iParam2, param.iParam, param.v2, param.iParam3);
@@ -155,11 +156,11 @@ public class TimeBombLogic
         if (car != null && car.CarData.entity != null)
         {
             var obj = findObj(bombid);
-            if (obj != null)
+            if (obj != null && obj._boomEntity != null)
             {
-                // The added component has a default finalpoint, so the stick offset is computed
-                // from that value rather than from the sliding entity's value.
-                TimeBoomEntity boomEntity = obj._boomEntity.AddComponent<TimeBoomEntity>();
+                // The sliding entity's component is reused, so the stick offset is computed
+                // from its own finalpoint.
+                TimeBoomEntity boomEntity = obj._boomEntity.GetComponent<TimeBoomEntity>();
 
                 boomEntity.OnAttachTarget(car.CarData.entity.transform);
             }
@@ -229,8 +230,8 @@ public class TimeBombLogic
             return;
         if (_items.ContainsKey(id))
         {
-            // Entries whose asset has not loaded yet are kept and not removed.
-            if (_items[id]._boomEntity == null) return;
+            // Entries whose asset has not loaded yet are removed, so LoadCallBack skips them.
+            if (_items[id]._boomEntity == null) { _items.Remove(id); return; }
             // The explosion effect is played before Destroy, while the position can still be read.
             PlayBloomBloomEffect(_items[id]._boomEntity.transform.position);
             GameObject.Destroy(_items[id]._boomEntity);
