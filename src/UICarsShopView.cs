@@ -266,6 +266,11 @@ public class UICarsShopView : UIWindowViewBase
             }
         }
 
+        for (int i = items.Length; i < componentGrid.transform.childCount; i++)
+        {
+            componentGrid.transform.GetChild(i).gameObject.SetActive(false);
+        }
+
         if (breposition)
         {
             componentGrid.Reposition();
