@@ -44,7 +44,7 @@ public class UIFriendsView : UIWindowViewBase
             auditbtn.startsActive = false;
             addFriendbtn.startsActive = false;
         }
-        else if (id == 1 || id == 3)//好友申请
+        else if (id == 1)//好友申请
         {
             friendbtn.startsActive = false;
             auditbtn.startsActive = false;
