@@ -7,7 +7,7 @@ using UnityEngine;
 public class UIGuidanceMonitorClick : UnityEngine.MonoBehaviour {
 	public System.Action<UnityEngine.GameObject> OnClickCallBack;
 	public System.Action OnDestroyCallBack;
-	private int index;
+	private int index = -1;
 	private UnityEngine.GameObject childObj;
     void Start()
     {
@@ -31,7 +31,7 @@ public class UIGuidanceMonitorClick : UnityEngine.MonoBehaviour {
 	void Update () {
 		// Hooks the child lazily because it may be created after this component; the callback is
 		// copied at that moment, so later changes to OnClickCallBack do not reach the child.
-		if(this.childObj == null && this.transform.childCount > index)
+		if(this.childObj == null && index >= 0 && this.transform.childCount > index)
 		{
 			childObj = this.transform.GetChild(index).gameObject;
 			UIGuidanceMonitorClick objmonitor = childObj.AddComponent<UIGuidanceMonitorClick>();
