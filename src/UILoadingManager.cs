@@ -17,11 +17,12 @@ public class UILoadingManager : MonoBehaviour
 
     private int filetilenum = 0;
     private int curfilenum = 0;
+    private bool followFiles = false;
     public static UILoadingManager Instance()
     {
         if (instance == null)
         {
-            instance = new UILoadingManager();
+            instance = FindObjectOfType<UILoadingManager>();
         }
         return instance;
     }
@@ -37,7 +38,7 @@ public class UILoadingManager : MonoBehaviour
     {
         // Once value reaches 100 the bar stops advancing, so a full bar stays put until something
         // lowers value.
-        if (null == Slider_Loading || null == lab_Percentage || value >= 100)
+        if (followFiles || null == Slider_Loading || null == lab_Percentage || value >= 100)
             return;
         value += 1;
         if(value >= 100)
@@ -60,6 +61,7 @@ public class UILoadingManager : MonoBehaviour
     {
         // Percent of files done, e.g. 3 of 12 files gives 25; a total of zero gives a non-finite
         // float rather than an exception.
+        followFiles = true;
         value = _curfilenum * 100f / _filetilnum;
         Slider_Loading.value = value / 100;
         lab_Percentage.text = string.Format("{0}%", (int)value);
