@@ -194,8 +194,11 @@ public class UIMainCarModelMgr {
         }
 		if (m_CarRoot == null)
 		return;
-		// Earlier instances are not destroyed here, so loading another part of the same slot adds
-		// a second object.
+		// The earlier instance of this slot is destroyed before the new one is added.
+		if(Headdress.CurGameObject != null)
+		{
+			UnityEngine.Object.Destroy(Headdress.CurGameObject);
+		}
 		Headdress.CurResID = param._FittingData.id;
 		Headdress.CurGameObject = UnityEngine.Object.Instantiate(asset) as UnityEngine.GameObject;
 		Headdress.CurGameObject.transform.parent = Headdress.ObjPoint.transform;
@@ -336,6 +339,10 @@ public class UIMainCarModelMgr {
 	        return;
 	    }
 
+		if(Character.CurGameObject != null)
+		{
+			UnityEngine.Object.Destroy(Character.CurGameObject);
+		}
         Character.CurGameObject = UnityEngine.Object.Instantiate(asset) as UnityEngine.GameObject;
 		Character.CurGameObject.transform.parent = Character.ObjPoint.transform;
 		Character.CurGameObject.transform.localPosition = UnityEngine.Vector3.zero;
