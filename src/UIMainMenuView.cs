@@ -906,7 +906,7 @@ public class UIMainMenuView : UIWindowViewBase
 			{
 				lb_countdown.text = residueTime;
 			}
-			if(DateDiff(TargetTime, DateTime.Now) <= 0)
+			if(DateTime.Now >= TargetTime || DateDiff(TargetTime, DateTime.Now) <= 0)
 			{
 				if(lb_countdown != null)
 				{
