@@ -183,6 +183,7 @@ public class UIMaterialShopView : UIWindowViewBase
     }
 
     DateTime TargetTime;
+    DateTime LuckTargetTime;
     /// <summary>
     /// Starts a coroutine that rewrites lb_time once per second from TargetTime.
     /// </summary>
@@ -313,9 +314,9 @@ public class UIMaterialShopView : UIWindowViewBase
             lb_num.gameObject.SetActive(true);
             lb_free.gameObject.SetActive(false);
 
-            // freeTime is taken as seconds from now. For example, 90 puts TargetTime 1 min 30 s
+            // freeTime is taken as seconds from now. For example, 90 puts LuckTargetTime 1 min 30 s
             // ahead.
-            TargetTime = DateTime.Now.AddSeconds(_cSyn.freeTime);
+            LuckTargetTime = DateTime.Now.AddSeconds(_cSyn.freeTime);
             StartCoroutine(OnLuckCountDown());
         }
     }
@@ -324,7 +325,7 @@ public class UIMaterialShopView : UIWindowViewBase
     {
         while (true)
         {
-            SetLucklb_time(GlobalFunc.TimeDateDiff(TargetTime, System.DateTime.Now));
+            SetLucklb_time(GlobalFunc.TimeDateDiff(LuckTargetTime, System.DateTime.Now));
             yield return new WaitForSeconds(1);
         }
     }
