@@ -210,9 +210,12 @@ public partial class UISystemGuidanceMgr
         explainPosition = Vector3.zero;
         OnWaitCallBack = null;
         _waittime = 0f;
-        // Expects the view to exist. It is ended and released, so the next OpenUIGuidanceView
+        // When the view exists it is ended and released, so the next OpenUIGuidanceView
         // creates a new one.
-        m_SystemGuidanceView.OnOverGuide();
+        if (m_SystemGuidanceView != null)
+        {
+            m_SystemGuidanceView.OnOverGuide();
+        }
         m_SystemGuidanceView = null;
     }
 
