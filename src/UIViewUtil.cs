@@ -45,7 +45,10 @@ public class UIViewUtil : UISingleton<UIViewUtil>
     private void LoadUICallback(UnityEngine.Object bundle, UIASSETS_ID UI_Asset_ID, Action<GameObject> OnCallBack)
     {
         if( bundle == null )
+        {
+            ViewDictionary.Remove( UI_Asset_ID );
             return;
+        }
 
         // The loaded asset is a prefab, so an instance is made here before it is mounted.
         GameObject AnimRootObj = ( UnityEngine.Object.Instantiate( bundle ) ) as GameObject;
@@ -121,8 +124,8 @@ public class UIViewUtil : UISingleton<UIViewUtil>
         List<UIWindowViewBase> list = ViewDictionary.Values.ToList();
         for (int i = 0; i < list.Count; i++)
         {
-            // Main windows survive a close-all; every other grade is destroyed and unloaded.
-            if (list[i].ViewGrade == UIViewGrade.main)
+            // Main windows and windows still loading survive a close-all; every other grade is destroyed and unloaded.
+            if (list[i] == null || list[i].ViewGrade == UIViewGrade.main)
                 continue;
             OnDestroyView(list[i]);
             ViewDictionary.Remove(list[i].CurrUIASSETS_ID);
