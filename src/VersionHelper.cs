@@ -24,7 +24,7 @@ public class VersionHelper : MonoBehaviour
         string dic;
         if (bUserFileNameSplit)
         {
-            dic = despath + fileName.Split('/')[0];
+            dic = Path.GetDirectoryName(des);
         }
         else
         {
@@ -73,7 +73,7 @@ public class VersionHelper : MonoBehaviour
     {
         string src = getStreamingPath_for_www() + fileName;
         string des = Application.persistentDataPath + "/AssetBundleAndroid/" + fileName;
-        string dic = Application.persistentDataPath + "/AssetBundleAndroid/" + fileName.Split('/')[0];
+        string dic = Path.GetDirectoryName(des);
 
         WWW www = new WWW(src);
         yield return www;
@@ -116,7 +116,8 @@ public class VersionHelper : MonoBehaviour
 
     public  IEnumerator downAsFile(string path,string filename, _downloadCallback callback,string savepath)
     {
-        www = new WWW(path + filename);//根据请求的string,创建一个WWW connection
+        WWW www = new WWW(path + filename);//根据请求的string,创建一个WWW connection
+        this.www = www;
         yield return www;//等待链接请求完成
         
         if (www.error == null && www.isDone)//如果一切完好，并完成
