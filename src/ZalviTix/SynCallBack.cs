@@ -1020,7 +1020,7 @@ namespace ZalviTix
                 }
                 //AI玩家忽略
                 CarEventLogic car = CoreGame.Instance.GameLogicInstance.GetCar(p.userid);
-                if (CoreGame.Instance.ClientPlayerInstance.bOneselfAI(car.CarData.ai, car.CarData.ownerid))
+                if (car != null && CoreGame.Instance.ClientPlayerInstance.bOneselfAI(car.CarData.ai, car.CarData.ownerid))
                 {
                     return;
                 }
