@@ -68,7 +68,7 @@ namespace ZalviTix
                 BeginLoading();
             }
             else {
-                m_loadingtimer.RegHandle.Unregister(m_loadingtimer.AsyncWaitHandle);
+                m_loadingtimer.RegHandle.Unregister(null);
             }
         }
     }
@@ -190,7 +190,15 @@ namespace ZalviTix
         private RC4 m_rc4 = new RC4();
         void OnEndConnect(System.IAsyncResult ar)
         {
-            m_socket.EndConnect(ar);
+            try
+            {
+                m_socket.EndConnect(ar);
+            }
+            catch (SocketException e)
+            {
+                OnConnectError(e.ToString());
+                return;
+            }
 
             // Stops the connect timeout; otherwise it would still fire after a successful connect.
             m_connTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
@@ -274,7 +282,7 @@ namespace ZalviTix
                 sendbufflen = (ushort)buffbuffObj.Length;
             }
 
-            // The frame's own head: the receiving thread parses each frame it gets into the field meanwhile.
+            // The frame's own head: UpdateRecv parses each received frame into the field meanwhile.
             stPackageHead packhead = new stPackageHead();
             packhead.wMark = 0xAA55;
             // Message head is 2+2+4+4+4 = 16 bytes, so 10 bytes of content gives wDataLen 26.
@@ -345,6 +353,10 @@ namespace ZalviTix
                 m_socket.BeginReceive(m_recvBuff, 0, m_recvBuff.Length, SocketFlags.None, OnEndRecv, null);
             }
             catch (SocketException e)
+            {
+				OnRecvError(e.ToString());
+            }
+            catch (ObjectDisposedException e)
             {
 				OnRecvError(e.ToString());
             }
@@ -449,8 +461,8 @@ namespace ZalviTix
         //检查是否组成一个完整的包
         private bool IsLastPackageBuff(byte[] buf)
         {
-            // Chunks under 6 bytes cannot hold a package head and are dropped in either state.
-            if (buf == null || buf.Length < 6)
+            // Chunks under 6 bytes cannot hold a package head and are dropped when a new frame is expected.
+            if (buf == null || (m_package.IsComplete && buf.Length < 6))
             {
                 m_recvBuffs.RemoveAt(0);
                 return false;
@@ -463,13 +475,14 @@ namespace ZalviTix
 
                 //处理当前数据
                 BuffParser bs = new BuffParser(buf);
-                packhead.wCheckSum = bs.PopUint16();
-                packhead.wMark = bs.PopUint16();
-                packhead.wDataLen = bs.PopUint16();
+                stPackageHead head = new stPackageHead();
+                head.wCheckSum = bs.PopUint16();
+                head.wMark = bs.PopUint16();
+                head.wDataLen = bs.PopUint16();
 
                 // A data length below the 16-byte message head marks a corrupt chunk, which is
                 // dropped whole.
-                if (packhead.wDataLen < sizeof(UInt16) * 2 + sizeof(UInt32) * 3)
+                if (head.wDataLen < sizeof(UInt16) * 2 + sizeof(UInt32) * 3)
                 {
                     //乱包, 丢掉当前buff
                     m_recvBuffs.RemoveAt(0);
@@ -477,7 +490,7 @@ namespace ZalviTix
                 }
 
                 // Total frame size is the data length plus the marshalled package head size.
-                m_package.CompleteSize = packhead.wDataLen + System.Runtime.InteropServices.Marshal.SizeOf(packhead);
+                m_package.CompleteSize = head.wDataLen + System.Runtime.InteropServices.Marshal.SizeOf(head);
 
                 //检查一个完整包的大小
                 if (buf.Length < m_package.CompleteSize)
