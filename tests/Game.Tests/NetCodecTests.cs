@@ -123,6 +123,52 @@ public class NetCodecTests
 		listener.Stop();
 	}
 
+	// A refused connect is reported as a network error (the process lives on), and a frame's tail
+	// of under 6 bytes, arriving alone, completes its frame after the reconnect.
+	[Fact]
+	public void TcpNetReportsARefusedConnectAndKeepsAShortFrameTail()
+	{
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		int closedPort = ((IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();
+		bool connected = false, failed = false;
+		TcpNet net = new TcpNet();
+		net.OnConnectedEvent += () => connected = true;
+		net.OnNetErrorEvent += () => failed = true;
+		System.Collections.Generic.List<(uint, uint, byte[])> got = new System.Collections.Generic.List<(uint, uint, byte[])>();
+		net.OnRecvEvent += (id, err, body) => got.Add((id, err, body));
+		net.Connect("127.0.0.1", closedPort);
+		for (int i = 0; i < 6000 && !failed; i++) { Thread.Sleep(10); net.CheckNetwork(); }
+		Assert.True(failed);
+
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		net.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+		Socket server = listener.AcceptSocket();
+		for (int i = 0; i < 6000 && !connected; i++) { Thread.Sleep(10); net.CheckNetwork(); }
+		Assert.True(connected);
+
+		// A whole frame with all but the last 3 bytes of the next; once the first is out, the 3 bytes.
+		byte[] f1 = GameServer.Frame(0, 8888, null);
+		byte[] body = GenericBuilder.GenericsEncode(new s2c_player_token { gold = 500, diamond = 20, badge = 1 });
+		byte[] f2 = GameServer.Frame(10014, 0, body);
+		byte[] head = new byte[f1.Length + f2.Length - 3];
+		f1.CopyTo(head, 0);
+		Array.Copy(f2, 0, head, f1.Length, f2.Length - 3);
+		server.Send(head);
+		for (int i = 0; i < 6000 && got.Count < 1; i++) { Thread.Sleep(10); net.UpdateRecv(); }
+		Assert.Equal((0u, 8888u), (got[0].Item1, got[0].Item2));
+		server.Send(f2, f2.Length - 3, 3, SocketFlags.None);
+		for (int i = 0; i < 6000 && got.Count < 2; i++) { Thread.Sleep(10); net.UpdateRecv(); }
+		Assert.Equal(2, got.Count);
+		Assert.Equal((10014u, 0u), (got[1].Item1, got[1].Item2));
+		Assert.Equal(body, got[1].Item3);
+		net.Close();
+		server.Close();
+		listener.Stop();
+	}
+
 	[Fact]
 	public void UdpLinkClosedWhileDatagramsArriveLeavesTheProcessRunningAndOpensAgain()
 	{
