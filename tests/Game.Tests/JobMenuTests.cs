@@ -56,6 +56,21 @@ public class JobMenuTests
 			s.Type("click Btn_Close");
 			at = s.WaitFor("lb_NoTiceName \"活动预告\"", at);
 			s.Type("click Btn_Close");
+			at = s.WaitFor("Btn_tipGem [button]\n    UISign(Clone)", at);
+			// Logged in again in the same run (switching account), the notices page again from the first.
+			s.Type("click setupbtn");
+			at = s.WaitFor("ExitAccBtn [button]", at);
+			s.Type("click ExitAccBtn");
+			at = s.WaitFor("Accountnumber input=\"\"", at);
+			s.Type("type Accountnumber demo");
+			s.Type("type Password secret");
+			s.Type("click LoginBtn");
+			at = s.WaitFor("lb_NoTiceName \"欢迎\"", at);
+			s.Type("click Btn_Close");
+			at = s.WaitFor("lb_NoTiceName \"新车上线\"", at);
+			s.Type("click Btn_Close");
+			at = s.WaitFor("lb_NoTiceName \"活动预告\"", at);
+			s.Type("click Btn_Close");
 			s.WaitFor("Btn_tipGem [button]\n    UISign(Clone)", at);
 		}
 	}
