@@ -34,6 +34,21 @@ public class JobActivityTests
 		}
 	}
 
+	// A component chest whose unlocking ends while the lucky-box page is open: when its time is over
+	// the page asks the server again and shows the chest ready to open free, no longer its diamond price.
+	[Fact]
+	public void LuckyChestWhoseTimeRunsOutOnThePageShowsItReady()
+	{
+		using (GameSession s = new GameSession()) {
+			int at = s.LoginToMainMenu();
+			s.server.Account("demo").componentChestOpenAt = System.DateTime.UtcNow.AddSeconds(15);
+			s.Type("click activitybtn");
+			// Under ten minutes left (the page opens well within the 15 s): one unit of params row 9, 5 diamonds.
+			at = s.WaitFor("lblcomponetgem \"5立刻开启\"", at);
+			s.WaitFor("componetfreeBtn [button]", at);
+		}
+	}
+
 	// Every tab shows its page with the activity table's title; the real-money pages show their
 	// unpaid state (nothing charged: the recharge / buy buttons).
 	[Fact]
