@@ -541,47 +541,47 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
     /// reddotcount argument is only passed through to the lucky-box check, which ignores it.
     /// </summary>
     public bool SetActivityUIViewRedDot(int reddotcount) {
-        bool flag = false;
+        bool anyDot = false;
         if (SetActivityBtnRedDot()) {
-            flag = SetActivityBtnRedDot();
+            anyDot = SetActivityBtnRedDot();
         }
         if (SetPaintedeggshellRedDot()) {
-            flag = SetPaintedeggshellRedDot();
+            anyDot = SetPaintedeggshellRedDot();
         }
         if (SetUnitaryrechargeRedDot()) {
-            flag = SetUnitaryrechargeRedDot();
+            anyDot = SetUnitaryrechargeRedDot();
         }
         if (SetFirstrechargeRedDot()) {
-            flag = SetFirstrechargeRedDot();
+            anyDot = SetFirstrechargeRedDot();
         }
         if (SetLukyBoxBtnRedDot(reddotcount)) {
-            flag = SetLukyBoxBtnRedDot(reddotcount);
+            anyDot = SetLukyBoxBtnRedDot(reddotcount);
         }
         if (SetGrowthfundRedDot()) {
-            flag = SetGrowthfundRedDot();
+            anyDot = SetGrowthfundRedDot();
         }
         if (SetUnitarygiftsRedDot()) {
-            flag = SetUnitarygiftsRedDot();
+            anyDot = SetUnitarygiftsRedDot();
         }
         if (SetTotalrechargeRedDot()) {
-            flag = SetTotalrechargeRedDot();
+            anyDot = SetTotalrechargeRedDot();
         }
         if (SetDailyfirstrechargeRedDot()) {
-            flag = SetDailyfirstrechargeRedDot();
+            anyDot = SetDailyfirstrechargeRedDot();
         }
         if (SetDoubleGoldContestRedDot()) {
-            flag = SetDoubleGoldContestRedDot();
+            anyDot = SetDoubleGoldContestRedDot();
         }
         if (SetShopDiscountRedDot()) {
-            flag = SetShopDiscountRedDot();
+            anyDot = SetShopDiscountRedDot();
         }
         if (SetLimitExchangeRedDot()) {
-            flag = SetLimitExchangeRedDot();
+            anyDot = SetLimitExchangeRedDot();
         }
         if (SetFrenziedBattleRedDot()) {
-            flag = SetFrenziedBattleRedDot();
+            anyDot = SetFrenziedBattleRedDot();
         }
-        return flag;
+        return anyDot;
     }
 
     public void Setluckyboxreddot(bool b) {
@@ -955,7 +955,7 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
     //成长基金
     public bool GetGrowthfundRedDot(s2c_grow_found _s2c_grow_found) {
         Growfound[] allGrowfound = SingletonTable<GrowfoundManager>.Instance.GetAllItem();
-        bool flag = false;
+        bool hasUnclaimedReward = false;
         // This dereferences the argument without a null check, so SetGrowthfundRedDot must not run
         // before a grow-fund packet has been stored.
         if (_s2c_grow_found.areadlybuy == 0) {
@@ -967,29 +967,29 @@ public class ActivityCtrl : UISingleton<ActivityCtrl>, ISystemCtrl {
                 continue;
             if (CoreGame.Instance.ClientPlayerInstance.level >= SpcGrowfound.level) {
                 if (SpcGrowfound.level == 5 && ((_s2c_grow_found.foundstate & 1) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 10 && ((_s2c_grow_found.foundstate & 2) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 15 && ((_s2c_grow_found.foundstate & 4) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 20 && ((_s2c_grow_found.foundstate & 8) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 25 && ((_s2c_grow_found.foundstate & 16) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 30 && ((_s2c_grow_found.foundstate & 32) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
                 if (SpcGrowfound.level == 35 && ((_s2c_grow_found.foundstate & 64) == 0)) {
-                    flag = true;
+                    hasUnclaimedReward = true;
                 }
             }
         }
-        return flag;
+        return hasUnclaimedReward;
     }
 
     //超值礼包

@@ -1363,13 +1363,12 @@ public class UIGuidanceMgr{
 		data.SprintRange = 10;
 
 		//取推荐技能
-		string @string = attribute.skills;
 		// The second entry of the comma list sets the ranges and cooldown. Type 1 skills use
 		// damagerange as their attack range; the others use distance.
-		string[] strings = @string.Split(new char[]{','});
-		if(strings.Length >= 2)
+		string[] skillEntries = attribute.skills.Split(new char[]{','});
+		if(skillEntries.Length >= 2)
 		{
-			int skillid = int.Parse(strings[1]);
+			int skillid = int.Parse(skillEntries[1]);
 			SkillConfig skillconfig = SingletonTable<SkillConfigManager>.Instance.GetItem(skillid);
 			if(skillconfig != null)
 			{
@@ -1391,9 +1390,9 @@ public class UIGuidanceMgr{
 		int[]  skillids = new int[12];
 		for(int i = 0 ; i < skillids.Length ; i ++)
 		{
-			if(i < strings.Length)
+			if(i < skillEntries.Length)
 			{
-				int skillid = int.Parse(strings[i]);
+				int skillid = int.Parse(skillEntries[i]);
 				skillids[i] = skillid;
 			}
 			else

@@ -226,13 +226,13 @@ public class UIRanklistView : UIWindowViewBase
 			// hours. In the last hour it shows minutes, e.g. 23:45 gives 15 minutes.
 			if (hour < 23)
 			{
-				int num = 24 - hour;
-				text = string.Format("{0}小时", num);
+				int hoursLeft = 24 - hour;
+				text = string.Format("{0}小时", hoursLeft);
 			}
 			else
 			{
-				int num2 = 60 - now.Minute;
-				text = string.Format("{0}分钟", num2);
+				int minutesLeft = 60 - now.Minute;
+				text = string.Format("{0}分钟", minutesLeft);
 			}
 		}
 		return text;
@@ -243,47 +243,47 @@ public class UIRanklistView : UIWindowViewBase
 	/// </summary>
 	private string GetTimeFormat(int time)
 	{
-		int num = 86400;
-		int num2 = 3600;
-		int num3 = 60;
-		int num4 = time / num;
-		int num5 = time % num;
-		int num6 = num5 / num2;
-		int num7 = time % num2;
-		int num8 = num7 / num3;
-		int num9 = time % num3;
+		int secondsPerDay = 86400;
+		int secondsPerHour = 3600;
+		int secondsPerMinute = 60;
+		int days = time / secondsPerDay;
+		int secondsOfDay = time % secondsPerDay;
+		int hours = secondsOfDay / secondsPerHour;
+		int secondsOfHour = time % secondsPerHour;
+		int minutes = secondsOfHour / secondsPerMinute;
+		int seconds = time % secondsPerMinute;
 		string text = string.Empty;
 		// With at least one hour left it shows days and a two-digit hour; otherwise minutes and
 		// two-digit seconds. A multiple of whole days (0 hours) falls through to the minutes
 		// branch.
-		if (num6 > 0)
+		if (hours > 0)
 		{
-			if (num4 > 0)
+			if (days > 0)
 			{
-				text += string.Format("{0}天", num4);
+				text += string.Format("{0}天", days);
 			}
-			if (num6 >= 10)
+			if (hours >= 10)
 			{
-				text += string.Format("{0}小时", num6);
+				text += string.Format("{0}小时", hours);
 			}
-			else if (num6 > 0 && num6 < 10)
+			else if (hours > 0 && hours < 10)
 			{
-				text += string.Format("0{0}小时", num6);
+				text += string.Format("0{0}小时", hours);
 			}
 		}
 		else
 		{
-			if (num8 > 0)
+			if (minutes > 0)
 			{
-				text += string.Format("{0}分钟", num8);
+				text += string.Format("{0}分钟", minutes);
 			}
-			if (num9 >= 10)
+			if (seconds >= 10)
 			{
-				text += string.Format("{0}秒", num9);
+				text += string.Format("{0}秒", seconds);
 			}
-			else if (num9 > 0 && num9 < 10)
+			else if (seconds > 0 && seconds < 10)
 			{
-				text += string.Format("0{0}秒", num9);
+				text += string.Format("0{0}秒", seconds);
 			}
 		}
 		return text;

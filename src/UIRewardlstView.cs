@@ -30,25 +30,25 @@ public class UIRewardlstView : UIWindowViewBase
 	{
 		// Child 0 is the template that extra items are cloned from, so the grid must have at least
 		// one child. Children beyond the reward count are never hidden here.
-		GameObject gameObject = this.itemGrid.transform.GetChild(0).gameObject;
+		GameObject template = this.itemGrid.transform.GetChild(0).gameObject;
 		for (int i = 0; i < _rewards.Length; i++)
 		{
-			GameObject gameObject2 = null;
+			GameObject itemObj = null;
 			if (this.itemGrid.transform.childCount > i)
 			{
-				gameObject2 = this.itemGrid.transform.GetChild(i).gameObject;
+				itemObj = this.itemGrid.transform.GetChild(i).gameObject;
 			}
 			else
 			{
-				gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-				gameObject2.transform.SetMountPoint(this.itemGrid.transform);
+				itemObj = UnityEngine.Object.Instantiate<GameObject>(template);
+				itemObj.transform.SetMountPoint(this.itemGrid.transform);
 			}
-			if (!gameObject2.activeInHierarchy)
+			if (!itemObj.activeInHierarchy)
 			{
-				gameObject2.SetActive(true);
+				itemObj.SetActive(true);
 			}
-			AwardItem component = gameObject2.GetComponent<AwardItem>();
-			component.SetUI(_rewards[i]);
+			AwardItem awardItem = itemObj.GetComponent<AwardItem>();
+			awardItem.SetUI(_rewards[i]);
 		}
 		this.itemGrid.Reposition();
 	}

@@ -78,21 +78,21 @@ public class UIRoleCarSelectView : UIWindowViewBase
 			// Cars missing from the attribute table leave the previous car's stats on screen.
 			return;
 		}
-		float num = item.playerbaseHurt;
-		float num2 = item.baseHP;
-		float num3 = item.baseMP;
-		float num4 = item.baseVel;
+		float hurt = item.playerbaseHurt;
+		float hp = item.baseHP;
+		float mp = item.baseMP;
+		float speed = item.baseVel;
 		for (int i = 0; i < 30; i++)
 		{
-			num = num * 1.02f + item.levelHurt;
-			num2 = num2 * 1.02f + item.levelHP;
-			num3 += item.levelMP;
-			num4 += item.levelVel;
+			hurt = hurt * 1.02f + item.levelHurt;
+			hp = hp * 1.02f + item.levelHP;
+			mp += item.levelMP;
+			speed += item.levelVel;
 		}
-		this._BloodSlider.value = num2 / item.maxHP;
-		this._AttackSlider.value = num / item.maxHurt;
-		this._energySlider.value = num3 / item.maxMP;
-		this._speedSlider.value = num4 / item.maxVel;
+		this._BloodSlider.value = hp / item.maxHP;
+		this._AttackSlider.value = hurt / item.maxHurt;
+		this._energySlider.value = mp / item.maxMP;
+		this._speedSlider.value = speed / item.maxVel;
 		if (item.performance == 1)
 		{
 			this.iconcartype.spriteName = "xuanche_0_zi1";
@@ -107,18 +107,18 @@ public class UIRoleCarSelectView : UIWindowViewBase
 		}
 		// The skill shown is the second comma-separated id. int.Parse throws if that entry is not
 		// a number.
-		string[] array = item.skills.Split(new char[]
+		string[] skillIds = item.skills.Split(new char[]
 		{
 			','
 		});
-		if (array.Length >= 2)
+		if (skillIds.Length >= 2)
 		{
-			int skillid = int.Parse(array[1]);
-			SkillConfig item2 = SingletonTable<SkillConfigManager>.Instance.GetItem(skillid);
-			if (item2 != null)
+			int skillid = int.Parse(skillIds[1]);
+			SkillConfig skill = SingletonTable<SkillConfigManager>.Instance.GetItem(skillid);
+			if (skill != null)
 			{
-				this.lblskillname.text = string.Format("{0}", item2.name);
-				this.skillicon.spriteName = item2.icon;
+				this.lblskillname.text = string.Format("{0}", skill.name);
+				this.skillicon.spriteName = skill.icon;
 			}
 		}
 	}
