@@ -10,11 +10,11 @@ public class CurrencyResCtrl : UISingleton<CurrencyResCtrl>,ISystemCtrl
     int curGold = 0;
     int curDiamond = 0;
     /// <summary>
-    /// m_localPosition is the root position when bzero is true. m_PositionZero, despite its name,
-    /// is the default non-zero position.
+    /// m_ZeroPosition is the root position when bzero is true; m_DefaultPosition is the one used
+    /// otherwise.
     /// </summary>
-    Vector3 m_localPosition = new Vector3(0, 10, 0);
-    Vector3 m_PositionZero = new Vector3(-227.59f, 4, 0);
+    Vector3 m_ZeroPosition = new Vector3(0, 10, 0);
+    Vector3 m_DefaultPosition = new Vector3(-227.59f, 4, 0);
     
     public CurrencyResCtrl()
     {
@@ -91,7 +91,7 @@ public class CurrencyResCtrl : UISingleton<CurrencyResCtrl>,ISystemCtrl
     }
 
     /// <summary>
-    /// By default the bar moves to m_PositionZero and plays its animation. bSet skips the
+    /// By default the bar moves to m_DefaultPosition and plays its animation. bSet skips the
     /// animation.
     /// </summary>
     public void SetRootLocalPostion(bool bzero = false, bool bSet = false)
@@ -100,7 +100,7 @@ public class CurrencyResCtrl : UISingleton<CurrencyResCtrl>,ISystemCtrl
         { 
             if (!bzero)
             {
-                m_UICurrencyResView.SetRootLocalPostion(m_PositionZero);
+                m_UICurrencyResView.SetRootLocalPostion(m_DefaultPosition);
                 if (!bSet)
                 {
                     m_UICurrencyResView._Animation.Play();
@@ -108,7 +108,7 @@ public class CurrencyResCtrl : UISingleton<CurrencyResCtrl>,ISystemCtrl
            }
             else
             {
-                m_UICurrencyResView.SetRootLocalPostion(m_localPosition);
+                m_UICurrencyResView.SetRootLocalPostion(m_ZeroPosition);
             }
         }
     }
