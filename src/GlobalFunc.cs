@@ -22,10 +22,8 @@ public class GlobalFunc
     public static float TurnAngle(Transform v1, Transform v2)
     {
         Vector3 v = v2.position - v1.position;
-        Vector3 v3 = v;
-        v3.Normalize();
-        float num = Vector3.Angle(v1.forward, v3);
-        return num;
+        v.Normalize();
+        return Vector3.Angle(v1.forward, v);
     }
 
     /// <summary>
