@@ -58,7 +58,7 @@ public class ActiTotalrechargeItem : MonoBehaviour
             }
             else
             {
-                itemObj = UnityEngine.Object.Instantiate(target) as GameObject;
+                itemObj = UnityEngine.Object.Instantiate(target);
                 itemObj.transform.SetMountPoint(ItemGrid.transform);
             }
             if (!itemObj.activeInHierarchy)

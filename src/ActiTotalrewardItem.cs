@@ -196,7 +196,7 @@ public class ActiTotalrewardItem : MonoBehaviour
             }
             else
             {
-                itemObj = UnityEngine.Object.Instantiate(target) as GameObject;
+                itemObj = UnityEngine.Object.Instantiate(target);
                 itemObj.transform.SetMountPoint(itemGrid.transform);
             }
             if (!itemObj.activeInHierarchy)

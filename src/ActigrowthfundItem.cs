@@ -76,7 +76,7 @@ public class ActigrowthfundItem : MonoBehaviour {
 			
 			else
 			{
-				obj = Instantiate(growthfundreward) as GameObject;
+				obj = Instantiate(growthfundreward);
 				obj.transform.SetMountPoint(rewardGrid.transform);
 			}
 			

@@ -80,7 +80,7 @@ public class ActigrowupgoodItem : MonoBehaviour {
 			
 			if(growupgooditemrefab != null)
 			{
-				GameObject   growupgooditemObj = Instantiate (growupgooditemrefab) as GameObject;
+				GameObject   growupgooditemObj = Instantiate (growupgooditemrefab);
 				// Local position, rotation and scale are reset after parenting so the grid lays
 				// out a clean row.
 				growupgooditemObj.transform.parent = growupgoodgrid.transform;

@@ -25,7 +25,7 @@ public class AdvenceListContent : MonoBehaviour
         {
             if (i >= m_Items.Count)
             {
-                GameObject go = Object.Instantiate(itemTemplate.gameObject) as GameObject;
+                GameObject go = Object.Instantiate(itemTemplate.gameObject);
                 go.transform.parent = transform;
                 go.transform.localScale = Vector3.one;
                 m_Items.Add(go.GetComponent<BaseListItem>());

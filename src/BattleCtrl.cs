@@ -397,22 +397,22 @@ public class BattleCtrl : UISingleton<BattleCtrl>, ISystemCtrl
 
     void OnETCJoystickOperation()
     {
-        SkillAimTouchCotrol skillAimControl = m_UIBattleView.btnMomentMove.AddComponent<SkillAimTouchCotrol>() as SkillAimTouchCotrol;
+        SkillAimTouchCotrol skillAimControl = m_UIBattleView.btnMomentMove.AddComponent<SkillAimTouchCotrol>();
         skillAimControl.OnUseSkillCallBack += this.OnPlayMomentMove;
         skillAimControl.OnClickSkillCallBack += this.OnMomentMove;
         skillAimControl.MoveKuai += m_UIBattleView.Set_Skill1_Kuai_Posstion;
 
-        SkillAimTouchCotrol skillAimControl_2 = m_UIBattleView.btnSpecialSkill2.AddComponent<SkillAimTouchCotrol>() as SkillAimTouchCotrol;
+        SkillAimTouchCotrol skillAimControl_2 = m_UIBattleView.btnSpecialSkill2.AddComponent<SkillAimTouchCotrol>();
         skillAimControl_2.OnUseSkillCallBack += this.OnPlaySpecialSkill;
         skillAimControl_2.OnClickSkillCallBack += this.OnSpecialSkill;
         skillAimControl_2.MoveKuai += m_UIBattleView.Set_Skill2_Kuai_Posstion;
 
-        SkillAimTouchCotrol skillAimControl_3 = m_UIBattleView.btnSpecialSkill3.AddComponent<SkillAimTouchCotrol>() as SkillAimTouchCotrol;
+        SkillAimTouchCotrol skillAimControl_3 = m_UIBattleView.btnSpecialSkill3.AddComponent<SkillAimTouchCotrol>();
         skillAimControl_3.OnUseSkillCallBack += this.OnPlaySpecialSkill3;
         skillAimControl_3.OnClickSkillCallBack += this.OnSpecialSkill3;
         skillAimControl_3.MoveKuai += m_UIBattleView.Set_Skill3_Kuai_Posstion;
 
-        SkillAimTouchCotrol SelfBlastSkill = m_UIBattleView.btnSelfBlastSkill.AddComponent<SkillAimTouchCotrol>() as SkillAimTouchCotrol;
+        SkillAimTouchCotrol SelfBlastSkill = m_UIBattleView.btnSelfBlastSkill.AddComponent<SkillAimTouchCotrol>();
         SelfBlastSkill.OnUseSkillCallBack += this.OnPlaySelfBlastSkillSkill3;
         SelfBlastSkill.OnClickSkillCallBack += this.OnSelfBlastSkillSkill3;
 

@@ -648,7 +648,7 @@ public class BattleRewardCtrl : UISingleton<BattleRewardCtrl>, ISystemCtrl
                 }
                 for (int i = ItemList.Count; i < _datas.Count; i++)
                 {
-                    GameObject item = GameObject.Instantiate(m_BattleRewardView.SP_AwardItem) as GameObject;
+                    GameObject item = GameObject.Instantiate(m_BattleRewardView.SP_AwardItem);
                     item.transform.parent = m_BattleRewardView.grid.transform;
                     item.transform.localPosition = Vector3.zero;
                     item.transform.localEulerAngles = Vector3.zero;
@@ -666,7 +666,7 @@ public class BattleRewardCtrl : UISingleton<BattleRewardCtrl>, ISystemCtrl
         {
             for (int i = 0; i < _datas.Count; i++)
             {
-                GameObject item = GameObject.Instantiate(m_BattleRewardView.SP_AwardItem) as GameObject;
+                GameObject item = GameObject.Instantiate(m_BattleRewardView.SP_AwardItem);
                 item.transform.parent = m_BattleRewardView.grid.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localEulerAngles = Vector3.zero;

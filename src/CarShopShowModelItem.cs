@@ -67,7 +67,7 @@ public class CarShopShowModelItem : MonoBehaviour
             {
                 // Position that puts this child exactly at centre, e.g. childIndex 2 with
                 // cellWidth 100 gives -200.
-                targetx = (float)(-childIndex) * cellWidth;            
+                targetx = -childIndex * cellWidth;            
                 m_DragCarModel.GetReceivePosition(targetx);
                 if(effect_ui_cheliangzhanshi != null)
                 {

@@ -268,7 +268,7 @@ public class ChatCtrl : UISingleton<ChatCtrl>, ISystemCtrl
             }
             for (int i = _chatItems.Count; i < _s2CChats.Count; i++)
             {
-                GameObject pGo = GameObject.Instantiate(m_UIChatView.chatItem) as GameObject;
+                GameObject pGo = GameObject.Instantiate(m_UIChatView.chatItem);
                 pGo.SetActive(true);
                 ChatItem pComponent = pGo.GetComponent<ChatItem>();
                 pComponent.transform.parent = m_UIChatView.chatGrid.gameObject.transform;
@@ -691,7 +691,7 @@ public class ChatFrienItem : MonoBehaviour
     {
         m_stFrindInfo = _stFrindInfo;
         userid = _stFrindInfo.userid;
-        HeadIconData _HeadIconData = SingletonTable<HeadIconManager>.Instance.GetItem((int)_stFrindInfo.headid);
+        HeadIconData _HeadIconData = SingletonTable<HeadIconManager>.Instance.GetItem(_stFrindInfo.headid);
         Fractionposition pFrac;
         // A duan of 0 is shown with table entry 101.
         if (_stFrindInfo.duan == 0)

@@ -56,7 +56,7 @@ public class EffectMgr
             GameObject effect = GetEffectObj(effectName);
             if (effect != null)
             {
-                obj = UnityEngine.Object.Instantiate(effect) as GameObject;
+                obj = UnityEngine.Object.Instantiate(effect);
                 return obj;
             }
             else

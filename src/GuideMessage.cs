@@ -34,17 +34,17 @@ public class GuideMessage
 	
 	public void DealBlood(ZalviTix.s2c_updateblood msg)
 	{
-		CoreGame.Instance.GameLogicInstance.UpdateCarLiftData((int)msg.taget_userid,msg.vauleHp,msg.valueMp,msg.isBuff,0);
+		CoreGame.Instance.GameLogicInstance.UpdateCarLiftData(msg.taget_userid,msg.vauleHp,msg.valueMp,msg.isBuff,0);
 	}
 	
 	public void UseSkill(ZalviTix.s2c_syn_release_skill msg)
 	{
-		CoreGame.Instance.GameLogicInstance.UseSkill( (int)msg.userid,msg.skillid,msg.slotid);
+		CoreGame.Instance.GameLogicInstance.UseSkill( msg.userid,msg.skillid,msg.slotid);
 	}
 
 	public void BeAttack(ZalviTix.s2c_syn_beattack msg)
 	{
-		CoreGame.Instance.GameLogicInstance.BeAttack((int)msg.userid, (int)msg.skillid);
+		CoreGame.Instance.GameLogicInstance.BeAttack(msg.userid, msg.skillid);
 		
 		UIGuidanceMgr.Instance.OnSkillBeAttack(msg);
 	}

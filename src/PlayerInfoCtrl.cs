@@ -198,7 +198,7 @@ public class PlayerInfoCtrl : UISingleton<PlayerInfoCtrl>, ISystemCtrl
         {
             // Copies are parented to the grid with their transform reset, so Reposition lays them
             // out from a known state.
-            GameObject Icon = UnityEngine.Object.Instantiate(ChangeHeadIconObj) as GameObject;
+            GameObject Icon = UnityEngine.Object.Instantiate(ChangeHeadIconObj);
             if (null == Icon)
             {
                 continue;

@@ -298,7 +298,7 @@ public class RadarHintMgr
             _HintBehaviours = new List<RadarHintBehaviour>();
         }
         
-        GameObject obj = GameObject.Instantiate(objRes) as GameObject;
+        GameObject obj = GameObject.Instantiate(objRes);
         obj.transform.parent = UISceneViewBase.Insance.Container_Center;
         obj.transform.localRotation = Quaternion.identity;
         obj.transform.localScale = Vector3.one;

@@ -279,7 +279,7 @@ public class RoleCarSelectCtrl : UISingleton<RoleCarSelectCtrl>, ISystemCtrl
     {
         // The int overload of Random.Range excludes the upper bound, so with 5 names rand falls in
         // 0..4. With no config rows the pool is empty and there is no valid index.
-        int rand = (int)Random.Range(0, _name1Lst.Count);
+        int rand = Random.Range(0, _name1Lst.Count);
         return _name1Lst[rand];
     }
 

@@ -37,7 +37,7 @@ public class ShopBadgeView : MonoBehaviour
             }
             else
             {
-                Child = GameObject.Instantiate(obj) as GameObject;
+                Child = GameObject.Instantiate(obj);
                 ExtendMethod.SetMountPoint(Child.transform, grid.transform);
             }
             if (Child.activeInHierarchy == false)

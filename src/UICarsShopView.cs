@@ -256,7 +256,7 @@ public class UICarsShopView : UIWindowViewBase
                 go.transform.SetMountPoint(componentGrid.transform);
             }
 
-            Shopcomponentitem mitem = go.GetComponent<Shopcomponentitem>() as Shopcomponentitem;
+            Shopcomponentitem mitem = go.GetComponent<Shopcomponentitem>();
             mitem.Init(items[i]);
             
             // The first row is kept for the guidance system to point at.
@@ -360,7 +360,7 @@ public class UICarsShopView : UIWindowViewBase
                 go.transform.SetMountPoint(materialsGrid.transform);
             }
 
-            Shopmaterialsitem mitem = go.GetComponent<Shopmaterialsitem>() as Shopmaterialsitem;
+            Shopmaterialsitem mitem = go.GetComponent<Shopmaterialsitem>();
             mitem.Init(_materialDataList[i]);
             
             if (i == 0)
@@ -406,7 +406,7 @@ public class UICarsShopView : UIWindowViewBase
                 go.transform.SetMountPoint(carGrid.transform);
             }
 
-            Shopcaritem mitem = go.GetComponent<Shopcaritem>() as Shopcaritem;
+            Shopcaritem mitem = go.GetComponent<Shopcaritem>();
             m_diccaritem.Add(_CarDatas[i].data.carid, mitem);
 
             // The callback is set before Init, so anything Init triggers can already reach it.
@@ -470,7 +470,7 @@ public class UICarsShopView : UIWindowViewBase
         }
         else
         {
-            go = Instantiate(obj) as GameObject;
+            go = Instantiate(obj);
         }
 
         if (!go.activeInHierarchy)

@@ -1152,7 +1152,7 @@ public class UIGuidanceMgr{
 		// The trail can never be longer than 39 units.
 		for(int i = 0 ; i<40;i++)
 		{
-			GameObject tmpObj = GameObject.Instantiate(effect_xinshou_jiantou02) as GameObject; 
+			GameObject tmpObj = GameObject.Instantiate(effect_xinshou_jiantou02); 
 
 			tmpObj.SetActive(true);
 			tmpObj.transform.parent =effect_xinshou_parent.transform;

@@ -24,7 +24,7 @@ public class UIRewardlstView : UIWindowViewBase
 	/// </summary>
 	private void Setbasebg(int count)
 	{
-		this.basebg.width = (int)((float)this.width + (float)(count - 1) * this.itemGrid.cellWidth);
+		this.basebg.width = (int)(this.width + (count - 1) * this.itemGrid.cellWidth);
 	}
 	private void UpdateContent(RewardlstCtrl.RewardContent[] _rewards)
 	{

@@ -344,7 +344,7 @@ namespace ZalviTix
 
 				// Copies the bytes out because m_recvBuff is reused by the next BeginReceive.
 				BuffBuilder recvbuff = new BuffBuilder(reclen);
-                recvbuff.PushRangeBuff((byte[])m_recvBuff, reclen);
+                recvbuff.PushRangeBuff(m_recvBuff, reclen);
                 m_recvBuffs.Add(recvbuff.GetBuff());
 
                 //开始检查包是否可以提取
