@@ -64,7 +64,7 @@ public class GameOverCtrl : UISingleton<GameOverCtrl>, ISystemCtrl
         UISingleton<BattleCtrl>.Instance.SetOperationRoot(false, true);
         BattleSoundManager.Stop_Battle_Music();
 
-        if (msg.roomtype == 1 || msg.roomtype == 2)
+        if (msg.roomtype == (int)battletype.BATTLETYPE_TEAM || msg.roomtype == (int)battletype.BATTLETYPE_ENTERTAINMENT)
         {
             UISingleton<BattleRewardCtrl>.Instance.OpenBattleTeamRank(msg.teamRank, CoreGame.Instance.curMode());
         }

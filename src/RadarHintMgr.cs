@@ -26,9 +26,9 @@ public class RadarHintBehaviour
         RadarHintObj = _RadarHintObj;
         playerID = _playerId;
 
-        // Modes 0, gold and career always use the red prefab whatever the team; other modes use
+        // Limit, gold and career modes always use the red prefab whatever the team; other modes use
         // red for team 0 and blue for every other team.
-        if ((int)CoreGame.Instance.GameMode == 0 || CoreGame.Instance.GameMode == battletype.BATTLETYPE_GOLDMODE || CoreGame.Instance.GameMode == battletype.BATTLETYPE_CareerMode)
+        if (CoreGame.Instance.GameMode == battletype.BATTLETYPE_LIMIT || CoreGame.Instance.GameMode == battletype.BATTLETYPE_GOLDMODE || CoreGame.Instance.GameMode == battletype.BATTLETYPE_CareerMode)
         {
             obj = RadarHintObj.transform.Find("Itemred").gameObject;
             rot = RadarHintObj.transform.Find("Itemred/pos/rot");

@@ -92,7 +92,7 @@ public class UIGameOverView : UIWindowViewBase
     {
         // Room types 0 and 5 use the solo panel, and 1 and 2 use the team panel. Any other type
         // changes neither panel.
-        if (m_battleresultdata.roomtype == 0 || m_battleresultdata.roomtype == 5)//个人
+        if (m_battleresultdata.roomtype == (int)battletype.BATTLETYPE_LIMIT || m_battleresultdata.roomtype == (int)battletype.BATTLETYPE_GOLDMODE)//个人
         {
             var  m_playerinfo_personal = sortRank(m_battleresultdata.playerinfo);
             personal.SetActive(true);
@@ -130,7 +130,7 @@ public class UIGameOverView : UIWindowViewBase
                 personalGrid.Reposition();
             }
         }
-        else if (m_battleresultdata.roomtype == 2 || m_battleresultdata.roomtype == 1)//团队
+        else if (m_battleresultdata.roomtype == (int)battletype.BATTLETYPE_ENTERTAINMENT || m_battleresultdata.roomtype == (int)battletype.BATTLETYPE_TEAM)//团队
         {
             stPlayerResult[] m_playerinfo_team = sortScore(m_battleresultdata.playerinfo);
             personal.SetActive(false);
