@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the reader of the plain text prefab format (see PLAN/DESIGN):
+// Stand-in for the Unity engine: the reader of the plain text prefab format:
 // an indented tree, "name: Component Component key=value", then serialized fields bound by name.
 using System;
 using System.Collections;

@@ -7,7 +7,7 @@ using ZalviTix;
 // What happens during a battle, as users play it, and the server's rules the battle rests on.
 public class JobBattlePlayTests
 {
-	// Job 37: in a ranked battle the map's gems lie on the road (map_info gemstones); the player drives
+	// In a ranked battle the map's gems lie on the road (map_info gemstones); the player drives
 	// into the one ahead, and its score (map_stone Fraction 10) shows in the battle and in the rank panel.
 	[Fact]
 	public void PlayerPicksUpAGemAndSeesItsScore()
@@ -26,7 +26,7 @@ public class JobBattlePlayTests
 		}
 	}
 
-	// Job 36: a career level shows its first wave and its goals; the player fires its skill until the level ends
+	// A career level shows its first wave and its goals; the player fires its skill until the level ends
 	// (its waves destroyed, or the lineup's car lost), and the evaluation shows; the server keeps the stars won.
 	[Fact]
 	public void CareerLevelPlaysToItsEvaluation()

@@ -3,7 +3,7 @@ using Xunit;
 // The battle group's jobs, as a user runs them (see GameSession).
 public class JobBattleTests
 {
-	// Jobs 3 and 4: a new account plays the tutorial battle through its steps (dialogs clicked away, the
+	// A new account plays the tutorial battle through its steps (dialogs clicked away, the
 	// joystick dragged to the target point, the ram into the enemy car, the skill, the treasure box picked
 	// up and its skill used), then chooses its first car and name, and the main menu shows them.
 	[Fact]
@@ -47,7 +47,7 @@ public class JobBattleTests
 			s.Type("release btnSpecialSkill3");
 			at = s.WaitFor("Label \"恭喜你完成了新手训练！\"", at);
 			s.Type("click OverConfirmBtn");
-			// Job 4: the first car (select_rolecar_info), turned to the next one, a name typed, confirmed.
+			// The first car (select_rolecar_info), turned to the next one, a name typed, confirmed.
 			at = s.WaitFor("UIRoleCarSelectView(Clone)", at);
 			at = s.WaitFor("lblskillname \"飞弹\"", at);
 			s.Type("click rightbtn");
@@ -62,7 +62,7 @@ public class JobBattleTests
 		}
 	}
 
-	// Jobs 31, 32, 37, 40, 39: the timed-mode button, a ranked match (the wait screen, then the server's
+	// The timed-mode button, a ranked match (the wait screen, then the server's
 	// cars fill it), the battle's countdown to the time limit, the reward of the rank, the result table,
 	// and leaving for the main menu with the gold won.
 	[Fact]
@@ -95,7 +95,7 @@ public class JobBattleTests
 		}
 	}
 
-	// Job 38: in a ranked battle the player drives out of the arena (map boundary), the car falls out
+	// In a ranked battle the player drives out of the arena (map boundary), the car falls out
 	// (c2s_cardie → 10021), the resurrection window counts down, and the car is back (c2s_syn_resurrection → 10023).
 	// No computer cars: a car that touched the player's within 3 s would be credited with the fall.
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 // (skill.txt, Effect.txt), and the team mode's driver models (AssetBundles/roleobj).
 public class JobDataTests
 {
-	// Job 37 with car 1002 (闪电车, skills 2001/2101): the ranked battle counts down, starts and runs to its time limit.
+	// With car 1002 (闪电车, skills 2001/2101) the ranked battle counts down, starts and runs to its time limit.
 	[Fact]
 	public void RankedBattleWithTheLightningCarCountsDownAndStarts()
 	{
@@ -24,7 +24,7 @@ public class JobDataTests
 		}
 	}
 
-	// Jobs 31-33, 37, 39 in a team room: the host and the friend it invited start the team battle; it counts
+	// In a team room the host and the friend it invited start the team battle; it counts
 	// down and starts on both clients (each loads the driver models of both teams), both see the team's rank
 	// and reward, and the host's result window lists the team.
 	[Fact]

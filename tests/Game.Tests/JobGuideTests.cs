@@ -3,7 +3,7 @@ using Xunit;
 // The lobby step guide's job, as a user runs it (see GameSession).
 public class JobGuideTests
 {
-	// Job 6: an account that has played the tutorial and chosen its car, but not the guide, reaches the
+	// An account that has played the tutorial and chosen its car, but not the guide, reaches the
 	// main menu; the guide shows step 1's dialog (SystemGuidance row 1, over the main menu's myCarbtn);
 	// clicking the pointed button shows the next step (over the window it opens), which saves step 1 on the server.
 	[Fact]
