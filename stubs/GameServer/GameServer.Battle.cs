@@ -348,11 +348,12 @@ public partial class GameServer
 		}
 		string log = "";
 		int own;
+		// No hit by the dead (what a car left behind as it died).
+		bool deadAttacker = b.hp.TryGetValue(req.userid, out own) && own <= 0;
 		foreach (int t in req.target ?? new int[0]) {
 			int left;
-			// No hit by the dead (what a car left behind as it died), on oneself, the dead, or a teammate where the
-			// battle has sides (team battles, a career level).
-			if (b.hp.TryGetValue(req.userid, out own) && own <= 0 || t == req.userid || !b.hp.TryGetValue(t, out left) || left <= 0 || (Teams(b) || b.levelid != 0) && b.cars.Find(x => x.playerid == t).team == b.cars.Find(x => x.playerid == req.userid)?.team) continue;
+			// Nor on oneself, the dead, or a teammate where the battle has sides (team battles, a career level).
+			if (deadAttacker || t == req.userid || !b.hp.TryGetValue(t, out left) || left <= 0 || (Teams(b) || b.levelid != 0) && b.cars.Find(x => x.playerid == t).team == b.cars.Find(x => x.playerid == req.userid)?.team) continue;
 			left = Math.Max(0, left - (int)skill.damage);
 			b.hp[t] = left;
 			battledata car = b.cars.Find(x => x.playerid == t);
