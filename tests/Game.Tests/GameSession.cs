@@ -73,9 +73,9 @@ public class GameSession : IDisposable
 	public void Type(string line) { client.StandardInput.WriteLine(line); client.StandardInput.Flush(); }
 
 	// Logs in with a known account and waits for the main menu; returns where it stands.
-	public int LoginToMainMenu(string account = "demo")
+	public int LoginToMainMenu(string account = "demo", int from = 0)
 	{
-		int at = WaitFor("Accountnumber input=\"\"");
+		int at = WaitFor("Accountnumber input=\"\"", from);
 		Type("type Accountnumber " + account);
 		Type("type Password secret");
 		Type("click LoginBtn");

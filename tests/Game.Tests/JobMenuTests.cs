@@ -61,10 +61,7 @@ public class JobMenuTests
 			s.Type("click setupbtn");
 			at = s.WaitFor("ExitAccBtn [button]", at);
 			s.Type("click ExitAccBtn");
-			at = s.WaitFor("Accountnumber input=\"\"", at);
-			s.Type("type Accountnumber demo");
-			s.Type("type Password secret");
-			s.Type("click LoginBtn");
+			at = s.LoginToMainMenu("demo", at);
 			at = s.WaitFor("lb_NoTiceName \"欢迎\"", at);
 			s.Type("click Btn_Close");
 			at = s.WaitFor("lb_NoTiceName \"新车上线\"", at);
@@ -178,11 +175,7 @@ public class JobMenuTests
 			at = s.WaitFor("ProblemfeedInput input=\"\"", at);
 			int switched = at;
 			s.Type("click ExitAccBtn");
-			at = s.WaitFor("Accountnumber input=\"\"", at);
-			s.Type("type Accountnumber demo");
-			s.Type("type Password secret");
-			s.Type("click LoginBtn");
-			at = s.WaitFor("UIMainMenuView(Clone)", at);
+			at = s.LoginToMainMenu("demo", at);
 			// The closed connection of the switch is no network error (message 34).
 			Assert.False(s.Shown("连接服务器失败", switched));
 			s.Type("click setupbtn");
