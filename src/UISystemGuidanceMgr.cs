@@ -519,7 +519,7 @@ public partial class UISystemGuidanceMgr
         // Only runs before any step has been saved.
         if (CoreGame.Instance.ClientPlayerInstance.guidestep < 1)
         {
-            ZalviTix.NetRequest.Send_Guide_Step(2001);
+            ZalviTix.NetRequest.Send_Guide_Step(1001);
             CoreGame.Instance.ClientPlayerInstance.SetGuide(1001);
         }
     }

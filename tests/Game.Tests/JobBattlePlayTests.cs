@@ -28,11 +28,13 @@ public class JobBattlePlayTests
 
 	// A career level shows its first wave and its goals; the player fires its skill until the level ends
 	// (its waves destroyed, or the lineup's car lost), and the evaluation shows; the server keeps the stars won.
+	// A player who has saved no step of the lobby guide has its step 1 saved by the win, on the server as in the client.
 	[Fact]
 	public void CareerLevelPlaysToItsEvaluation()
 	{
 		using (GameSession s = new GameSession()) {
-			int at = s.LoginToMainMenu();
+			s.server.AddFriends("demo", "rookie");   // made as an account that has played before: tutorial and car done
+			int at = s.LoginToMainMenu("rookie");
 			s.Type("click copybtn");
 			at = s.WaitFor("levelItems[0] \"第一关 0/3\" [button]", at);
 			s.Type("click levelItems[0]");
@@ -42,7 +44,9 @@ public class JobBattlePlayTests
 			s.WaitFor("info \"击败3辆敌车\"\n            finish \"[0/3]\"", at);
 			for (int i = 0; i < 30; i++) s.Type("press btnSpecialSkill2\nrelease btnSpecialSkill2\nwait 30");
 			s.WaitFor("UIGameoverEvaluateView(Clone)", at);
-			Assert.True(s.server.Account("demo").levelStars.ContainsKey(1));
+			PlayerRecord p = s.server.Account("rookie");
+			Assert.True(p.levelStars.ContainsKey(1));
+			Assert.True(GameSession.Until(() => p.guide == 1001), "guide step " + p.guide);
 		}
 	}
 
