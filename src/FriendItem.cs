@@ -219,13 +219,17 @@ public class FriendItem : MonoBehaviour
             audit.SetActive(true);
 
             #region 审核界面赋值
-            // Unlike SetUI, this branch does not check headsdata or fracData for null, so a
-            // missing icon or rank throws here.
             playername_audit.text = _stFrindInfo.name;
 
-            iconhead_audit.spriteName = headsdata.resource_name_middle;
-            danIcon_audit.spriteName = fracData.resname;
-            danNane_audit.text = fracData.position;
+            if (headsdata != null)
+            {
+                iconhead_audit.spriteName = headsdata.resource_name_middle;
+            }
+            if (fracData != null)
+            {
+                danIcon_audit.spriteName = fracData.resname;
+                danNane_audit.text = fracData.position;
+            }
             if (_stFrindInfo.onlineState == 0)
             {
                 gameing_audit.gameObject.SetActive(false);
