@@ -62,6 +62,10 @@ public class BattleSceneTraps
         {
             return;
         }
+        for (int i = 0; i < _MesteoriteLst.Count; i++)
+        {
+            _MesteoriteLst[i].Desrtroy();
+        }
         _MesteoriteLst.Clear();
         _MesteoriteLst = null;
     }
