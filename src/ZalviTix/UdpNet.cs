@@ -82,7 +82,7 @@ namespace ZalviTix
 			}
 			try {
 				byte[] data = client.EndReceive(ar, ref remoteEP);
-				if (data.Length > 12) {
+				if (data.Length >= 12) {
 					BuffParser parser = new BuffParser(data);
 					int length = parser.PopInt();
 					int userId = parser.PopInt();
