@@ -97,7 +97,8 @@ public class GrounderBallEntity : MonoBehaviour {
             if (carBehaviour.m_CarBehaviour == null)
                 return;
 
-            if (CoreGame.Instance.ClientPlayerInstance.bSelfPlayer(carBehaviour.m_CarBehaviour.playerId) || CoreGame.Instance.ClientPlayerInstance.bSelfPlayer(carBehaviour.m_CarBehaviour.ownerid)) {
+            // A ball does not hit its thrower; OnDamageToCar lets the thrower's client report the hit.
+            if (carBehaviour.m_CarBehaviour.playerId != playerId) {
                 // A 0.4 s cooldown limits damage requests to at most one per 0.4 s per ball.
                 if (Time.time < _AttackTime)
                     return;
