@@ -142,8 +142,8 @@ public class SepaTakrawEntity : MonoBehaviour
 
     void Move()
     {
-        // Speed starts at 60 and drops by 1.4 each frame, so the ball stops after about 42 frames
-        // regardless of frame rate.
+        // Speed starts at 60 and drops by 56 a second (1.4 a frame at the game's 40 frames a
+        // second), so the ball stops after about 1 s whatever the frame rate.
         if (relative <= 2f)
         {
             relative = 0;
@@ -168,7 +168,7 @@ public class SepaTakrawEntity : MonoBehaviour
         // Direction is normalised, so relative is the speed in units per second.
         transform.Translate(relativeVelocity * Time.deltaTime * relative, Space.World);
         transform.Rotate(rotateDir, Time.deltaTime * relative * 20, Space.World);
-        relative -= 1.4f;
+        relative -= 56f * Time.deltaTime;
     }
     
     void OnCollisionEnter(Collision collision)

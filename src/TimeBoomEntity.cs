@@ -74,8 +74,8 @@ public class TimeBoomEntity : MonoBehaviour
         relativeVelocity = _relativeVelocity;
         relativeVelocity.Normalize();
         relativeVelocity.y = 0;
-        // Starts at speed 20, loses 0.7 per frame, and stops at 1 or below. That is about 28
-        // frames, independent of frame rate.
+        // Starts at speed 20, loses 28 a second (0.7 a frame at the game's 40 frames a second),
+        // and stops at 1 or below. That is about 0.7 s, whatever the frame rate.
         relative = 20;
         bSend = true;
     }
@@ -92,7 +92,7 @@ public class TimeBoomEntity : MonoBehaviour
             return;
         }
         this.transform.Translate(relativeVelocity * Time.deltaTime * relative, Space.World);
-        relative -= 0.7f;
+        relative -= 28f * Time.deltaTime;
     }
 
     void Update()
